@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class BlipsControllerMap : MonoBehaviour {
+	public BlipInfo[] blipsInfo;
+	public BlipInfoGasStation[] blipsGasStation;
+	public BlipInfo garageInfo;
+
+	// Use this for initialization
+	void OnEnable () {
+		ManagerChallengeChronometer.OnChallengesAvailableReload += OnChallengesAvailableReload;
+	}
+
+	void OnDisable () {
+		ManagerChallengeChronometer.OnChallengesAvailableReload -= OnChallengesAvailableReload;
+	}
+	
+	public BlipInfo FindBlipInfoByPOIId(string poiId) {
+		BlipInfo blipInfoFinded = Array.Find(blipsInfo, x => x.GetPOIInfo () != null && x.GetPOIInfo ().id == poiId);
+		return blipInfoFinded;
+	}
+
+	public BlipInfo GetCurrenBlipInfoPosition() {
+		BlipInfo myBlipInfo = FindBlipInfoByPOIId(Singleton<ManagerCarLoader>.instance.currentPOIInfo.id);
+		return myBlipInfo;
+	}
+
+	void OnGasStationCollected (string id) {
+	}
+
+	void OnChallengesAvailableReload() {
+		BlipInfo[] blips = Array.FindAll(blipsInfo, x => x.GetType() == typeof(BlipChallengeInfo));
+		for (int i = 0, l = blips.Length; i < l; i++) {
+			if(blips[i] != null && (BlipChallengeInfo) blips[i] != null) {
+				((BlipChallengeInfo)blips[i]).UpdateGUI();
+			}
+		}
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GUICarPartButton : MonoBehaviour {
+
+    public GUICarPartInfoPopUp guiPopUpCarPartInfo;
+
+    public void Sell () {
+    }
+}

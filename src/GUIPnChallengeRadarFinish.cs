@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GUIPnChallengeRadarFinish : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GUIWdCongratulationsChallengesCompleted : MonoBehaviour {
+	
+	public void Continue() {
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public abstract class GUIWdExplorationEntry : MonoBehaviour
+{
+    public UILabel lbProgress;
+    public UISprite spProgressBar;
+    public UISprite spBackground;
+    protected float normalizedProgress;
+
+    protected virtual void UpdateGUI(int total, int amount)
+    {
+        normalizedProgress = 1f * amount / total;
+
+        if(amount >= total && total != 0)
+        {
+            spBackground.color = Singleton<GUIUtils>.instance.RojoPrincipal;
+        }
+
+        lbProgress.text = amount + " / " + total;
+        spProgressBar.fillAmount = normalizedProgress;
+    }
+}

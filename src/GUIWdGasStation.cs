@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GUIWdGasStation : MonoBehaviour
+{
+	public GUIPnMapController mapController;
+
+	public void FreeFastTravel()
+	{
+		GasStationChronoController.instance.UseGasStation( true );
+		mapController.FastTravel();
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GarageCarPosition : MonoBehaviour {
+	
+	public Transform cameraTransform, cameraTransformStart;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class OpenGachaButton : MonoBehaviour {
+	public void ShowGacha(){
+		GUIWdTopBar.instance.ShowGacha();
+	}
+}
