@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UInput;
 
 /// <summary>
 /// Forwards the output of the traffic AI to the vehicle controller inputs and drives the indicator lights.

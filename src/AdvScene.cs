@@ -1,0 +1,8 @@
+/// <summary>
+/// Escenas aditivas que se cargan sobre la escena principal.
+/// </summary>
+public enum AdvScene {
+    NONE,
+    MAP,
+    PHOTO_TRIAL
+}

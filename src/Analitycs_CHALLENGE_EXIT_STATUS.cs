@@ -1,0 +1,9 @@
+/// <summary>
+/// Resultado de un desafío.
+/// </summary>
+public enum Analitycs_CHALLENGE_EXIT_STATUS {
+    SUCESS,
+    FAIL,
+    QUIT,
+    RETRY
+}

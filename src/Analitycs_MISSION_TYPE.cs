@@ -1,0 +1,6 @@
+/// <summary>
+/// Resultado de una misión.
+/// </summary>
+public enum Analitycs_MISSION_TYPE {
+    FAILED
+}

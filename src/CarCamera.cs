@@ -1,0 +1,7 @@
+/// <summary>
+/// Cámaras del coche.
+/// </summary>
+public enum CarCamera {
+    BACK_CAMERA,
+    INNER_CAMERA
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Tipos de desafío.
+/// </summary>
+public enum ChallengeType {
+    Search,
+    Sprint,
+    Radar,
+    Gymkhana,
+    Pursuit
+}

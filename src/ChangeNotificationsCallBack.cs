@@ -1,0 +1,1 @@
+public delegate void ChangeNotificationsCallBack(bool enabledNotifications);

@@ -1,0 +1,8 @@
+/// <summary>
+/// Modos de la promoción cruzada.
+/// </summary>
+public enum CrosspromoState {
+    off,
+    normalMode,
+    forceMode
+}

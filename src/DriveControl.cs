@@ -1,0 +1,6 @@
+/// <summary>
+/// Controles de conducción.
+/// </summary>
+public enum DriveControl {
+    ARROWS
+}

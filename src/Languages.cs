@@ -1,0 +1,7 @@
+/// <summary>
+/// Idiomas del juego.
+/// </summary>
+public enum Languages {
+    EN,
+    ES
+}

@@ -1,0 +1,1 @@
+public delegate void MoneyConverterAnalitycsCallBack(string idProduct, float amount);

@@ -1,0 +1,7 @@
+/// <summary>
+/// Estado de compra de un objeto.
+/// </summary>
+public enum PurchaseStatus {
+    NotPurchase,
+    Purchase
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Calidad gráfica.
+/// </summary>
+public enum Quality {
+    HIGH,
+    LOW
+}

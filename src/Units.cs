@@ -1,0 +1,7 @@
+/// <summary>
+/// Unidades de velocidad y distancia.
+/// </summary>
+public enum Units {
+    KMH,
+    MPH
+}

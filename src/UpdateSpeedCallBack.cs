@@ -1,0 +1,1 @@
+public delegate void UpdateSpeedCallBack(float speed, bool reset);

@@ -1,0 +1,1 @@
+public delegate void WorkShopBackgroundPicked(GUIWdWorkshopColor workshopColor);

@@ -1,0 +1,7 @@
+/// <summary>
+/// Qué hace un trigger de puertas.
+/// </summary>
+public enum doorTriggerType {
+    open,
+    close
+}

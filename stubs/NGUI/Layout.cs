@@ -1,0 +1,74 @@
+// Stand-in for NGUI's layout pieces (Unity UI library): UIRoot's list, UIGrid, UIScrollView, SpringPanel.
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class UIRoot : MonoBehaviour
+{
+    public static List<UIRoot> list = new List<UIRoot>();
+    void OnEnable() { list.Add(this); }
+    void OnDisable() { list.Remove(this); }
+}
+
+public partial class UIGrid : MonoBehaviour
+{
+    public enum Arrangement { Horizontal, Vertical }
+    public Arrangement arrangement;
+    public int maxPerLine;
+    public float cellWidth = 200f, cellHeight = 200f;
+    public bool repositionNow;
+
+    public List<Transform> GetChildList()
+    {
+        var l = new List<Transform>();
+        foreach (Transform t in transform) if (t.gameObject.activeSelf) l.Add(t);
+        return l;
+    }
+
+    // Lays the active children out in order, cell by cell, from the top left, a new line after maxPerLine (0: one line).
+    public void Reposition()
+    {
+        repositionNow = false;
+        int x = 0, y = 0;
+        foreach (Transform t in GetChildList())
+        {
+            float a = cellWidth * (arrangement == Arrangement.Horizontal ? x : y), b = -cellHeight * (arrangement == Arrangement.Horizontal ? y : x);
+            t.localPosition = new Vector3(a, b, t.localPosition.z);
+            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; y++; }
+        }
+    }
+
+    void Start() { Reposition(); }
+    void Update() { if (repositionNow) Reposition(); }
+}
+
+public partial class UIScrollView : MonoBehaviour
+{
+    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public Movement movement;
+    public Vector2 customMovement = new Vector2(1f, 0f);
+    public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); } }
+    public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); } }
+}
+
+// Springs a panel's local position to a target, in real time, then switches itself off.
+public partial class SpringPanel : MonoBehaviour
+{
+    public Vector3 target;
+    public float strength = 10f;
+
+    public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
+    {
+        SpringPanel sp = go.GetComponent<SpringPanel>() ?? go.AddComponent<SpringPanel>();
+        sp.target = pos;
+        sp.strength = strength;
+        sp.enabled = true;
+        return sp;
+    }
+
+    void Update()
+    {
+        Vector3 p = Vector3.Lerp(transform.localPosition, target, 1f - (float)System.Math.Exp(-strength * Time.unscaledDeltaTime));
+        if ((p - target).sqrMagnitude < 0.01f) { p = target; enabled = false; }
+        transform.localPosition = p;
+    }
+}
