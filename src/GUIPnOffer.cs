@@ -1,5 +1,4 @@
-using Security;
-using UnityEngine;using Utils;
+using UnityEngine;
 
 /// <summary>
 /// GUI PN offer.

@@ -1,5 +1,4 @@
-using UnityEngine;using Security;
-using Utils;
+using UnityEngine;
 
 /// <summary>
 /// GUI PN offer.

@@ -1,6 +1,5 @@
-using UnityEngine;using Security;
+using UnityEngine;
 using System.Collections.Generic;
-using Utils;
 
 public class GUIWdChallenge : MonoBehaviour
 {

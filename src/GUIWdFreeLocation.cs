@@ -1,5 +1,4 @@
 using UnityEngine;
-using Security;
 
 public class GUIWdFreeLocation : MonoBehaviour
 {

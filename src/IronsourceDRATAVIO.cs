@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using WarpDrill;
 
 public class IronsourceDRATAVIO : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using SyneNo.Util;
 using UnityEngine;
 
 public class ManagerAds : Singleton<ManagerAds> {

@@ -57,8 +57,6 @@ namespace UnityEngine
         }
     }
 
-    public struct WheelFrictionCurve { public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness; }
-
     public struct WheelHit
     {
         public Collider collider;
@@ -71,12 +69,8 @@ namespace UnityEngine
     {
         public Vector3 center;
         public float radius = 0.5f, suspensionDistance = 0.3f, motorTorque, brakeTorque, steerAngle;
-        public WheelFrictionCurve forwardFriction = new WheelFrictionCurve { extremumSlip = 0.4f, extremumValue = 1f, asymptoteSlip = 0.8f, asymptoteValue = 0.5f, stiffness = 1f };
-        public WheelFrictionCurve sidewaysFriction = new WheelFrictionCurve { extremumSlip = 0.2f, extremumValue = 1f, asymptoteSlip = 0.5f, asymptoteValue = 0.75f, stiffness = 1f };
-        public float rpm { get; private set; }
-        float spin;
+        float rpm, spin;
 
-        public bool isGrounded { get { return GetGroundHit(out WheelHit h); } }
         Vector3 Top { get { return transform.TransformPoint(center); } }
         Quaternion Steered { get { return transform.rotation * Quaternion.Euler(0f, steerAngle, 0f); } }
 

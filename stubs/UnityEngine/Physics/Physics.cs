@@ -66,13 +66,12 @@ namespace UnityEngine
             hit = default(RaycastHit);
             hit.distance = float.MaxValue;
             d = d.normalized;
-            foreach (Collider c in Live<Collider>())
+            foreach (Shape s in Shapes())
             {
-                if (!c.enabled || c is WheelCollider || (c.isTrigger && !hitTriggers) || (mask & (1 << c.gameObject.layer)) == 0) continue;
-                c.Aabb(out Vector3 min, out Vector3 max);
-                if (!RayBox(o, d, min, max, out float t, out Vector3 n, out bool inside) || inside || t > maxDistance || t >= hit.distance) continue;
-                if (ignore != null && c.attachedRigidbody == ignore) continue;
-                hit = new RaycastHit { point = o + d * t, normal = n, distance = t, collider = c };
+                Collider c = s.c;
+                if (!c || !c.enabled || (c.isTrigger && !hitTriggers) || (mask & (1 << c.gameObject.layer)) == 0 || (ignore != null && s.rb == ignore)) continue;
+                if (RayBox(o, d, s.min, s.max, out float t, out Vector3 n, out bool inside) && !inside && t <= maxDistance && t < hit.distance)
+                    hit = new RaycastHit { point = o + d * t, normal = n, distance = t, collider = c };
             }
             return hit.collider != null;
         }
@@ -82,6 +81,18 @@ namespace UnityEngine
             public Collider c; public Rigidbody rb; public Vector3 min, max;
             public bool Awake { get { return rb != null && !rb.sleeping; } }
             public bool Dynamic { get { return rb != null && !rb.isKinematic; } }
+        }
+
+        // The colliders' world boxes, taken once a frame and again after each physics step (moves made since then are seen on the next one).
+        static List<Shape> shapes;
+        static (int, float) shapesAt;
+        static List<Shape> Shapes()
+        {
+            if (shapes != null && shapesAt == (Time.frameCount, Time.fixedTime)) return shapes;
+            shapesAt = (Time.frameCount, Time.fixedTime);
+            shapes = Live<Collider>().Where(c => c.enabled && !(c is WheelCollider)).Select(c => new Shape { c = c, rb = c.attachedRigidbody }).ToList();
+            foreach (Shape s in shapes) s.c.Aabb(out s.min, out s.max);
+            return shapes;
         }
         static HashSet<(Collider, Collider, bool)> contacts = new HashSet<(Collider, Collider, bool)>();
         static Dictionary<Rigidbody, Vector3> stepVelocity = new Dictionary<Rigidbody, Vector3>();
@@ -93,21 +104,19 @@ namespace UnityEngine
         static void Step()
         {
             float dt = Time.fixedDeltaTime;
-            var colliders = Live<Collider>().Where(c => c.enabled).ToList();
-            var wheels = colliders.OfType<WheelCollider>().Select(w => (w, rb: w.attachedRigidbody)).ToList();
+            var wheels = Live<WheelCollider>().Where(w => w.enabled).Select(w => (w, rb: w.attachedRigidbody)).ToList();
             foreach (Rigidbody rb in Live<Rigidbody>().ToList()) rb.Integrate(dt, wheels.Where(p => p.rb == rb).Select(p => p.w).ToArray());
             stepVelocity = Live<Rigidbody>().ToDictionary(rb => rb, rb => rb.velocity);
-
-            var shapes = colliders.Where(c => !(c is WheelCollider)).Select(c => new Shape { c = c, rb = c.attachedRigidbody }).ToList();
-            foreach (Shape s in shapes) s.c.Aabb(out s.min, out s.max);
+            shapes = null;
+            List<Shape> all = Shapes();
             var now = new HashSet<(Collider, Collider, bool)>();
-            for (int i = 0; i < shapes.Count; i++)
+            for (int i = 0; i < all.Count; i++)
             {
-                Shape a = shapes[i];
+                Shape a = all[i];
                 if (a.rb == null) continue;
-                for (int j = 0; j < shapes.Count; j++)
+                for (int j = 0; j < all.Count; j++)
                 {
-                    Shape b = shapes[j];
+                    Shape b = all[j];
                     if (j == i || b.rb == a.rb || (b.rb != null && j < i)) continue;
                     bool trigger = a.c.isTrigger || b.c.isTrigger;
                     if (!trigger && !a.Dynamic && !b.Dynamic) continue;
@@ -120,9 +129,10 @@ namespace UnityEngine
             }
             var old = contacts;
             contacts = now;
-            var alive = new HashSet<Collider>(shapes.Select(s => s.c));
+            var alive = new HashSet<Collider>(all.Select(s => s.c));
             foreach (var k in now) if (!old.Contains(k)) Notify(k, "Enter");
             foreach (var k in old) if (!now.Contains(k) && alive.Contains(k.Item1) && alive.Contains(k.Item2)) Notify(k, "Exit");
+            shapes = null;
         }
 
         static bool Overlap(Shape a, Shape b, float skin)

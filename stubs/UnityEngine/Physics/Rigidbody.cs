@@ -5,9 +5,8 @@ namespace UnityEngine
 
     public partial class Rigidbody : Component
     {
-        public float mass = 1f, drag, angularDrag = 0.05f;
+        public float mass = 1f, drag;
         public bool isKinematic, useGravity = true;
-        public Vector3 centerOfMass;
         Vector3 v, w;
         internal bool sleeping;
 
@@ -28,8 +27,6 @@ namespace UnityEngine
         }
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { if (!isKinematic) velocity += Delta(force, mode, mass); }
         public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { if (!isKinematic) angularVelocity += Delta(torque, mode, mass); }
-        public void MovePosition(Vector3 position) { transform.position = position; }
 
         // One fixed step: gravity, wheel forces, drag, then velocities into the transform.
         internal void Integrate(float dt, WheelCollider[] wheels)
@@ -38,7 +35,6 @@ namespace UnityEngine
             if (useGravity) v += Physics.gravity * dt;
             foreach (WheelCollider wc in wheels) wc.Drive(this, dt);
             v *= 1f / (1f + drag * dt);
-            w *= 1f / (1f + angularDrag * dt);
             transform.position += v * dt;
             float angle = w.magnitude * dt * Mathf.Rad2Deg;
             if (angle > 0f) transform.rotation = Quaternion.AngleAxis(angle, w.normalized) * transform.rotation;

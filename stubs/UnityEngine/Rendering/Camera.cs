@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public partial class Camera : Behaviour
     {
-        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth, orthographicSize = 5f;
+        public float fieldOfView = 60f, farClipPlane = 1000f, orthographicSize = 5f;
         public bool orthographic;
         public float[] layerCullDistances = new float[32];
 

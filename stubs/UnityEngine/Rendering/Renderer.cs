@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public partial class Renderer : Component
     {
-        public bool enabled = true;
         public Material[] sharedMaterials = new Material[0];
         readonly HashSet<Material> own = new HashSet<Material>();
 
