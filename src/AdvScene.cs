@@ -4,5 +4,6 @@
 public enum AdvScene {
     NONE,
     MAP,
-    PHOTO_TRIAL
+    PHOTO_TRIAL,
+    CHALLENGE
 }

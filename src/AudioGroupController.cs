@@ -33,11 +33,11 @@ public class AudioGroupController : MonoBehaviour
     public void SetVol(float sliderValue, bool saveInPlayerPrefs = true)
     {
         float curveValue = EvaluateCurve(sliderValue); 
-        float realVol = ManagerAudio.GetVolumeFromSlider(curveValue);
+        float realVol = GUIAudioController.GetVolumeFromSlider(curveValue);
 
         if (!muted) 
         { 
-            Singleton<ManagerAudio>.instance.masterMixer.SetFloat(exposedValueName, realVol);
+            Singleton<GUIAudioController>.instance.masterMixer.SetFloat(exposedValueName, realVol);
         }
 
         if (saveInPlayerPrefs)

@@ -27,6 +27,11 @@ public class ColorInfo : MonoBehaviour
         get { return Application.bundleIdentifier + "_ColorInfo_" + id; }
     }
 
+    void Start()
+    {
+        Load();
+    }
+
     public void Save()
     {
         _ColorInfo data = new _ColorInfo();

@@ -37,7 +37,7 @@ public class GUICollectedReward : MonoBehaviour {
 
 	public void InitCollectable(BulleyeInfo colletable){
 		spIconShadow.spriteName = "SPTierShadow";
-		lblCurrencyAmount.text = Singleton<ManagerBulleye>.instance.rewards[(int)colletable.type].amount + string.Empty;
+		lblCurrencyAmount.text = Singleton<ManagerBulleye>.instance.rewards[(int)colletable.type].reward + string.Empty;
 		wdCollectable.SetActive(true);
 		wdToolkit.SetActive(false);
 	}

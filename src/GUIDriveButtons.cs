@@ -3,7 +3,7 @@ using UnityEngine;
 public class GUIDriveButtons : MonoBehaviour
 {
     public CarFeature carFeature;
-    VehicleAxesInput currentCarInputController;
+    DriveInput currentCarInputController;
 
     [Header("Controles de direccion")]
     public UILabel controllerRing;
@@ -147,12 +147,12 @@ public class GUIDriveButtons : MonoBehaviour
     public void BlockInputs()
     {
         currentCarInputController.ResetAllTouchInput();
-        currentCarInputController.inputsAreBlocked = true;
+        currentCarInputController.inputsEnabled = false;
     }
 
     public void UnblockInputs()
     {
-        currentCarInputController.inputsAreBlocked = false;
+        currentCarInputController.inputsEnabled = true;
     }
 
     public void Gas(bool isPressed)

@@ -242,7 +242,7 @@ public class GUIPnChallengeFinish : MonoBehaviour
         newEntry.transform.localPosition = Vector3.zero;
         newEntry.transform.localScale = Vector3.one;
 
-        newEntry.GetComponent<GUIWdRadarPartialScores>().UpdateSpeedLabel(checkpointName, speed);
+        newEntry.GetComponent<Gui_RadarPartialSpeedEntry>().UpdateSpeedLabel(checkpointName, speed);
 
         wdScoreGridRadar.Reposition();
     }
@@ -301,7 +301,7 @@ public class GUIPnChallengeFinish : MonoBehaviour
         newEntry.transform.localPosition = Vector3.zero;
         newEntry.transform.localScale = Vector3.one;
 
-        newEntry.GetComponent<GUIWdSprintTrack>().UpdateSpeedLabel(checkpointName, speed);
+        newEntry.GetComponent<Gui_RadarPartialSpeedEntry>().UpdateSpeedLabel(checkpointName, speed);
 
         wdScoreGridSprint.Reposition();
     }

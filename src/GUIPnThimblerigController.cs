@@ -34,7 +34,7 @@ public class GUIPnThimblerigController: MonoBehaviour {
 		GUIWdThimblerigItem.OnThimblerigItemPicked += ElegirPremio;
 		secondCard = Singleton<ManagerAds>.instance.CanWathcVideoReward(false);
 		LoadThimblerig();
-		Singleton<ManagerAudio>.instance.effectsAudioController.muteCarEffects();
+		Singleton<GUIAudioController>.instance.effectsAudioController.muteCarEffects();
 		Singleton<ManagerCarLoader>.instance.selectedCarStatus.carRigidbody.isKinematic = true;
 	}
 	

@@ -43,7 +43,7 @@ public class GUIWdBulleyePickedEffect : MonoBehaviour {
 		yield return new WaitForSeconds (0.25f);
 
 		NGUITools.SetActive (lbAmount.gameObject, true);
-		lbAmount.text = "+" + Singleton<ManagerBulleye>.instance.GetRewardByType (info.type).amount;
+		lbAmount.text = "+" + Singleton<ManagerBulleye>.instance.GetRewardByType (info.type).reward;
 
 		switch (info.type) {
 			case BulleyesRewardType.BRONZE:

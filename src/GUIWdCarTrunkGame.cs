@@ -79,9 +79,9 @@ public class GUIWdCarTrunkGame : MonoBehaviour {
 	}
 
 	private void UpdateCoins(BulleyeInfo info){
-		int realBadges = Singleton<ManagerBulleye>.instance.GetRewardByType (info.type).amount; 
+		int realBadges = Singleton<ManagerBulleye>.instance.GetRewardByType (info.type).reward; 
 
-		if (Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer.amount + Singleton<ManagerBulleye>.instance.GetRewardByType (info.type).amount > Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer.trunk.size) {
+		if (Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer.amount + Singleton<ManagerBulleye>.instance.GetRewardByType (info.type).reward > Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer.trunk.size) {
 			realBadges = Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer.trunk.size - Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer.amount;
 		}
 

@@ -103,7 +103,7 @@ public class GymkhanaChallenge : Challenge {
         Singleton<ManagerCarLoader>.instance.selectedCarStatus.vehicleParentReference.ebrakeInput = 1f;
 
         //bloqueamos el input
-        Singleton<ManagerCarLoader>.instance.selectedCarTransform.GetComponent<VehicleAxesMobileInput>().enabled = false;
+        Singleton<ManagerCarLoader>.instance.selectedCarTransform.GetComponent<MobileInput>().enabled = false;
         stuntMaster.ResetAllPoints(0);
         base.RepositionAndLockCar();
 
@@ -124,7 +124,7 @@ public class GymkhanaChallenge : Challenge {
         Singleton<ManagerCarLoader>.instance.selectedCarStatus.vehicleParentReference.SetEbrake(0f);
 
         //desbloqueamos el input
-        Singleton<ManagerCarLoader>.instance.selectedCarTransform.GetComponent<VehicleAxesMobileInput>().enabled = true;
+        Singleton<ManagerCarLoader>.instance.selectedCarTransform.GetComponent<MobileInput>().enabled = true;
 
         stuntMaster.ResetAllPoints(1);
 

@@ -43,6 +43,9 @@ public class SlotsThimblerigChallenge
 
 public abstract class ChallengeInfo : MonoBehaviour
 {
+    // Requisito de coche con el que se desbloquea el reto
+    public enum typeCharge { none, ownerCarChallenge, anyCarChallenge }
+
     public string playerPrefsKey;
 
     public int challengeID;

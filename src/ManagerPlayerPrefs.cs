@@ -238,7 +238,7 @@ public class ManagerPlayerPrefs : Singleton<ManagerPlayerPrefs>
         return controller.GetString(key);
     }
 
-    public bool GetBool(string key, bool defaultValue)
+    public bool GetBool(string key, bool defaultValue = false)
     {
         return controller.GetBool(key, defaultValue);
     }

@@ -76,7 +76,7 @@ public class RouletteController : MonoBehaviour
 
         if (guiWdTopBar)
             NGUITools.SetActive(guiWdTopBar.gameObject, true);
-        Singleton<ManagerAudio>.instance.effectsAudioController.RouletteBucleStop();
+        Singleton<GUIAudioController>.instance.effectsAudioController.RouletteBucleStop();
     }
     
     private void OnApplicationFocus(bool hasFocus)
@@ -263,7 +263,7 @@ public class RouletteController : MonoBehaviour
         if (guiWdTopBar)
             NGUITools.SetActive(guiWdTopBar.gameObject, false);
 
-        Singleton<ManagerAudio>.instance.GetComponent<GUIAudioController>().effectsAudioController.PlayRouletteIn();
+        Singleton<GUIAudioController>.instance.effectsAudioController.PlayRouletteIn();
 
         int numPremio = GetPrize();
         premioGanador = premios[numPremio];
@@ -406,7 +406,7 @@ public class RouletteController : MonoBehaviour
     /// </summary>
     public void ParaRuleta()
     {
-        Singleton<ManagerAudio>.instance.GetComponent<GUIAudioController>().effectsAudioController.PlayRouletteOut();
+        Singleton<GUIAudioController>.instance.effectsAudioController.PlayRouletteOut();
         StartCoroutine(MoveControllerToStop());
 
         mustStop = true;

@@ -1,12 +1,12 @@
 using UnityEngine;
 
-public class SocialHelper {
+public static class SocialHelper {
 	
-    public static long convertToTimeFormat(float seconds) {
+    public static long convertToTimeFormat(this float seconds) {
         return (long)(seconds * 1000);
     }
 
-    public static long convertToNumericFormat(float numeric, int decimals = 0){
+    public static long convertToNumericFormat(this float numeric, int decimals = 0){
         int multiply = 1;
         for (int i = 0, iMax = decimals; i < iMax; i++) {
             multiply *= 10;

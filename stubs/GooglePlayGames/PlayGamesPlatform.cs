@@ -11,6 +11,7 @@ namespace GooglePlayGames
     public partial class PlayGamesPlatform : Local
     {
         static PlayGamesPlatform instance;
+        static PlayGamesPlatform() { EngineLoop.Resetting += () => instance = null; }
         public static bool DebugLogEnabled;
         internal readonly PlayGamesClientConfiguration config;
         readonly PlayGamesLocalUser user;

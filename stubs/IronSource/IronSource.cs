@@ -13,7 +13,14 @@ public partial class IronSource
     readonly List<KeyValuePair<float, Action>> due = new List<KeyValuePair<float, Action>>();
     bool rewardedReady, interstitialReady, bannerLoaded, bannerShown;
 
-    IronSource() { EngineLoop.FrameStarted += Tick; }
+    IronSource() { EngineLoop.FrameStarted += Tick; EngineLoop.Resetting += Drop; }
+    // A restarted app gets a fresh SDK.
+    void Drop()
+    {
+        EngineLoop.FrameStarted -= Tick; EngineLoop.Resetting -= Drop; agent = null;
+        foreach (var f in typeof(IronSourceEvents).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+            if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+    }
     void After(float seconds, Action a) { due.Add(new KeyValuePair<float, Action>(Time.realtimeSinceStartup + seconds, a)); }
     void Tick()
     {

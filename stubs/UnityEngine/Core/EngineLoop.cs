@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static partial class EngineLoop
     {
-        public static event Action FrameStarted, FixedStepped, FrameEnded;
+        public static event Action FrameStarted, FixedStepped, FrameEnded, Resetting;
         public static float frameDeltaTime = 1f / 30f;
         internal static readonly List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
@@ -95,7 +95,10 @@ namespace UnityEngine
             startQueue.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
             SceneManager.ResetState();
             Time.timeScale = 1f;
+            Time.time = Time.unscaledTime = Time.fixedTime = 0f;
+            Time.frameCount = 0;
             PlayerPrefs.Reload();
+            Resetting?.Invoke();
         }
     }
 

@@ -34,21 +34,29 @@ namespace UnityEngine
             return fieldCache[type] = list.ToArray();
         }
 
-        // Unity never leaves a serialized string, array, list or [Serializable] class null.
-        internal static void InitDefaults(object target)
+        // Unity never leaves a serialized string, array, list or [Serializable] class null, nested ones included.
+        internal static void InitDefaults(object target) { InitDefaults(target, 0); }
+        static void InitDefaults(object target, int depth)
         {
             foreach (FieldInfo f in Fields(target.GetType()))
             {
                 Type t = f.FieldType;
-                if (f.GetValue(target) != null || typeof(Object).IsAssignableFrom(t) || t.IsValueType) continue;
-                object v = t == typeof(string) ? "" : t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : NewInstance(t);
-                f.SetValue(target, v);
+                if (typeof(Object).IsAssignableFrom(t) || t.IsValueType) continue;
+                object v = f.GetValue(target);
+                if (v == null && (depth < 7 || t == typeof(string) || t.IsArray)) f.SetValue(target, t == typeof(string) ? "" : t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : NewInstance(t, depth + 1));
+                else if (v != null && depth < 7 && t != typeof(string) && !t.IsArray && !t.IsGenericType) InitDefaults(v, depth + 1);
             }
         }
-        internal static object NewInstance(Type t)
+        static object Create(Type t)
         {
-            object v = Activator.CreateInstance(t, true);
-            if (!t.IsGenericType && !t.IsValueType) InitDefaults(v);
+            return t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
+        internal static object NewInstance(Type t, int depth = 0)
+        {
+            // Unity creates a serialized class that has no parameterless constructor without calling one.
+            object v = Create(t);
+            if (!t.IsGenericType && !t.IsValueType) InitDefaults(v, depth);
             return v;
         }
 
@@ -72,7 +80,7 @@ namespace UnityEngine
                 foreach (object item in list) copy.Add(Copy(item, et, map));
                 return copy;
             }
-            object target = Activator.CreateInstance(value.GetType(), true);
+            object target = Create(value.GetType());
             CopyFields(value, target, map);
             return target;
         }

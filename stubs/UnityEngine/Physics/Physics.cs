@@ -35,7 +35,7 @@ namespace UnityEngine
         internal static IEnumerable<T> Live<T>() where T : Component
         {
             foreach (GameObject go in GameObject.live.ToArray())
-                if (go.activeInHierarchy && go.scene.handle != 0)
+                if (go.activeInHierarchy)
                     foreach (Component c in go.components) if (c is T t) yield return t;
         }
         internal static float Axis(Vector3 v, int i) { return i == 0 ? v.x : i == 1 ? v.y : v.z; }

@@ -8,6 +8,7 @@ namespace UnityEngine
     public static partial class Social
     {
         static ISocialPlatform active;
+        static Social() { EngineLoop.Resetting += () => active = null; }
         public static ISocialPlatform Active { get { return active ?? (active = new Local()); } set { active = value; } }
         public static ILocalUser localUser { get { return Active.localUser; } }
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }

@@ -91,7 +91,7 @@ namespace UnityEngine.SocialPlatforms
         static List<Action> queue;
         internal static void Later(Action a)
         {
-            if (queue == null) { queue = new List<Action>(); EngineLoop.FrameStarted += Run; }
+            if (queue == null) { queue = new List<Action>(); EngineLoop.FrameStarted += Run; EngineLoop.Resetting += queue.Clear; }
             queue.Add(a);
         }
         internal static void Reply(Action<bool> callback, bool ok) { if (callback != null) Later(() => callback(ok)); }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Tipos de tirada de gacha.
+/// </summary>
+public enum Analitycs_GACHA_TYPE {
+    FREE
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Sonido del interfaz con su clip.
+/// </summary>
+[System.Serializable]
+public class AudioElement
+{
+    public GUIAudioClip type;
+    public AudioClip clip;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Piezas visuales que se cambian en el coche.
+/// </summary>
+public enum CarPartType {
+    Hood,
+    Rims
+}

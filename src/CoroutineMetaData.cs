@@ -1,0 +1,6 @@
+/// <summary>
+/// Datos de una corrutina lanzada.
+/// </summary>
+public class CoroutineMetaData
+{
+}

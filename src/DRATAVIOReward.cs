@@ -1,0 +1,8 @@
+/// <summary>
+/// Recompensa que se da al jugador.
+/// </summary>
+[System.Serializable]
+public abstract class DRATAVIOReward
+{
+    public abstract void GiveReward();
+}

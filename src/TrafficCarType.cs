@@ -1,0 +1,9 @@
+/// <summary>
+/// Tipos de vehículo del tráfico.
+/// </summary>
+public enum TrafficCarType {
+    CAR,
+    VAN,
+    TRUCK,
+    BUS
+}

@@ -1,0 +1,459 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// The player's car: driving it, its trunk, its upgrades and its paint, through the handlers the game's buttons call.
+public class CarTests : Play
+{
+    GameObject prefabs;
+    CarInfo carInfo;
+    ColorInfo white, red, blue, windowDark, rimGold;
+
+    // A scene object: made switched off, its fields set, then switched on as a scene loads it.
+    static T Obj<T>(string name, Action<T> set = null, Transform parent = null) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        if (parent) go.transform.SetParent(parent, false);
+        T c = go.AddComponent<T>();
+        set?.Invoke(c);
+        go.SetActive(true);
+        return c;
+    }
+
+    static T W<T>(string name, Transform parent) where T : Component { return Obj<T>(name, null, parent); }
+
+    // Every widget field of a GUI component gets a widget of its own.
+    static void Widgets(Component gui)
+    {
+        foreach (var field in gui.GetType().GetFields())
+            if (typeof(UIWidget).IsAssignableFrom(field.FieldType) || typeof(UIPanel).IsAssignableFrom(field.FieldType) || field.FieldType == typeof(UIGrid))
+                field.SetValue(gui, W<Component>(field.Name, gui.transform).gameObject.AddComponent(field.FieldType));
+    }
+
+    static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
+
+    // The persistent managers of the start scene, the paints of the workshop and the player's first car (ID 1 of the data); offline, so time moves only when told.
+    void Managers()
+    {
+        SceneManager.LoadScene("Empty");
+        Frames(0.05f);
+        prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        Object.DontDestroyOnLoad(prefabs);
+        var root = new GameObject("Managers").transform;
+        Object.DontDestroyOnLoad(root.gameObject);
+
+        POIsMap pois = ScriptableObject.CreateInstance<POIsMap>();
+        pois.poisGarageInfo.Add(new POIGarageInfo());
+        Obj<RemoteConfiguration>("RemoteConfiguration", null, root);
+        Singleton<RemoteConfiguration>.instance.adplacementWorkshopEnter = false;
+        Obj<BackButton>("BackButton", null, root);
+        Obj<ManagerScenes>("ManagerScenes", m => { m.gameObject.AddComponent<SceneLoader>(); m.poisMap = pois; }, root);
+        Obj<ManagerPlayerPrefs>("ManagerPlayerPrefs", null, root);
+        Obj<AutoSave>("AutoSave", null, root);
+        Obj<ManagerPlayerSettigns>("ManagerPlayerSettigns", null, root);
+        Obj<EconomyManager>("EconomyManager", null, root);
+        Obj<ManagerBilling>("ManagerBilling", null, root);
+        Obj<ManagerAnalitycs>("ManagerAnalitycs", a => a.mustShow = false, root);
+        Obj<GUIUtils>("GUIUtils", null, root);
+        Obj<ManagerTime>("ManagerTime", t => t.GetComponent<InternetTimeUtility>().enabled = false, root);
+        Obj<ManagerBulleye>("ManagerBulleye", null, root);
+        Obj<GUIAudioController>("ManagerAudio", a =>
+        {
+            a.GUIAudioSource = a.gameObject.AddComponent<AudioSource>();
+            a.GUIAudioSourceAux = a.gameObject.AddComponent<AudioSource>();
+            a.audiosElements = new AudioElement[0];
+            a.masterMixer = new UnityEngine.Audio.AudioMixer();
+            a.effectsAudioController = a.gameObject.AddComponent<EffectsAudioController>();
+        }, root);
+        Obj<ManagerWorkshop>("ManagerWorkshop", m =>
+        {
+            white = Paint("Body_White", m.transform);
+            red = Paint("Body_Red", m.transform);
+            blue = Paint("Body_Blue", m.transform);
+            m.bodyRange.tone = new[] { new ColorToneInfo { nameTone = "tone_basic", background = new[] { white, red, blue } } };
+            windowDark = Paint("Window_Dark", m.transform);
+            rimGold = Paint("Rim_Gold", m.transform);
+            m.WindScreenRange.tone = new[] { new ColorToneInfo { nameTone = "tone_dark", background = new[] { windowDark } } };
+            m.WheelCoverRange.tone = new[] { new ColorToneInfo { nameTone = "tone_gold", background = new[] { rimGold } } };
+        }, root);
+
+        GameObject driveable = CarPrefab(), dummy = DummyCarPrefab();
+        Obj<ManagerCarInfo>("ManagerCarInfo", m =>
+        {
+            carInfo = Obj<CarInfo>("Car1", c =>
+            {
+                c.ID = 1;
+                c.driveableCar = driveable;
+                c.dummyCar = dummy;
+                c.carProgress = c.gameObject.AddComponent<CarProgressController>();
+                c.carPerformanceConfiguration = c.gameObject.AddComponent<CarPerformanceConfiguration>();
+                c.carPerformanceConfiguration.maxIR = 100;
+                c.carTrunkChronometer = c.gameObject.AddComponent<CarTrunkChronometer>();
+                c.carVisualsConfiguration = c.gameObject.AddComponent<CarVisualConfiguration>();
+                CarColorConfiguration colors = c.gameObject.AddComponent<CarColorConfiguration>();
+                colors.defaultColors = new CarColorsInfo(white, windowDark, rimGold);
+                c.carVisualsConfiguration.colorConfiguration = colors;
+            }, m.transform);
+            m.cars.Add(carInfo);
+        }, root);
+        Obj<ManagerCarLoader>("ManagerCarLoader", null, root);
+        Frames(0.2f);
+    }
+
+    // A paint of the workshop: its name is its id in the data.
+    static ColorInfo Paint(string id, Transform parent)
+    {
+        return Obj<ColorInfo>(id, c => { c.id = id; c.material = new MaterialCustom { materialHigh = new Material((Shader)null) { name = id } }; }, parent);
+    }
+
+    // The car the player drives: physics, touch input, camera, upgrade and paint.
+    GameObject CarPrefab()
+    {
+        var go = new GameObject("PlayerCar");
+        go.transform.SetParent(prefabs.transform, false);
+        var rb = go.AddComponent<Rigidbody>();
+        rb.useGravity = false;
+        for (int i = 0; i < 4; i++)
+            new GameObject("Wheel" + i).AddComponent<Wheel>().transform.SetParent(go.transform, false);
+        var gearbox = go.AddComponent<GearboxTransmission>();
+        gearbox.gears = new[] { new Gear { ratio = 3f }, new Gear { ratio = 1f } };
+        var motor = go.AddComponent<GasMotor>();
+        motor.transmission = gearbox;
+        var vp = go.AddComponent<VehicleParent>();
+        vp.rb = rb;
+        vp.engine = motor;
+        go.AddComponent<MobileInput>();
+        go.AddComponent<DriveInput>();
+        go.AddComponent<AxesRepositionCarBehaviour>().vehicleParent = vp;
+        var upgrade = go.AddComponent<UpgradeManagerSimple>();
+        upgrade.vp = vp;
+        upgrade.rb = rb;
+        var status = go.AddComponent<CarStatus>();
+        status.carID = 1;
+        status.carRigidbody = rb;
+        status.vehicleParentReference = vp;
+        status.upgradeManager = upgrade;
+        status.colorApplyConfiguration = CarPaint(go);
+        status.backCameraPosition = new GameObject("BackCamera").transform;
+        status.backCameraPosition.SetParent(go.transform, false);
+        status.innerCameraPosition = new GameObject("InnerCamera").transform;
+        status.innerCameraPosition.SetParent(go.transform, false);
+        status.cameraReference = new GameObject("Camera").AddComponent<Camera>();
+        status.cameraReference.transform.SetParent(go.transform, false);
+        status.breakableObjectAudio = go.AddComponent<AudioSource>();
+        return go;
+    }
+
+    // The car shown in the workshop, painted as the player's.
+    GameObject DummyCarPrefab()
+    {
+        var go = new GameObject("DummyCar");
+        go.transform.SetParent(prefabs.transform, false);
+        var status = go.AddComponent<CarStatus>();
+        status.carID = 1;
+        status.dummy = true;
+        status.colorApplyConfiguration = CarPaint(go);
+        go.AddComponent<CarDummyInfo>().dummyCarStatus = status;
+        return go;
+    }
+
+    static CarColorApplyConfiguration CarPaint(GameObject car)
+    {
+        var paint = car.AddComponent<CarColorApplyConfiguration>();
+        var body = new GameObject("Body").AddComponent<MeshRenderer>();
+        body.transform.SetParent(car.transform, false);
+        body.sharedMaterials = new[] { new Material((Shader)null) { name = "CarBody" } };
+        paint.meshbody = new Renderer[] { body };
+        return paint;
+    }
+
+    static string BodyPaint(CarStatus car) { return car.colorApplyConfiguration.meshbody[0].sharedMaterials[0].name; }
+
+    // The game scene: its logic places the car at its spawn point.
+    CarStatus GameScene()
+    {
+        Obj<Scene2GameLogic>("Scene2GameLogic", s => s.AditiveScenes = new AditiveScene[0]);
+        Frames(0.2f);
+        return Singleton<ManagerCarLoader>.instance.selectedCarStatus;
+    }
+
+    static GUIDriveButtons DriveButton(GUIDriveButtons.CarFeature feature)
+    {
+        return Obj<GUIDriveButtons>(feature.ToString(), b => b.carFeature = feature);
+    }
+
+    [Fact]
+    public void HoldingTheAcceleratorRaisesTheCarsSpeedAsDriveInputFeedsTheVehicle()
+    {
+        Managers();
+        CarStatus car = GameScene();
+        GUIDriveButtons gas = DriveButton(GUIDriveButtons.CarFeature.GAS);
+        Frames(0.1f);
+
+        gas.gameObject.SendMessage("OnPress", true);
+        Frames(1f);
+        float afterOneSecond = car.GetCurrentVelocity();
+        Frames(1f);
+        Assert.True(afterOneSecond > 1f);
+        Assert.True(car.GetCurrentVelocity() > afterOneSecond);
+        Assert.True(car.transform.position.z > 1f);
+
+        gas.gameObject.SendMessage("OnPress", false);
+        float released = car.GetCurrentVelocity();
+        Frames(1f);
+        Assert.True(car.GetCurrentVelocity() < released);
+    }
+
+    [Fact]
+    public void BlockedDriveButtonsLeaveTheCarStill()
+    {
+        Managers();
+        CarStatus car = GameScene();
+        GUIDriveButtons gas = DriveButton(GUIDriveButtons.CarFeature.GAS);
+        Frames(0.1f);
+
+        gas.BlockInputs();
+        gas.gameObject.SendMessage("OnPress", true);
+        Frames(1f);
+        Assert.Equal(0f, car.GetCurrentVelocity());
+
+        gas.UnblockInputs();
+        gas.gameObject.SendMessage("OnPress", true);
+        Frames(1f);
+        Assert.True(car.GetCurrentVelocity() > 1f);
+    }
+
+    [Fact]
+    public void ACarLeftOverturnedOffersTheRespawnButtonWhichSetsItUpright()
+    {
+        Managers();
+        CarStatus car = GameScene();
+        GUIRespawnCar respawn = Obj<GUIRespawnCar>("Respawn", r =>
+        {
+            r.reSpawnButton = W<UIWidget>("Button", r.transform);
+            r.tweenAlpha = r.gameObject.AddComponent<TweenAlpha>();
+            r.tweenAlphaIcon = r.gameObject.AddComponent<TweenAlpha>();
+            r.tweenScale = r.gameObject.AddComponent<TweenScale>();
+        });
+        respawn.reSpawnButton.gameObject.SetActive(false);
+
+        car.transform.rotation = Quaternion.Euler(0, 90, 180);
+        Frames(2f);
+        Assert.False(respawn.reSpawnButton.gameObject.activeSelf);
+        Frames(1.5f);
+        Assert.True(respawn.reSpawnButton.gameObject.activeSelf);
+
+        respawn.ReSpawnPlayerCar();
+        Frames(0.5f);
+        Assert.False(respawn.reSpawnButton.gameObject.activeSelf);
+        Assert.Equal(1f, car.transform.up.y, 3);
+        Assert.Equal(90f, car.transform.eulerAngles.y, 1);
+    }
+
+    // The trunk panel of the garage with its claim buttons.
+    static GUIWdCarTrunkMain TrunkPanel()
+    {
+        return Obj<GUIWdCarTrunkMain>("WdCarTrunk", t =>
+        {
+            Widgets(t);
+            t.lbClaimRewardAmount.gameObject.AddComponent<TweenScale>();
+        });
+    }
+
+    static void PickBullseye(BulleyesRewardType type)
+    {
+        Singleton<ManagerBulleye>.instance.PickBulleye(Obj<BulleyeInfo>("Bullseye", b => b.type = type));
+    }
+
+    [Fact]
+    public void BullseyesFillTheTrunkAndItsClaimGivesCoinsThenItOpensAgainWithTime()
+    {
+        Managers();
+        CarTrunkChronometer trunk = carInfo.carTrunkChronometer;
+        int full = 0, available = 0;
+        CarTrunkChronometer.CarTrunkFullCallBack onFull = () => full++;
+        CarTrunkChronometer.CarTrunkAvailableCallBack onAvailable = c => available++;
+        CarTrunkChronometer.OnCarTrunkFull += onFull;
+        CarTrunkChronometer.OnCarTrunkAvailable += onAvailable;
+        try
+        {
+            // Level 1 of car 1: 300 coins of capacity, 10 coins a badge
+            Assert.Equal(30, trunk.trunk.size);
+            PickBullseye(BulleyesRewardType.GOLD);
+            PickBullseye(BulleyesRewardType.GOLD);
+            PickBullseye(BulleyesRewardType.BRONZE);
+            Assert.Equal(30, trunk.amount);
+            Assert.True(trunk.IsFull());
+            Assert.Equal(1, full);
+
+            GUIWdCarTrunkMain panel = TrunkPanel();
+            Frames(0.1f);
+            Assert.True(panel.wdClaimsButton.gameObject.activeSelf);
+            Assert.Equal("300", panel.lbClaimRewardAmount.text);
+            panel.Claim();
+            Frames(0.5f);
+            Assert.Equal(300, Balance(CurrencyType.HARD_CURRENCY));
+            Assert.Equal(0, trunk.amount);
+            Assert.True(panel.wdTimer.gameObject.activeSelf);
+
+            // Closed for the hour of its level: badges don't go in
+            PickBullseye(BulleyesRewardType.SILVER);
+            Assert.Equal(0, trunk.amount);
+            trunk.AddTime(3599);
+            Assert.Equal(0, available);
+            trunk.AddTime(1);
+            Assert.Equal(1, available);
+            Assert.True(panel.wdProgress.gameObject.activeSelf);
+            Assert.False(panel.wdClaimsButton.gameObject.activeSelf);
+            PickBullseye(BulleyesRewardType.SILVER);
+            Assert.Equal(10, trunk.amount);
+        }
+        finally
+        {
+            CarTrunkChronometer.OnCarTrunkFull -= onFull;
+            CarTrunkChronometer.OnCarTrunkAvailable -= onAvailable;
+        }
+    }
+
+    [Fact]
+    public void TheTrunkKeepsItsBadgesAndItsCountdownAfterARestart()
+    {
+        Managers();
+        PickBullseye(BulleyesRewardType.SILVER);
+        TrunkPanel().Claim();
+        Frames(0.5f);
+        carInfo.carTrunkChronometer.AddTime(600);
+        Restart();
+
+        Managers();
+        Assert.Equal(0, carInfo.carTrunkChronometer.amount);
+        Assert.Equal(3000f, carInfo.carTrunkChronometer.timeLeft);
+        Assert.Equal(100, Balance(CurrencyType.HARD_CURRENCY));
+    }
+
+    [Fact]
+    public void UpgradingTheCarPaysThePriceOfTheDataAndTheDrivenCarGetsTheUpgrade()
+    {
+        Managers();
+        CarStatus car = GameScene();
+        Assert.Equal(100f / 3 / 100, car.upgradeManager.upgradeValue, 3);
+        Singleton<ManagerBilling>.instance.Give(CurrencyType.HARD_CURRENCY, 700);
+        var upgrade = Obj<GUIWdCarUpgradeController>("WdCarUpgrade", u =>
+        {
+            u.lblIconTitle = W<UILabel>("Title", u.transform);
+            u.lblIconButton = W<UILabel>("Button", u.transform);
+            u.lblIconButton.gameObject.AddComponent<TweenPosition>();
+        });
+        upgrade.UpdateInfo(carInfo);
+
+        // From level 1 of car 1 (rank 1): 500 coins
+        upgrade.Upgrade();
+        Frames(0.1f);
+        Assert.Equal(2, carInfo.carProgress.level);
+        Assert.Equal(200, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.Equal(200f / 3 / 100, car.upgradeManager.upgradeValue, 3);
+    }
+
+    // The workshop scene: the controller of the paint GUI with its panels, grids and prefabs.
+    GUIControllerWorkshop WorkshopScene()
+    {
+        var camera = new GameObject("MainCamera").AddComponent<Camera>();
+        camera.gameObject.AddComponent<CameraTransition>().curve = AnimationCurve.Linear(0, 0, 1, 1);
+        GameObject tone = new GameObject("Tone");
+        tone.transform.SetParent(prefabs.transform, false);
+        var wdTone = tone.AddComponent<GUIWdWorkshopTone>();
+        Widgets(wdTone);
+        tone.AddComponent<UIButton>();
+        GameObject color = new GameObject("Color");
+        color.transform.SetParent(prefabs.transform, false);
+        Widgets(color.AddComponent<GUIWdWorkshopColor>());
+        color.AddComponent<GUIAudioButton>();
+
+        return Obj<GUIControllerWorkshop>("GUIControllerWorkshop", w =>
+        {
+            Widgets(w);
+            w.pnFreeView.gameObject.SetActive(false);
+            w.pnFreeView.gameObject.AddComponent<GUIPnFreeView>();
+            w.spawnPoint = new GameObject("SpawnPoint");
+            w.mainCamera = camera;
+            w.cameraFreeView = new GameObject("FreeViewCamera").AddComponent<Camera>();
+            w.cameraMainPosition = new GameObject("MainPosition").transform;
+            w.prefabTone = tone;
+            w.prefabBackground = color;
+            foreach (CarPart part in new[] { CarPart.Body, CarPart.WindScreen, CarPart.WheelCover })
+            {
+                CarPartSelector selector = Obj<CarPartSelector>(part.ToString(), s =>
+                {
+                    s.carPart = part;
+                    s.guiControllerWorkshop = w;
+                    s.cameraPosition = s.transform;
+                    s.wdButtonCover = W<UIWidget>("Cover", s.transform);
+                });
+                typeof(GUIControllerWorkshop).GetField("carPart" + (part == CarPart.WheelCover ? "WheelCover" : part.ToString()) + "Button").SetValue(w, selector);
+            }
+        });
+    }
+
+    static GUIWdWorkshopColor ColorButton(GUIControllerWorkshop workshop, ColorInfo paint)
+    {
+        return workshop.wdColorPickerGrid.GetChildList().Select(t => t.GetComponent<GUIWdWorkshopColor>()).First(c => c.colorInfo == paint);
+    }
+
+    [Fact]
+    public void AColourBoughtInTheWorkshopIsKeptAfterARestart()
+    {
+        Managers();
+        Singleton<ManagerBilling>.instance.Give(CurrencyType.HARD_CURRENCY, 1000);
+        GUIControllerWorkshop workshop = WorkshopScene();
+        Frames(0.2f);
+        Assert.Equal("Body_White", BodyPaint(workshop.carStatus));
+
+        workshop.CarPartClicked(workshop.carPartBodyButton);
+        Frames(0.1f);
+        ColorButton(workshop, red).Clicked();
+        // Tried on the car before paying
+        Assert.Equal("Body_Red", BodyPaint(workshop.carStatus));
+        Assert.True(workshop.wdPayButton.gameObject.activeSelf);
+        Assert.Equal("300", workshop.lbPayButton.text);
+        workshop.ApplyChanges();
+        Frames(0.1f);
+        Assert.Equal(700, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.Equal(PurchaseStatus.Purchase, red.status);
+        // Out of the workshop, and the game closed
+        SceneManager.LoadScene("Empty");
+        Frames(0.1f);
+        Restart();
+
+        Managers();
+        Assert.Equal(PurchaseStatus.Purchase, red.status);
+        Assert.Equal(PurchaseStatus.NotPurchase, blue.status);
+        Assert.Same(red, carInfo.carVisualsConfiguration.colorConfiguration.colorInfo.bodyColor);
+        Assert.Equal(700, Balance(CurrencyType.HARD_CURRENCY));
+        CarStatus car = GameScene();
+        Assert.Equal("Body_Red", BodyPaint(car));
+    }
+
+    [Fact]
+    public void AColourTriedButNotPaidGoesBackWhenLeavingThePart()
+    {
+        Managers();
+        GUIControllerWorkshop workshop = WorkshopScene();
+        Frames(0.2f);
+        workshop.CarPartClicked(workshop.carPartBodyButton);
+        Frames(0.1f);
+        ColorButton(workshop, red).Clicked();
+        Assert.Equal("Body_Red", BodyPaint(workshop.carStatus));
+
+        workshop.NotApplyChanges();
+        Frames(0.1f);
+        Assert.Equal("Body_White", BodyPaint(workshop.carStatus));
+        Assert.Equal(PurchaseStatus.NotPurchase, red.status);
+        Assert.Same(white, carInfo.carVisualsConfiguration.colorConfiguration.colorInfo.bodyColor);
+        Assert.Equal(0, Balance(CurrencyType.HARD_CURRENCY));
+    }
+}

@@ -1,0 +1,594 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Challenges, missions and collectibles, driven by the player's car and by the handlers their buttons call.
+public class ChallengeTests : Play
+{
+    GameObject prefabs, car;
+    CarInfo carInfo;
+    int ticketsAtStart;
+    GUIDriveButtons gas;
+    GymkhanaChallengeInfo gymkhana;
+    MissionsManager missions;
+
+    // A scene object: made switched off, its fields set, then switched on as a scene loads it.
+    static T Obj<T>(string name, Action<T> set = null, Transform parent = null) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        if (parent) go.transform.SetParent(parent, false);
+        T c = go.AddComponent<T>();
+        set?.Invoke(c);
+        go.SetActive(true);
+        return c;
+    }
+
+    static T W<T>(string name, Transform parent) where T : Component { return Obj<T>(name, null, parent); }
+
+    static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
+
+    static BoxCollider Box(GameObject go, Vector3 size, bool trigger)
+    {
+        var box = go.AddComponent<BoxCollider>();
+        box.size = size;
+        box.isTrigger = trigger;
+        return box;
+    }
+
+    // The persistent managers of the start scene: the player's first car, its missions and the challenges of the map.
+    void Managers()
+    {
+        prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        Object.DontDestroyOnLoad(prefabs);
+        var root = new GameObject("Managers").transform;
+        Object.DontDestroyOnLoad(root.gameObject);
+
+        POIsMap pois = ScriptableObject.CreateInstance<POIsMap>();
+        pois.poisGarageInfo.Add(new POIGarageInfo());
+        pois.poisWorkshopInfo.Add(new POIWorkshopInfo());
+        pois.poisChallengeInfo.Add(new POIChallengeInfo { cluster = 1, position = new Vector3(0, 0, 100) });
+
+        Obj<RemoteConfiguration>("RemoteConfiguration", null, root);
+        Singleton<RemoteConfiguration>.instance.adplacementChallengeScorePanel = false;
+        Obj<BackButton>("BackButton", null, root);
+        Obj<ManagerScenes>("ManagerScenes", m => { m.gameObject.AddComponent<SceneLoader>(); m.poisMap = pois; }, root);
+        Obj<ManagerPOIInfo>("ManagerPOIInfo", m => m.poisMap = pois, root);
+        Obj<ManagerPlayerPrefs>("ManagerPlayerPrefs", null, root);
+        Obj<ManagerPlayerSettigns>("ManagerPlayerSettigns", null, root);
+        Obj<EconomyManager>("EconomyManager", null, root);
+        Obj<ManagerBilling>("ManagerBilling", null, root);
+        Obj<ManagerTickets>("ManagerTickets", null, root);
+        Obj<ManagerAnalitycs>("ManagerAnalitycs", a => a.mustShow = false, root);
+        Obj<ManagerSocial>("ManagerSocial", null, root);
+        Obj<GUIUtils>("GUIUtils", null, root);
+        Obj<LocalNotificationsManager>("LocalNotificationsManager", null, root);
+        Obj<ManagerPlayerProgress>("ManagerPlayerProgress", null, root);
+        Obj<ManagerBulleye>("ManagerBulleye", null, root);
+        Obj<ManagerBluePrint>("ManagerBluePrint", null, root);
+        Obj<GUIAudioController>("ManagerAudio", a =>
+        {
+            a.GUIAudioSource = a.gameObject.AddComponent<AudioSource>();
+            a.GUIAudioSourceAux = a.gameObject.AddComponent<AudioSource>();
+            a.audiosElements = new AudioElement[0];
+            a.masterMixer = new UnityEngine.Audio.AudioMixer();
+            a.effectsAudioController = a.gameObject.AddComponent<EffectsAudioController>();
+        }, root);
+        Obj<ManagerAds>("ManagerAds", a =>
+        {
+            a.ironsource = a.gameObject.AddComponent<IronsourceDRATAVIO>();
+            a.customAdsController = a.gameObject.AddComponent<CustomAdsController>();
+        }, root);
+        Obj<ManagerThimblerig>("ManagerThimblerig", t => t.pnThimblerig = ThimblerigPrefab(), root);
+        ColorInfo white = null, window = null, rim = null;
+        Obj<ManagerWorkshop>("ManagerWorkshop", m =>
+        {
+            white = Paint("Body_White", m.transform);
+            window = Paint("Window_Dark", m.transform);
+            rim = Paint("Rim_Gold", m.transform);
+            m.bodyRange.tone = new[] { new ColorToneInfo { nameTone = "tone_basic", background = new[] { white } } };
+        }, root);
+
+        car = CarPrefab();
+        Obj<ManagerCarInfo>("ManagerCarInfo", m =>
+        {
+            carInfo = Obj<CarInfo>("Car1", c =>
+            {
+                c.ID = 1;
+                c.driveableCar = car;
+                c.carProgress = c.gameObject.AddComponent<CarProgressController>();
+                c.carPerformanceConfiguration = c.gameObject.AddComponent<CarPerformanceConfiguration>();
+                c.carPerformanceConfiguration.maxIR = 100;
+                c.carTrunkChronometer = c.gameObject.AddComponent<CarTrunkChronometer>();
+                c.carVisualsConfiguration = c.gameObject.AddComponent<CarVisualConfiguration>();
+                c.carVisualsConfiguration.colorConfiguration = c.gameObject.AddComponent<CarColorConfiguration>();
+                c.carVisualsConfiguration.colorConfiguration.defaultColors = new CarColorsInfo(white, window, rim);
+            }, m.transform);
+            m.cars.Add(carInfo);
+        }, root);
+        Obj<ManagerCarLoader>("ManagerCarLoader", null, root);
+
+        Obj<ManagerChallenge>("ManagerChallenge", m =>
+        {
+            m.gymkhanaChallengeInfo = new List<GymkhanaChallengeInfo>();
+            m.radarChallengeInfo = new List<RadarChallengeInfo>();
+            m.searchChallengeInfo = new List<SearchChallengeInfo>();
+            m.sprintChallengeInfo = new List<SprintChallengeInfo>();
+            // the gymkhanas of the data; the empty scene of the build stands in for their scene, whose objects ChallengeScene makes
+            for (int id = 1; id <= 3; id++)
+                m.gymkhanaChallengeInfo.Add(Obj<GymkhanaChallengeInfo>("Gymkhana_" + id, g =>
+                {
+                    g.challengeID = id;
+                    g.challengeAuxName = "gymkhana_" + id;
+                    g.challengeScene = "Empty";
+                    g.configurationInfo = new GymkhanaConfigurationChallengeInfo { minimunPoints = 200, timeLimit = 10 };
+                }, m.transform));
+            gymkhana = m.gymkhanaChallengeInfo[0];
+        }, root);
+        Obj<ManagerChallengeChronometer>("ManagerChallengeChronometer", null, root);
+
+        missions = Obj<MissionsManager>("MissionsManager", m =>
+        {
+            MissionInstantiater instantiater = m.gameObject.AddComponent<MissionInstantiater>();
+            foreach (var field in typeof(MissionInstantiater).GetFields())
+            {
+                if (field.Name.StartsWith("parent"))
+                    field.SetValue(instantiater, m.gameObject);
+                else if (field.Name.StartsWith("prefab"))
+                {
+                    var prefab = new GameObject(field.Name);
+                    prefab.transform.SetParent(prefabs.transform, false);
+                    prefab.AddComponent(missionTypes[field.Name]);
+                    field.SetValue(instantiater, prefab);
+                }
+            }
+            m.slot1 = W<MissionSlot>("Slot1", m.transform);
+            m.slot1.SlotID = new Vector3(1, 0, 0);
+            m.slot2 = W<MissionSlot>("Slot2", m.transform);
+            m.slot2.SlotID = new Vector3(0, 1, 0);
+            m.slot3 = W<MissionSlot>("Slot3", m.transform);
+            m.slot3.SlotID = new Vector3(0, 0, 1);
+            m.missionRecorder = W<MissionRecorder>("MissionRecorder", m.transform);
+        }, root);
+        Frames(0.2f);
+    }
+
+    static readonly Dictionary<string, Type> missionTypes = new Dictionary<string, Type>
+    {
+        { "prefabMissionDriven", typeof(MissionDriveDistance) }, { "prefabMissionDrift", typeof(MissionDriftDistance) },
+        { "prefabMissionPhoto", typeof(MissionPhotoCount) }, { "prefabMissionJump", typeof(MissionJumpTotalTime) },
+        { "prefabMissionJumpAtOnce", typeof(MissionJumpTimeAtOnce) }, { "prefabMissionJumpCounter", typeof(MissionJumpCount) },
+        { "prefabMissionCustomizeCar", typeof(MissionCustomizeCar) }, { "prefabMissionDestroyLampPosts", typeof(MissionDestroyObject) },
+        { "prefabMissionScratchCount", typeof(MissionScratchCount) }, { "prefabMissionJumpTruck", typeof(MissionJumpTruck) },
+        { "prefabMissionJumpDoughnut", typeof(MissionJumpDoughnut) }, { "prefabMissionJumpTubePlatform", typeof(MissionJumpTubePlatform) },
+        { "prefabMissionSpeedLimitTime", typeof(MissionSpeedLimitTime) }, { "prefabMissionCompleteChallengeCount", typeof(MissionCompleteChallengeCount) },
+        { "prefabMissionBullEyeCount", typeof(MissionBullEyeCount) }, { "prefabMissionBullEyeRewardCount", typeof(MissionBullEyeRewardCount) },
+        { "prefabMissionBurnoutTimeAtOnce", typeof(MissionBurnoutTimeAtOnce) }, { "prefabMissionRepairCar", typeof(MissionRepairCar) },
+    };
+
+    static ColorInfo Paint(string id, Transform parent)
+    {
+        return Obj<ColorInfo>(id, c => { c.id = id; c.material = new MaterialCustom { materialHigh = new Material((Shader)null) { name = id } }; }, parent);
+    }
+
+    // The player's car as CarInfo.driveableCar holds it: body, wheels on the road, engine, touch input, camera, paint and the stunt detector.
+    GameObject CarPrefab()
+    {
+        var go = new GameObject("PlayerCar");
+        go.transform.SetParent(prefabs.transform, false);
+        var rb = go.AddComponent<Rigidbody>();
+        rb.useGravity = false;
+        Box(go, new Vector3(2, 1, 4), false);
+        for (int i = 0; i < 4; i++)
+            new GameObject("Wheel" + i).AddComponent<Wheel>().transform.SetParent(go.transform, false);
+        var gearbox = go.AddComponent<GearboxTransmission>();
+        gearbox.gears = new[] { new Gear { ratio = 3f }, new Gear { ratio = 1f } };
+        var motor = go.AddComponent<GasMotor>();
+        motor.transmission = gearbox;
+        var vp = go.AddComponent<VehicleParent>();
+        vp.rb = rb;
+        vp.engine = motor;
+        go.AddComponent<MobileInput>();
+        go.AddComponent<DriveInput>();
+        go.AddComponent<DRATAVIOStuntDetect>().tr = go.transform;
+        var upgrade = go.AddComponent<UpgradeManagerSimple>();
+        upgrade.vp = vp;
+        upgrade.rb = rb;
+        var status = go.AddComponent<CarStatus>();
+        status.carID = 1;
+        status.carRigidbody = rb;
+        status.vehicleParentReference = vp;
+        status.upgradeManager = upgrade;
+        status.colorApplyConfiguration = go.AddComponent<CarColorApplyConfiguration>();
+        status.colorApplyConfiguration.meshbody = new Renderer[0];
+        status.backCameraPosition = status.innerCameraPosition = go.transform;
+        status.cameraReference = new GameObject("Camera").AddComponent<Camera>();
+        status.cameraReference.transform.SetParent(go.transform, false);
+        return go;
+    }
+
+    // The game scene as it loads after the map: its GUI, the player's car and the entry point of the challenges.
+    void GameScene()
+    {
+        var uiRoot = new GameObject("UI Root");
+        uiRoot.AddComponent<UIRoot>();
+        uiRoot.AddComponent<UIRootController>();
+        Obj<GUIControllerGame>("GUIControllerGame", g =>
+        {
+            g.guiWdHUD = W<GUIWdHUD>("HUD", g.transform);
+            var pause = new GameObject("PnPause");
+            pause.SetActive(false);
+            g.guiPnPause = pause.AddComponent<GUIPnPause>();
+            g.persistenElements = new GameObject("Persistent");
+            g.pnSettings = W<UIPanel>("Settings", g.transform);
+        }, uiRoot.transform);
+        Obj<Scene2GameLogic>("Scene2GameLogic", s => s.AditiveScenes = new AditiveScene[0]);
+        Obj<ChallengeEntryPointController>("ChallengeEntryPoint");
+        gas = Obj<GUIDriveButtons>("Gas", b => b.carFeature = GUIDriveButtons.CarFeature.GAS);
+        Frames(0.5f);
+        car = Singleton<ManagerCarLoader>.instance.selectedCarTransform.gameObject;
+    }
+
+    // The challenge scene: the gymkhana with its stunt reader, countdown, GUI prefab and start point.
+    void ChallengeScene()
+    {
+        var start = new GameObject("Start").transform;
+        start.position = new Vector3(0, 0, 100);
+        Obj<GymkhanaChallenge>("Gymkhana", g =>
+        {
+            g.stuntMaster = g.gameObject.AddComponent<StuntReaderGymkhana>();
+            W<CountDownTimer>("CountDown", g.transform);
+            g.gymkanaChallengeGUI = ChallengeGUIPrefab();
+            g.challengeConfiguration = new GymkanaChallengeConfiguration();
+            g.startPoint = g.exitPoint = start;
+        });
+        Frames(0.5f);
+    }
+
+    GameObject ChallengeGUIPrefab()
+    {
+        var gui = new GameObject("GymkhanaGUI");
+        gui.transform.SetParent(prefabs.transform, false);
+        var controller = gui.AddComponent<GUI_ChallengeController>();
+        controller.guiChallengeGymkana = gui.AddComponent<Gui_Challenge>();
+        controller.guiChallengeGymkana.guiChallengeController = controller;
+        controller.pnStart = W<UIWidget>("PnStart", gui.transform);
+        controller.wdHud = W<UIWidget>("Hud", gui.transform);
+        foreach (string label in new[] { "lbChallengeName", "lbTargetScore", "lbTime", "lbPoints", "lbMultiplier" })
+            typeof(GUI_ChallengeController).GetField(label).SetValue(controller, W<UILabel>(label, gui.transform));
+        controller.pnPause = Obj<GUIPnChallengePausePanel>("PnPause", p =>
+        {
+            p.guiChallenge = controller.guiChallengeGymkana;
+            p.gUI_ChallengeController = controller;
+            p.wdRetryOn = W<UIWidget>("RetryOn", p.transform);
+            p.wdRetryOff = W<UIWidget>("RetryOff", p.transform);
+        }, gui.transform);
+        controller.pnChallengeWin = FinishPanel("PnWin", true, controller);
+        controller.pnChallengeLose = FinishPanel("PnLose", false, controller);
+        return gui;
+    }
+
+    static GUIPnChallengeFinish FinishPanel(string name, bool win, GUI_ChallengeController controller)
+    {
+        var pn = new GameObject(name);
+        pn.SetActive(false);
+        pn.transform.SetParent(controller.transform, false);
+        var finish = pn.AddComponent<GUIPnChallengeFinish>();
+        finish.guiChallenge = controller.guiChallengeGymkana;
+        finish.guiChallengeController = controller;
+        finish.isPnWin = win;
+        foreach (var field in typeof(GUIPnChallengeFinish).GetFields())
+        {
+            if (field.FieldType == typeof(UILabel))
+                field.SetValue(finish, W<UILabel>(field.Name, pn.transform));
+            else if (field.FieldType == typeof(UIWidget))
+            {
+                UIWidget widget = W<UIWidget>(field.Name, pn.transform);
+                widget.gameObject.AddComponent<GUIWdGymkhanaPartialResult>().lbValue = W<UILabel>("Value", widget.transform);
+                field.SetValue(finish, widget);
+            }
+        }
+        return finish;
+    }
+
+    // The three face-down cards of the prize game after a won challenge.
+    GameObject ThimblerigPrefab()
+    {
+        var pn = new GameObject("PnThimblerig");
+        pn.transform.SetParent(prefabs.transform, false);
+        var thimblerig = pn.AddComponent<GUIPnThimblerigController>();
+        thimblerig.wdPlay = W<UIWidget>("Play", pn.transform);
+        thimblerig.wdButtons = W<UIWidget>("Buttons", pn.transform);
+        thimblerig.thimblerigController = pn.AddComponent<ThimblerigController>();
+        thimblerig.prizesWidgets = new GUIWdThimblerigItem[3];
+        for (int i = 0; i < 3; i++)
+        {
+            thimblerig.prizesWidgets[i] = Obj<GUIWdThimblerigItem>("Card" + i, c =>
+            {
+                c.position = i;
+                foreach (var field in typeof(GUIWdThimblerigItem).GetFields())
+                {
+                    if (typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType != typeof(Collider2D))
+                        field.SetValue(c, W<Component>(field.Name, c.transform).gameObject.AddComponent(field.FieldType));
+                    else if (field.FieldType == typeof(GameObject))
+                        field.SetValue(c, new GameObject(field.Name));
+                }
+                c.colliderFaceDown = c.gameObject.AddComponent<BoxCollider2D>();
+            }, pn.transform);
+        }
+        return pn;
+    }
+
+    // The gas pedal of the HUD
+    void Drive() { gas.gameObject.SendMessage("OnPress", true); }
+
+    // A breakable prop on the road, worth its value in a challenge and counted by the missions of its type.
+    static ScoreBreakableProp Prop(float z, MissionBreakableType type = MissionBreakableType.STREETLAMP)
+    {
+        return Obj<ScoreBreakableProp>("Prop", p =>
+        {
+            p.transform.position = new Vector3(0, 0, z);
+            p.myCollider = Box(p.gameObject, new Vector3(4, 2, 1), true);
+            p.breakablePropValue = new BreakablePropValue { breakablePropType = type };
+        });
+    }
+
+    // From the challenge panel of the map, paying a ticket, to the gymkhana waiting at its start.
+    void EnterGymkhana()
+    {
+        Managers();
+        ticketsAtStart = Balance(CurrencyType.TICKET_CURRENCY);
+        var panel = Obj<GUIWdChallengePanelInfo>("PnChallengeInfo", p =>
+        {
+            foreach (var field in typeof(GUIWdChallengePanelInfo).GetFields())
+                if (typeof(Component).IsAssignableFrom(field.FieldType))
+                    field.SetValue(p, W<Component>(field.Name, p.transform).gameObject.AddComponent(field.FieldType));
+            p.guiWdInfoReward = new GUIWdInfoReward[0];
+        });
+        panel.UpdateInfo(0, gymkhana, gymkhana.slotsThimblerig.GetRoulettePrizeList());
+        panel.Play();
+        Frames(3f);
+        Assert.Equal(MainScene.GAME, Singleton<ManagerScenes>.instance.GetCurrentMainScene());
+        GameScene();
+        ChallengeScene();
+    }
+
+    [Fact]
+    public void GymkhanaEnteredWithATicketScoresTheStuntsAndPaysAPrizeOfItsSlots()
+    {
+        EnterGymkhana();
+        Assert.Equal(ticketsAtStart - 1, Balance(CurrencyType.TICKET_CURRENCY));
+        Assert.Same(gymkhana, ChallengeEntryPointController.instance.challengeInfo);
+        Assert.Equal(new Vector3(0, 0, 100), car.transform.position);
+        Assert.True(GUI_ChallengeController.instance.pnStart.gameObject.activeSelf);
+        List<Prize> prizes = gymkhana.slotsThimblerig.GetRoulettePrizeList();
+
+        GUI_ChallengeController.instance.StartChallenge();
+        Prop(110); Prop(120); Prop(130);
+        Drive();
+        Frames(11f);
+
+        Assert.Equal(240, gymkhana.scoreInfo.totalPoints);
+        Assert.Equal(240, gymkhana.scoreInfo.destroyScore);
+        Assert.True(gymkhana.completed);
+        Assert.Equal("240", GUI_ChallengeController.instance.pnChallengeWin.lbScore.text);
+        var thimblerig = Object.FindObjectOfType<GUIPnThimblerigController>();
+        Frames(5f);
+        var before = prizes.Select(p => Given(p)).ToArray();
+        thimblerig.prizesWidgets[0].Cover();
+        Frames(0.5f);
+        // one card, one prize (tickets stop at the most the player can hold)
+        Assert.Single(prizes.Where((p, i) => Given(p) > before[i]));
+
+        thimblerig.Continue();
+        Frames(0.5f);
+        Assert.True(GUI_ChallengeController.instance.pnChallengeWin.gameObject.activeSelf);
+        GUI_ChallengeController.instance.pnChallengeWin.ExitChallenge();
+        Frames(0.5f);
+        Assert.Null(ChallengeEntryPointController.instance.challengeInfo);
+        Assert.False(Scene2GameLogic.instance.onChallenge);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    static int Given(Prize prize)
+    {
+        return prize.prizeType == RoulettePrizeType.TICKETS_X ? Balance(CurrencyType.TICKET_CURRENCY) : Balance(prize.currencyType);
+    }
+
+    [Fact]
+    public void GymkhanaScoresNothingBeforeItsStartAndItsComboDoublesThePointsAfterAWhile()
+    {
+        EnterGymkhana();
+        Prop(1000).Crashed();
+        Frames(0.5f);
+        Assert.Equal("0", GUI_ChallengeController.instance.lbPoints.text);
+
+        // hits 2 s apart keep the combo: x2 once it has lasted 3 s, x1 again 4 s after the last hit
+        GUI_ChallengeController.instance.StartChallenge();
+        Prop(1000).Crashed();
+        Frames(2f);
+        Prop(1000).Crashed();
+        Frames(2f);
+        Prop(1000).Crashed();
+        Frames(5f);
+        Prop(1000).Crashed();
+        Frames(2f);
+
+        Assert.Equal(80 + 80 + 160 + 80, gymkhana.scoreInfo.totalPoints);
+        Assert.Equal(4 * 80, gymkhana.scoreInfo.partialPoints);
+    }
+
+    [Fact]
+    public void GymkhanaBelowItsTargetShowsTheLosePanelAndItsRetryCostsATicket()
+    {
+        EnterGymkhana();
+        GUI_ChallengeController.instance.StartChallenge();
+        Prop(110);
+        Drive();
+        Frames(11f);
+
+        Assert.False(gymkhana.completed);
+        Assert.Equal(80, gymkhana.scoreInfo.totalPoints);
+        Assert.True(GUI_ChallengeController.instance.pnChallengeLose.gameObject.activeSelf);
+        Assert.Null(Object.FindObjectOfType<GUIPnThimblerigController>());
+        int tickets = Balance(CurrencyType.TICKET_CURRENCY);
+
+        GUI_ChallengeController.instance.pnChallengeLose.Retry();
+        Frames(0.5f);
+        Assert.Equal(tickets - 1, Balance(CurrencyType.TICKET_CURRENCY));
+        Assert.True(GUI_ChallengeController.instance.pnStart.gameObject.activeSelf);
+        Assert.Equal(new Vector3(0, 0, 100), car.transform.position);
+        Assert.Equal(1f, car.GetComponent<VehicleParent>().ebrakeInput);
+    }
+
+    // Straight into the game scene with the player's car
+    void InGame()
+    {
+        Managers();
+        Singleton<ManagerScenes>.instance.GoTo2Game();
+        Frames(3f);
+        GameScene();
+    }
+
+    // A slot given a mission of the type asked, as the testing panel of missions does.
+    Mission MissionInSlot1(MissionType type)
+    {
+        InGame();
+        var testing = Obj<TestingLogicMission>("TestingMission");
+        foreach (var pick in new[] { (2, MissionType.PHOTO_COUNTER), (3, MissionType.REPAIR_CAR), (1, type) })
+        {
+            testing.slot = pick.Item1;
+            testing.type = pick.Item2;
+            testing.LaunchMission();
+        }
+        return missions.slot1.mission;
+    }
+
+    [Fact]
+    public void MissionSlotCountsTheDrivenDistanceAndPaysItsRewardWhenClaimed()
+    {
+        Mission mission = MissionInSlot1(MissionType.DRIVEN_DISTANCE);
+        Assert.Equal(MissionState.IN_PROGRESS, mission.missionDataPrefs.state);
+        int hc = Balance(CurrencyType.HARD_CURRENCY);
+
+        Drive();
+        Frames(3f);
+        Assert.InRange(mission.missionDataPrefs.currentValue, 30f, mission.missionData.targetValue - 1);
+        for (int s = 0; s < 600 && mission.missionDataPrefs.state == MissionState.IN_PROGRESS; s++)
+            Frames(1f);
+        Assert.Equal(MissionState.COMPLETED, mission.missionDataPrefs.state);
+        Assert.True(missions.MissionReadyToClaim());
+
+        mission.Claim(false);
+        Assert.Equal(hc + mission.missionData.rewards[0].amount, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.NotSame(mission, missions.slot1.mission);
+        Assert.Equal(MissionState.UNASSIGNED, mission.missionDataPrefs.state);
+        Assert.False(missions.MissionReadyToClaim());
+    }
+
+    [Fact]
+    public void MissionNotYetCompletedPaysNothingAndStaysInItsSlotAfterARestart()
+    {
+        Mission mission = MissionInSlot1(MissionType.DRIVEN_DISTANCE);
+        int hc = Balance(CurrencyType.HARD_CURRENCY);
+        Drive();
+        Frames(3f);
+
+        mission.Claim(true);
+        Assert.Equal(hc, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.Same(mission, missions.slot1.mission);
+
+        Restart();
+        Managers();
+        Assert.Equal(mission.missionData.id, missions.slot1.mission.missionData.id);
+        Assert.Equal(MissionState.IN_PROGRESS, missions.slot1.mission.missionDataPrefs.state);
+        Assert.Same(missions.slot1, missions.slot1.mission.missionSlot);
+    }
+
+    [Fact]
+    public void DestroyMissionCountsOnlyTheBreakablesOfItsType()
+    {
+        Mission mission = MissionInSlot1(MissionType.DESTROY_BREAKABLES);
+        var type = (MissionBreakableType)(int)mission.missionData.auxiliarValue;
+        Prop(10, MissionBreakableType.FENCE);
+        Prop(20, type);
+        Prop(30, type);
+        Drive();
+        Frames(3f);
+
+        Assert.Equal(2, mission.missionDataPrefs.currentValue);
+    }
+
+    [Fact]
+    public void BullseyePickedGoesToTheTrunkOfTheCarAndCountsForTheMissions()
+    {
+        Mission mission = MissionInSlot1(MissionType.BULLEYE_REWARD_COUNT);
+        CarTrunkChronometer trunk = carInfo.carTrunkChronometer;
+        var silver = Obj<BulleyeInfo>("Bullseye", b =>
+        {
+            b.type = BulleyesRewardType.SILVER;
+            b.transform.position = new Vector3(0, 0, 15);
+            Box(b.gameObject, new Vector3(3, 3, 1), true);
+        });
+        int reward = Singleton<ManagerBulleye>.instance.GetRewardByType(BulleyesRewardType.SILVER).reward;
+
+        Drive();
+        Frames(3f);
+        Assert.Equal(reward, trunk.amount);
+        Assert.False(silver.gameObject.activeSelf);
+        Assert.Equal(reward, mission.missionDataPrefs.currentValue);
+    }
+
+    static BluePrintInfoTrigger BluePrintBox(float z)
+    {
+        return Obj<BluePrintInfoTrigger>("BluePrint", b =>
+        {
+            b.bluePrintInfo = new BluePrintInfo { id = 7, currencyType = CurrencyType.BLUE_PRINT_2 };
+            b.transform.position = new Vector3(0, 0, z);
+            Box(b.gameObject, new Vector3(3, 3, 1), true);
+        });
+    }
+
+    [Fact]
+    public void BlueprintOnTheRoadGivesOneBlueprintOfItsCarAndIsGoneUntilTheBlueprintsAreReloaded()
+    {
+        InGame();
+        var card = Obj<GUIBluePrintController>("PnBluePrint", c =>
+        {
+            // its card outside the controller, which resets the card's tween when it goes
+            c.wdBluePrint = W<UIWidget>("BluePrint", null);
+            c.wdBluePrint.gameObject.AddComponent<TweenAlpha>();
+            c.wdContinue = W<UIWidget>("Continue", c.wdBluePrint.transform);
+            c.guiWdBluePrintItem = Obj<GUIWdBluePrintItem>("Card", i =>
+            {
+                i.gameObject.AddComponent<BoxCollider2D>();
+                i.tweenRotationDown = i.gameObject.AddComponent<TweenRotation>();
+                i.wdFaceUp = W<UIWidget>("FaceUp", i.transform);
+                i.wdFaceUp.gameObject.AddComponent<TweenScale>();
+                i.spShadowWin = W<UISprite>("Shadow", i.transform);
+                i.spShadowWin.gameObject.AddComponent<TweenScale>();
+                i.spIcon = W<UISprite>("Icon", i.transform);
+            }, c.wdBluePrint.transform);
+        });
+        BluePrintInfoTrigger box = BluePrintBox(15);
+        Drive();
+        Frames(9f);
+
+        Assert.Equal(1, Balance(CurrencyType.BLUE_PRINT_2));
+        Assert.False(box.bluePrintInfo.isActive);
+        card.Continue();
+        BluePrintInfoTrigger again = BluePrintBox(car.transform.position.z + 15);
+        Frames(0.1f);
+        Assert.False(again.bluePrintInfo.isActive);
+        Frames(8f);
+        Assert.True(car.transform.position.z > again.transform.position.z);
+        Assert.Equal(1, Balance(CurrencyType.BLUE_PRINT_2));
+
+        Singleton<ManagerBluePrint>.instance.ReloadBlueprint();
+        Assert.True(again.bluePrintInfo.isActive);
+    }
+}

@@ -1,0 +1,267 @@
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+// Economía y compras: precios de data/Economy.json, gasto de monedas con ManagerBilling.Buy, packs del store.
+public class EconomyTests : Play
+{
+    ManagerBilling billing;
+    GameObject uiRoot;
+
+    // Los managers de la escena de inicio y la raíz del interfaz, como los tiene la escena.
+    void Scene()
+    {
+        uiRoot = new GameObject("UIRoot");
+        uiRoot.AddComponent<UIRootController>();
+        new GameObject("ManagerPlayerPrefs").AddComponent<ManagerPlayerPrefs>();
+        new GameObject("EconomyManager").AddComponent<EconomyManager>();
+        new GameObject("BackButton").AddComponent<BackButton>();
+        new GameObject("GUIAudioController").AddComponent<GUIAudioController>();
+        new GameObject("GUIUtils").AddComponent<GUIUtils>();
+        new GameObject("ManagerCreditStore").AddComponent<ManagerCreditStore>();
+        billing = new GameObject("ManagerBilling").AddComponent<ManagerBilling>();
+        billing.pnHCNotEnought = NotEnoughPanelPrefab();
+        billing.pnBuyRight = PurchaseFinishPrefab();
+        billing.pnBuyWrong = PurchaseFinishPrefab();
+        Frames(0.1f);
+    }
+
+    // Lo que se registra en analítica al mejorar o comprar (el jugador ya ha aceptado el aviso COPPA)
+    static void Analytics()
+    {
+        new GameObject("ManagerAnalitycs").AddComponent<ManagerAnalitycs>().Init();
+    }
+
+    // Un prefab: fuera de la escena activa, solo se instancia
+    static GameObject Prefab(string name)
+    {
+        var holder = new GameObject("Prefabs");
+        holder.SetActive(false);
+        var go = new GameObject(name);
+        go.transform.SetParent(holder.transform);
+        return go;
+    }
+
+    static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform);
+        return go.AddComponent<T>();
+    }
+
+    static GameObject NotEnoughPanelPrefab()
+    {
+        var pn = Prefab("PnHCNotEnought");
+        var notify = pn.AddComponent<GUIWdNotifyHC>();
+        notify.lblAmountNeeded = Child<UILabel>(pn, "Amount");
+        notify.wdGoToStore = Child<UIWidget>(pn, "GoToStore");
+        notify.guiWdCreditStoreButton1 = StoreButton(pn, "Pack1");
+        notify.guiWdCreditStoreButton2 = StoreButton(pn, "Pack2");
+        return pn;
+    }
+
+    static GUIWdCreditStoreButton StoreButton(GameObject parent, string name)
+    {
+        var button = Child<GUIWdCreditStoreButton>(parent, name);
+        button.creditStore = CreditStore.UNKOWN;
+        button.spIcon = Child<UISprite>(button.gameObject, "Icon");
+        button.lbAmount = Child<UILabel>(button.gameObject, "Amount");
+        button.lbPrice = Child<UILabel>(button.gameObject, "Price");
+        return button;
+    }
+
+    static GameObject PurchaseFinishPrefab()
+    {
+        var pn = Prefab("PnPurchaseFinish");
+        var finish = pn.AddComponent<GUIWdPurchaseFinishController>();
+        finish.spIcon = Child<UISprite>(pn, "Icon");
+        finish.lbAmount = Child<UILabel>(pn, "Amount");
+        return pn;
+    }
+
+    // Coche 2 del garaje (en la tabla: 5000 monedas y 20 planos, niveles de los rangos 2 a 5) con su panel de progreso.
+    CarInfo Car(out GUIPnCarProgress panel)
+    {
+        Analytics();
+        var go = new GameObject("Car2");
+        var car = go.AddComponent<CarInfo>();
+        car.ID = 2;
+        car.carProgress = go.AddComponent<CarProgressController>();
+        new GameObject("ManagerCarInfo").AddComponent<ManagerCarInfo>().cars.Add(car);
+
+        var pn = new GameObject("PnCarProgress");
+        panel = pn.AddComponent<GUIPnCarProgress>();
+        panel.wdMaxLevel = Child<UIWidget>(pn, "MaxLevel");
+        panel.wdButtonPay = Child<UIWidget>(pn, "Pay");
+        panel.wdBluePrint = Child<UIWidget>(pn, "BluePrint");
+        panel.lbAmount = Child<UILabel>(pn, "Level");
+        panel.lbPriceSC = Child<UILabel>(pn, "PriceSC");
+        panel.lbPriceSCBluePrint = Child<UILabel>(pn, "PriceBluePrint");
+        panel.fillBar = Child<UISprite>(pn, "Fill");
+        Frames(0.1f);
+        return car;
+    }
+
+    [Fact]
+    public void UpgradingACarPaysTheLevelPriceOfTheDataInCoinsAndBlueprints()
+    {
+        Scene();
+        GUIPnCarProgress panel;
+        CarInfo car = Car(out panel);
+        car.Unlock();
+        billing.Give(CurrencyType.HARD_CURRENCY, 1500);
+        billing.Give(CurrencyType.BLUE_PRINT_2, 8);
+
+        panel.UpdateInfo(car);
+        Assert.Equal("1000", panel.lbPriceSC.text);
+        Assert.Equal("5", panel.lbPriceSCBluePrint.text);
+        panel.IncreaseCarLevel();
+        Frames(0.1f);
+
+        Assert.Equal(2, car.carProgress.level);
+        Assert.Equal("2/4", panel.lbAmount.text);
+        Assert.Equal(500, billing.GetBalance(CurrencyType.HARD_CURRENCY));
+        Assert.Equal(3, billing.GetBalance(CurrencyType.BLUE_PRINT_2));
+        // El siguiente nivel cuesta lo del rango 3
+        Assert.Equal("2000", panel.lbPriceSC.text);
+    }
+
+    [Fact]
+    public void UpgradingWithTooFewCoinsShowsTheNotEnoughPanelWithPacksThatCoverTheRest()
+    {
+        Scene();
+        GUIPnCarProgress panel;
+        CarInfo car = Car(out panel);
+        car.Unlock();
+        billing.Give(CurrencyType.HARD_CURRENCY, 300);
+        billing.Give(CurrencyType.BLUE_PRINT_2, 8);
+
+        panel.UpdateInfo(car);
+        panel.IncreaseCarLevel();
+        Frames(0.1f);
+
+        Assert.Equal(1, car.carProgress.level);
+        Assert.Equal(300, billing.GetBalance(CurrencyType.HARD_CURRENCY));
+        Assert.Equal(8, billing.GetBalance(CurrencyType.BLUE_PRINT_2));
+        var notify = uiRoot.GetComponentInChildren<GUIWdNotifyHC>();
+        Assert.NotNull(notify);
+        Assert.Equal(string.Format(Localization.Get("shop_not_enough_sc"), 1000), notify.lblAmountNeeded.text);
+        // Faltan 700: el pack pequeño (1200 en la tabla) es el primero que llega, y el mediano al lado
+        Assert.Equal(CreditStore.SMALL_PACK, notify.guiWdCreditStoreButton1.creditStore);
+        Assert.Equal(CreditStore.MEDIUM_PACK, notify.guiWdCreditStoreButton2.creditStore);
+        Assert.Equal(1200.ToString("N0", GUIUtils.instance.ci), notify.guiWdCreditStoreButton1.lbAmount.text);
+        Assert.Equal(3500.ToString("N0", GUIUtils.instance.ci), notify.guiWdCreditStoreButton2.lbAmount.text);
+    }
+
+    [Fact]
+    public void TooFewBlueprintsStopsTheUpgradeWithoutTakingTheCoins()
+    {
+        Scene();
+        var pnBlueprints = Prefab("PnNotEnoughtBlutprints");
+        billing.pnNotEnoughtBlutprints = pnBlueprints;
+        GUIPnCarProgress panel;
+        CarInfo car = Car(out panel);
+        car.Unlock();
+        billing.Give(CurrencyType.HARD_CURRENCY, 1500);
+        billing.Give(CurrencyType.BLUE_PRINT_2, 4);
+
+        panel.UpdateInfo(car);
+        panel.IncreaseCarLevel();
+        Frames(0.1f);
+
+        Assert.Equal(1, car.carProgress.level);
+        Assert.Equal(1500, billing.GetBalance(CurrencyType.HARD_CURRENCY));
+        Assert.Equal(4, billing.GetBalance(CurrencyType.BLUE_PRINT_2));
+        Assert.Null(uiRoot.GetComponentInChildren<GUIWdNotifyHC>());
+        Assert.Equal(1, uiRoot.transform.childCount);
+    }
+
+    [Fact]
+    public void APackPaidInTheStoreGivesTheCoinsOfTheData()
+    {
+        Scene();
+        Analytics();
+        new GameObject("MoneyConverter").AddComponent<MoneyConverter>();
+        var button = StoreButton(new GameObject("CreditStore"), "SmallPack");
+        button.creditStore = CreditStore.SMALL_PACK;
+        Frames(0.1f);
+
+        StandardPurchasingModule.answerPaidForTests = true;
+        try
+        {
+            button.Buy();
+            Frames(0.1f);
+        }
+        finally
+        {
+            StandardPurchasingModule.answerPaidForTests = false;
+        }
+
+        Assert.Equal(1200, billing.GetBalance(CurrencyType.HARD_CURRENCY));
+        Assert.True(billing.HasBuyAnyMarketItem);
+        Assert.False(billing.controlBuy);
+        var finish = uiRoot.GetComponentInChildren<GUIWdPurchaseFinishController>();
+        Assert.Equal("small_pack", finish.spIcon.spriteName);
+    }
+
+    [Fact]
+    public void AStorePurchaseCancelledGivesNothingAndLetsBuyAgain()
+    {
+        Scene();
+        var button = StoreButton(new GameObject("CreditStore"), "SmallPack");
+        button.creditStore = CreditStore.SMALL_PACK;
+        Frames(0.1f);
+
+        button.Buy();
+        Assert.True(billing.controlBuy);
+        Frames(0.1f);
+
+        Assert.Equal(0, billing.GetBalance(CurrencyType.HARD_CURRENCY));
+        Assert.False(billing.HasBuyAnyMarketItem);
+        Assert.False(billing.controlBuy);
+        Assert.Null(uiRoot.GetComponentInChildren<GUIWdPurchaseFinishController>());
+    }
+
+    [Fact]
+    public void WhenTheTimedOfferEndsItsBundleGoesAndAfterTheWaitAnotherOneComes()
+    {
+        Scene();
+        GUIPnCarProgress panel;
+        Car(out panel);
+        new GameObject("LocalNotificationsManager").AddComponent<LocalNotificationsManager>();
+        new GameObject("ManagerCarDiscountOffer").AddComponent<ManagerCarDiscountOffer>();
+        new GameObject("ManagerBundle").AddComponent<ManagerBundle>();
+        var chrono = new GameObject("IAPChronometer").AddComponent<IAPChronometer>();
+        Frames(0.1f);
+        Assert.Equal("com.dratavio.cars.starter", ManagerBundle.instance.currentBundle.id);
+        Assert.True(ManagerCarDiscountOffer.instance.isCarOfferAvailable);
+
+        // ManagerTime reparte así el tiempo que pasa
+        chrono.AddTime(chrono.timeOffer);
+        Assert.Null(ManagerBundle.instance.currentBundle);
+        Assert.False(ManagerCarDiscountOffer.instance.isCarOfferAvailable);
+        chrono.AddTime(chrono.timeWaiting - 1);
+        Assert.Null(ManagerBundle.instance.currentBundle);
+
+        chrono.AddTime(1);
+        // El coche 2 aún se puede mejorar: sale el bundle de sus planos, y vuelven sus ofertas
+        Assert.Equal("com.dratavio.cars.bundle1", ManagerBundle.instance.currentBundle.id);
+        Assert.False(ManagerBundle.instance.data.isStarterPack);
+        Assert.True(ManagerCarDiscountOffer.instance.isCarOfferAvailable);
+        Assert.Equal(chrono.timeOffer, chrono.chronoController.data.timeLeft);
+    }
+
+    [Fact]
+    public void TheBalanceIsKeptAfterRestarting()
+    {
+        Scene();
+        billing.Give(CurrencyType.HARD_CURRENCY, 700);
+        billing.Give(CurrencyType.TICKET_CURRENCY, 2);
+        AutoSave.LaunchAutoSave();
+        Restart();
+
+        Scene();
+        Assert.Equal(700, billing.GetBalance(CurrencyType.HARD_CURRENCY));
+        Assert.Equal(7, billing.GetBalance(CurrencyType.TICKET_CURRENCY));
+    }
+}

@@ -1,0 +1,314 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The roulette, the gacha, the daily reward and the rewarded video, driven by the handlers their buttons call.
+public class RewardTests : Play
+{
+    // A scene object: made switched off, its fields set, then switched on as a scene loads it.
+    static T Obj<T>(string name, System.Action<T> set = null, Transform parent = null) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        if (parent) go.transform.SetParent(parent, false);
+        T c = go.AddComponent<T>();
+        set?.Invoke(c);
+        go.SetActive(true);
+        return c;
+    }
+
+    static T W<T>(string name, Transform parent) where T : Component { return Obj<T>(name, null, parent); }
+
+    static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
+
+    // The persistent managers the rewards go through, in a loaded (empty) scene; the device is offline, so the countdowns move only when told.
+    static void Managers()
+    {
+        SceneManager.LoadScene("Empty");
+        Frames(0.05f);
+        Obj<ManagerPlayerPrefs>("ManagerPlayerPrefs");
+        Obj<EconomyManager>("EconomyManager");
+        Obj<ManagerBilling>("ManagerBilling");
+        Obj<ManagerTickets>("ManagerTickets");
+        Obj<ManagerAnalitycs>("ManagerAnalitycs", a => a.mustShow = false);
+        Obj<BackButton>("BackButton");
+        Obj<GUIUtils>("GUIUtils");
+        Obj<ManagerScenes>("ManagerScenes", m => m.gameObject.AddComponent<SceneLoader>());
+        Obj<ManagerTime>("ManagerTime", t => { t.timeablesObjects = new List<GameObject>(); t.GetComponent<InternetTimeUtility>().enabled = false; });
+        Obj<GUIAudioController>("ManagerAudio", a =>
+        {
+            a.GUIAudioSource = a.gameObject.AddComponent<AudioSource>();
+            a.GUIAudioSourceAux = a.gameObject.AddComponent<AudioSource>();
+            a.audiosElements = new[] { new AudioElement { type = GUIAudioClip.gachaReward, clip = (AudioClip)Resources.Load("GUISounds/gachaReward", typeof(AudioClip)) } };
+            a.masterMixer = new AudioMixer();
+            a.effectsAudioController = a.gameObject.AddComponent<EffectsAudioController>();
+            a.effectsAudioController.effectsAudioSource = a.gameObject.AddComponent<AudioSource>();
+            a.effectsAudioController.rouletteBucleAudioSource = a.gameObject.AddComponent<AudioSource>();
+        });
+    }
+
+    static Transform At(string name, Transform parent, float x)
+    {
+        Transform t = new GameObject(name).transform;
+        t.SetParent(parent, false);
+        t.localPosition = new Vector3(x, 0f, 0f);
+        return t;
+    }
+
+    static void Box(Transform t, bool trigger) { var c = t.gameObject.AddComponent<BoxCollider2D>(); c.size = new Vector2(0.5f, 0.5f); c.isTrigger = trigger; }
+
+    // The roulette screen as its prefab holds it: the buttons, the countdown, the scroll and the wheel, whose tiles one unit wide
+    // slide left from five slots, turn back at LimitLeft and win when the target one reaches Pos1, the centre.
+    static GameObject RoulettePrefab()
+    {
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        Transform pn = At("PnRoulette", prefabs.transform, 0f);
+
+        Transform tile = At("Prize", prefabs.transform, 0f);
+        Box(tile, true);
+        var info = tile.gameObject.AddComponent<GUIWdRouletteInfo>();
+        info.separationMarginRight = At("Right", tile, 1f).gameObject;
+        info.separationMarginLeft = At("Left", tile, -1f).gameObject;
+        info.wdHardCurencyElement = W<UIWidget>("HC", tile).gameObject;
+        info.lblAmountHC = W<UILabel>("Amount", tile);
+        info.spIconHC = W<UISprite>("Icon", tile);
+        info.spIconShadowHC = W<UISprite>("Shadow", tile);
+        info.spPieceBorderWin = W<UISprite>("Border", tile);
+
+        var gui = pn.gameObject.AddComponent<GUIWdRoulette>();
+        gui.wdTirar = W<UIWidget>("Tirar", pn);
+        gui.wdParar = W<UIWidget>("Parar", pn);
+        gui.wdGoToGarageButton = W<UIWidget>("Garage", pn);
+        gui.wdClaimButtons = W<UIWidget>("Claim", pn);
+        gui.lbCrono = W<UILabel>("Crono", pn);
+        gui.icWifi = W<UILabel>("Wifi", pn);
+        gui.wdCrono = W<UIWidget>("WdCrono", pn);
+        gui.wdTutorialInfo = W<UIWidget>("Tutorial", pn);
+        gui.scrollView = W<UIScrollView>("Scroll", pn);
+        gui.scrollView.gameObject.AddComponent<AutoScroll>();
+        gui.limitRight = At("LimitRight", pn, 7f).gameObject;
+
+        var wheel = gui.ruleta = W<RouletteController>("Ruleta", gui.scrollView.transform);
+        wheel.prefab = tile.gameObject;
+        wheel.parentPrizes = At("Prizes", wheel.transform, 0f).gameObject;
+        wheel.positions = Enumerable.Range(0, 5).Select(i => At("Slot" + i, wheel.transform, i).gameObject).ToArray();
+        wheel.center = W<UIWidget>("Center", wheel.transform);
+        wheel.center.transform.localPosition = new Vector3(2f, 0f, 0f);
+        wheel.uiGrid = W<UIGrid>("Grid", wheel.transform);
+        Box(At("Pos1", wheel.transform, 2f), false);
+        Box(At("LimitLeft", wheel.transform, -1f), false);
+        return pn.gameObject;
+    }
+
+    // Spins and stops the wheel, then waits for the winning tile to reach the centre.
+    static void SpinAndStop(GUIWdRoulette roulette)
+    {
+        roulette.Tirar();
+        Frames(2.5f);
+        Assert.True(roulette.wdParar.gameObject.activeSelf);
+        roulette.Parar();
+        for (int i = 0; i < 60 && !roulette.wdClaimButtons.gameObject.activeSelf; i++) Frames(0.5f);
+        Assert.True(roulette.wdClaimButtons.gameObject.activeSelf);
+    }
+
+    static GUIWdRoulette OpenRoulette()
+    {
+        Singleton<ManagerRoulette>.instance.pnRoulette = RoulettePrefab();
+        Singleton<ManagerRoulette>.instance.LaunchRoulette();
+        Frames(0.1f);
+        return Object.FindObjectOfType<GUIWdRoulette>();
+    }
+
+    // Only the roulette's hard currency prizes can come out (the table's other prizes weigh nothing).
+    static void HardCurrencyRouletteOnly()
+    {
+        foreach (Prize p in Singleton<EconomyManager>.instance.rouletteDAO.prizes.Where(p => p.prizeType != RoulettePrizeType.HARD_CURRENCY))
+            p.weight = 0;
+    }
+
+    [Fact]
+    public void FreeRouletteSpinGivesItsPrizeAndStartsTheCountdownBeforeTheNext()
+    {
+        Managers();
+        Obj<ManagerRoulette>("ManagerRoulette");
+        Frames(0.1f);
+        HardCurrencyRouletteOnly();
+        GUIWdRoulette roulette = OpenRoulette();
+        Assert.True(roulette.wdTirar.gameObject.activeSelf);
+        int hc = Balance(CurrencyType.HARD_CURRENCY);
+
+        SpinAndStop(roulette);
+        Prize won = Singleton<ManagerRoulette>.instance.prizeNotClaimed;
+        Assert.Same(won, roulette.ruleta.itemPrizes.Single(t => Vector3.Distance(t.transform.position, roulette.ruleta.center.transform.position) < 0.5f).prize);
+        roulette.Claim();
+        Frames(0.5f);
+
+        Assert.Equal(hc + won.amount, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.Null(Singleton<ManagerRoulette>.instance.prizeNotClaimed);
+        Assert.False(Singleton<ManagerRoulette>.instance.isRouletteAvailable);
+        float wait = Singleton<EconomyManager>.instance.rouletteDAO.GetTimeBetweenItems();
+        Assert.Equal(wait, Singleton<ManagerRoulette>.instance.chronoController.data.timeLeft);
+        Assert.False(roulette.wdTirar.gameObject.activeSelf);
+        Assert.True(roulette.wdCrono.gameObject.activeSelf);
+
+        // A second spin is refused while the countdown runs...
+        roulette.Tirar();
+        Frames(0.5f);
+        Assert.Null(Singleton<ManagerRoulette>.instance.prizeNotClaimed);
+        Singleton<ManagerRoulette>.instance.AddTime(wait - 1);
+        Assert.False(roulette.wdTirar.gameObject.activeSelf);
+
+        // ...and allowed once it ends.
+        Singleton<ManagerRoulette>.instance.AddTime(1);
+        Assert.True(roulette.wdTirar.gameObject.activeSelf);
+        SpinAndStop(roulette);
+    }
+
+    [Fact]
+    public void RoulettePrizeWonBeforeQuittingIsStillThereToClaim()
+    {
+        Managers();
+        Obj<ManagerRoulette>("ManagerRoulette");
+        Frames(0.1f);
+        HardCurrencyRouletteOnly();
+        OpenRoulette().Tirar();
+        Frames(1f);
+        int won = Singleton<ManagerRoulette>.instance.prizeNotClaimed.amount;
+        int hc = Balance(CurrencyType.HARD_CURRENCY);
+        Singleton<BackButton>.instance.ExecuteBackButtonAction();
+        Frames(0.1f);
+
+        Restart();
+        Managers();
+        Obj<ManagerRoulette>("ManagerRoulette");
+        Frames(0.1f);
+        GUIWdRoulette roulette = OpenRoulette();
+
+        Assert.Equal(won, roulette.ruleta.premioGanador.amount);
+        Assert.True(roulette.wdClaimButtons.gameObject.activeSelf);
+        Assert.False(roulette.wdTirar.gameObject.activeSelf);
+        roulette.Claim();
+        Frames(0.5f);
+        Assert.Equal(hc + won, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.False(Singleton<ManagerRoulette>.instance.isRouletteAvailable);
+    }
+
+    [Fact]
+    public void FreeGachaDealsItsCardsOnceUntilItsCountdownEnds()
+    {
+        Managers();
+        Obj<ManagerGacha>("ManagerGacha", g =>
+        {
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            g.prefabGacha = new GameObject("PnGacha");
+            g.prefabGacha.transform.SetParent(prefabs.transform, false);
+            g.prefabGacha.AddComponent<GachaController>();
+        });
+        Frames(0.1f);
+        int claimed = 0;
+        GachaController.FreeGachaClaimedCallBack count = () => claimed++;
+        GachaController.OnFreeGachaClaimed += count;
+        try
+        {
+            Singleton<ManagerGacha>.instance.LaunchGacha();
+            Frames(0.1f);
+            var gacha = Singleton<ManagerGacha>.instance.pnGacha.GetComponent<GachaController>();
+            int hc = Balance(CurrencyType.HARD_CURRENCY);
+
+            gacha.ClaimFreeGacha();
+            Assert.Equal(GachaController.CARDS, gacha.cards.Count);
+            Assert.Equal(hc + gacha.cards.Where(c => c.prizeType == RoulettePrizeType.HARD_CURRENCY).Sum(c => c.amount), Balance(CurrencyType.HARD_CURRENCY));
+            Assert.Equal(1, claimed);
+            Assert.False(Singleton<ManagerGacha>.instance.chronoController.data.isAvailable);
+
+            gacha.ClaimFreeGacha();
+            Assert.Equal(1, claimed);
+            Singleton<ManagerGacha>.instance.AddTime(Singleton<EconomyManager>.instance.gachaDAO.GetTimeBetweenItems());
+            gacha.ClaimFreeGacha();
+            Assert.Equal(2, claimed);
+        }
+        finally { GachaController.OnFreeGachaClaimed -= count; }
+    }
+
+    [Fact]
+    public void DailyRewardIsClaimedOnceADay()
+    {
+        Managers();
+        Obj<ManagerDailyReward>("ManagerDailyReward", d => d.pnReward = new GameObject("PnDailyReward"));
+        var button = Obj<DailyRewardsButton>("DailyRewardsButton", b => b.wdNotification = new GameObject("Notification").AddComponent<UIWidget>());
+        Frames(0.1f);
+        ManagerDailyReward daily = Singleton<ManagerDailyReward>.instance;
+        DailyRewardDAO dao = Singleton<EconomyManager>.instance.dailyRewardDAO;
+        Assert.True(button.wdNotification.gameObject.activeSelf);
+        int hc = Balance(CurrencyType.HARD_CURRENCY);
+
+        button.OpenDailyRewards();
+        Assert.True(daily.rewardIsOpen);
+        daily.Claim();
+        Assert.Equal(hc + dao.GetRewards(true)[0].amount, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.False(button.wdNotification.gameObject.activeSelf);
+
+        // The same day again: nothing more.
+        daily.Claim();
+        Assert.Equal(hc + dao.GetRewards(true)[0].amount, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.Equal(DailyRewardStates.CURRENT_NOT_ENABLE, daily.data.actives[1]);
+
+        // A day later the next reward is there.
+        daily.AddTime(dao.GetTimeBetweenItems());
+        Assert.True(button.wdNotification.gameObject.activeSelf);
+        Assert.Equal(DailyRewardStates.CURRENT, daily.data.actives[1]);
+        daily.Claim();
+        Assert.Equal(DailyRewardStates.CLAIMED, daily.data.actives[1]);
+    }
+
+    // The credit store's video button, on a manager of ads holding its ironSource controller, after the player accepted COPPA.
+    static GUIWdCreditStoreController AdsAndCreditStore()
+    {
+        Managers();
+        Obj<AdsPlayerManager>("AdsPlayerManager");
+        Obj<ManagerAdsChronometer>("ManagerAdsChronometer");
+        Obj<ManagerAds>("ManagerAds", a =>
+        {
+            a.ironsource = a.gameObject.AddComponent<IronsourceDRATAVIO>();
+            a.customAdsController = a.gameObject.AddComponent<CustomAdsController>();
+        });
+        var store = Obj<GUIWdCreditStoreController>("PnCreditStore", s =>
+        {
+            s.wdVideoOff = W<UIWidget>("VideoOff", s.transform);
+            s.wdVideoReward = W<UIWidget>("VideoReward", s.transform);
+            s.wdVideoRewardCompleted = W<UIWidget>("VideoRewardCompleted", s.transform);
+            s.tweenGoldIcon = W<TweenScale>("GoldIcon", s.transform);
+            s.lbNoAds = W<UILabel>("NoAds", s.transform);
+        });
+        Frames(0.1f);
+        Singleton<ManagerAds>.instance.Init();
+        return store;
+    }
+
+    [Fact]
+    public void RewardedVideoWatchedThroughManagerAdsGivesItsHardCurrencyOnce()
+    {
+        GUIWdCreditStoreController store = AdsAndCreditStore();
+        int hc = Balance(CurrencyType.HARD_CURRENCY);
+
+        // Before the video has loaded the button gives nothing.
+        store.GiveCreditsByAds();
+        Frames(1f);
+        Assert.Equal(hc, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.True(Singleton<ManagerAds>.instance.CanWathcVideoReward());
+
+        // Tapped twice: one video, paid when it ends.
+        store.GiveCreditsByAds();
+        store.GiveCreditsByAds();
+        Frames(1f);
+        Assert.Equal(hc, Balance(CurrencyType.HARD_CURRENCY));
+        Frames(1.5f);
+        Assert.Equal(hc + Singleton<EconomyManager>.instance.adsDAO.GetHCToWatchVideo(), Balance(CurrencyType.HARD_CURRENCY));
+        Assert.Equal(1, Singleton<ManagerAds>.instance.currentsAdsView);
+    }
+}
