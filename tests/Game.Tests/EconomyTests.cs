@@ -103,6 +103,28 @@ public class EconomyTests : Play
     }
 
     [Fact]
+    public void TheCoinsWidgetCountsUpToTheNewBalance()
+    {
+        Scene();
+        var widget = new GameObject("WdCoins");
+        widget.SetActive(false);
+        var coins = widget.AddComponent<GUIWdCurrency>();
+        coins.currencyType = CurrencyType.HARD_CURRENCY;
+        coins.lbAmount = Child<UILabel>(widget, "Amount");
+        widget.SetActive(true);
+        int before = billing.GetBalance(CurrencyType.HARD_CURRENCY);
+        string Shown(int amount) { return amount.ToString("N0", Singleton<GUIUtils>.instance.ci); }
+        Assert.Equal(Shown(before), coins.lbAmount.text);
+
+        billing.Give(CurrencyType.HARD_CURRENCY, 2500);
+        Frames(0.5f);
+        Assert.NotEqual(Shown(before + 2500), coins.lbAmount.text);
+        Frames(1f);
+
+        Assert.Equal(Shown(before + 2500), coins.lbAmount.text);
+    }
+
+    [Fact]
     public void UpgradingACarPaysTheLevelPriceOfTheDataInCoinsAndBlueprints()
     {
         Scene();
