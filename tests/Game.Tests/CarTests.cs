@@ -12,20 +12,6 @@ public class CarTests : Play
     CarInfo carInfo;
     ColorInfo white, red, blue, windowDark, rimGold;
 
-    // A scene object: made switched off, its fields set, then switched on as a scene loads it.
-    static T Obj<T>(string name, Action<T> set = null, Transform parent = null) where T : Component
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        if (parent) go.transform.SetParent(parent, false);
-        T c = go.AddComponent<T>();
-        set?.Invoke(c);
-        go.SetActive(true);
-        return c;
-    }
-
-    static T W<T>(string name, Transform parent) where T : Component { return Obj<T>(name, null, parent); }
-
     // Every widget field of a GUI component gets a widget of its own.
     static void Widgets(Component gui)
     {
@@ -33,8 +19,6 @@ public class CarTests : Play
             if (typeof(UIWidget).IsAssignableFrom(field.FieldType) || typeof(UIPanel).IsAssignableFrom(field.FieldType) || field.FieldType == typeof(UIGrid))
                 field.SetValue(gui, W<Component>(field.Name, gui.transform).gameObject.AddComponent(field.FieldType));
     }
-
-    static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
 
     // The persistent managers of the start scene, the paints of the workshop and the player's first car (ID 1 of the data); offline, so time moves only when told.
     void Managers()

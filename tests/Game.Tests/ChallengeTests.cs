@@ -15,22 +15,6 @@ public class ChallengeTests : Play
     GymkhanaChallengeInfo gymkhana;
     MissionsManager missions;
 
-    // A scene object: made switched off, its fields set, then switched on as a scene loads it.
-    static T Obj<T>(string name, Action<T> set = null, Transform parent = null) where T : Component
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        if (parent) go.transform.SetParent(parent, false);
-        T c = go.AddComponent<T>();
-        set?.Invoke(c);
-        go.SetActive(true);
-        return c;
-    }
-
-    static T W<T>(string name, Transform parent) where T : Component { return Obj<T>(name, null, parent); }
-
-    static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
-
     static BoxCollider Box(GameObject go, Vector3 size, bool trigger)
     {
         var box = go.AddComponent<BoxCollider>();

@@ -30,6 +30,22 @@ public abstract class Play : IDisposable
 
     protected static void Frames(float seconds) { EngineLoop.RunFor(seconds); }
 
+    // A scene object: made switched off, its fields set, then switched on as a scene loads it.
+    protected static T Obj<T>(string name, Action<T> set = null, Transform parent = null) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        if (parent) go.transform.SetParent(parent, false);
+        T c = go.AddComponent<T>();
+        set?.Invoke(c);
+        go.SetActive(true);
+        return c;
+    }
+
+    protected static T W<T>(string name, Transform parent) where T : Component { return Obj<T>(name, null, parent); }
+
+    protected static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
+
     public void Dispose()
     {
         Application.logMessageReceived -= OnLog;

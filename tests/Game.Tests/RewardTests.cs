@@ -8,22 +8,6 @@ using Xunit;
 // The roulette, the gacha, the daily reward and the rewarded video, driven by the handlers their buttons call.
 public class RewardTests : Play
 {
-    // A scene object: made switched off, its fields set, then switched on as a scene loads it.
-    static T Obj<T>(string name, System.Action<T> set = null, Transform parent = null) where T : Component
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        if (parent) go.transform.SetParent(parent, false);
-        T c = go.AddComponent<T>();
-        set?.Invoke(c);
-        go.SetActive(true);
-        return c;
-    }
-
-    static T W<T>(string name, Transform parent) where T : Component { return Obj<T>(name, null, parent); }
-
-    static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
-
     // The persistent managers the rewards go through, in a loaded (empty) scene; the device is offline, so the countdowns move only when told.
     static void Managers()
     {
