@@ -77,7 +77,7 @@ public class ManagerAnalitycs : Singleton<ManagerAnalitycs>
     {
         ManagerTime.OnNewDay -= OnNewDay;
 
-        if (mustShow) ExittApp();
+        if (mustShow && controllerGameAnalitycs != null) ExittApp();
     }
 
     #region Auxiliares 

@@ -187,7 +187,7 @@ namespace UnityEngine.SceneManagement
         {
             resolveScope = roots;
             foreach (var pair in built) Assign(pair.Key, pair.Value);
-            foreach (var pair in built) Wire(pair.Key);
+            foreach (var pair in built) Wire(pair.Key, pair.Value);
         }
 
         static void Assign(object target, JObject fields)
@@ -204,6 +204,7 @@ namespace UnityEngine.SceneManagement
         static object Convert(JToken token, Type type, object current)
         {
             if (token.Type == JTokenType.Null) return null;
+            if (token is JObject so && typeof(ScriptableObject).IsAssignableFrom(type)) { Object a = ScriptableObject.CreateInstance(type); Assign(a, so); return a; }
             if (typeof(Object).IsAssignableFrom(type)) return Resolve((string)token, type);
             if (type.IsArray || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
@@ -232,6 +233,7 @@ namespace UnityEngine.SceneManagement
 
         static Object Resolve(string path, Type type)
         {
+            if (path.StartsWith("asset:")) return Placeholder(type, path.Substring(6));
             GameObject go = path.StartsWith("prefab:") ? FindPrefab(path.Substring(7)) : FindByPath(path);
             if (go == null) throw new ArgumentException("scenes.json: no object " + path);
             if (type == typeof(GameObject) || type == typeof(Object)) return go;
@@ -252,10 +254,11 @@ namespace UnityEngine.SceneManagement
         }
 
         // A serialized reference the data leaves null gets what a scene would have wired: the object of that type in the loaded scenes, else a blank placeholder.
-        static void Wire(object target)
+        static void Wire(object target, JObject given = null)
         {
             foreach (FieldInfo f in Serialization.Fields(target.GetType()))
             {
+                if (given?[f.Name]?.Type == JTokenType.Null) continue;
                 Type t = f.FieldType;
                 object v = f.GetValue(target);
                 if (typeof(Object).IsAssignableFrom(t) && Object.IsNull(v as Object)) f.SetValue(target, Placeholder(t, f.Name));
