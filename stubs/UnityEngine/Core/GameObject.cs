@@ -164,6 +164,8 @@ namespace UnityEngine
         internal override void DestroyNow()
         {
             if (destroyed) return;
+            activeFlag = false;
+            RefreshHierarchy();
             Transform t = transform;
             foreach (Transform child in t.children.ToArray()) child.gameObject.DestroyNow();
             foreach (Component c in components.ToArray()) if (c != t) c.DestroyNow();
