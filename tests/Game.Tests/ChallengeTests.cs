@@ -51,7 +51,25 @@ public class ChallengeTests : Play
         Obj<ManagerSocial>("ManagerSocial", null, root);
         Obj<GUIUtils>("GUIUtils", null, root);
         Obj<LocalNotificationsManager>("LocalNotificationsManager", null, root);
-        Obj<ManagerPlayerProgress>("ManagerPlayerProgress", null, root);
+        Obj<ManagerPlayerProgress>("ManagerPlayerProgress", m =>
+        {
+            // the photo points and gas stations of the game scene
+            m.gameObject.AddComponent<Photos>().photoInfos = new List<PhotoInfo>
+            {
+                new PhotoInfo { id = "PHOTO_1", scenePhotoTrial = "PhotoTrial" }, new PhotoInfo { id = "PHOTO_2", scenePhotoTrial = "PhotoTrial" },
+            };
+            m.gameObject.AddComponent<GasStations>().gasStationInfos = new List<GasStationInfo> { new GasStationInfo { id = "1" }, new GasStationInfo { id = "2" } };
+        }, root);
+        Obj<ManagerTutorial>("ManagerTutorial", t =>
+        {
+            // the loading screen's tips and the info messages of the first times
+            t.infoFirstTimeTrunkFullInGame = t.gameObject.AddComponent<TutorialStepInfoMessage>();
+            t.infoFirstTimeTrunkFullGarage = t.gameObject.AddComponent<TutorialStepInfoMessage>();
+            t.infoFirstTimeCarUpgradeable = t.gameObject.AddComponent<TutorialStepInfoMessage>();
+            t.info2GameMessage = t.gameObject.AddComponent<TutorialStepInfoMessage>();
+        }, root);
+        // the clock of the HUD's trunk, stopped: no new day comes during a test
+        Obj<ManagerTime>("ManagerTime", t => t.enabled = false, root);
         Obj<ManagerBulleye>("ManagerBulleye", null, root);
         Obj<ManagerBluePrint>("ManagerBluePrint", null, root);
         Obj<GUIAudioController>("ManagerAudio", a =>
@@ -195,25 +213,11 @@ public class ChallengeTests : Play
         return go;
     }
 
-    // The game scene as it loads after the map: its GUI, the player's car and the entry point of the challenges.
+    // The game scene as it loads after the map: its GUI with the gas pedal, the player's car and the entry point of the challenges.
     void GameScene()
     {
-        var uiRoot = new GameObject("UI Root");
-        uiRoot.AddComponent<UIRoot>();
-        uiRoot.AddComponent<UIRootController>();
-        Obj<GUIControllerGame>("GUIControllerGame", g =>
-        {
-            g.guiWdHUD = W<GUIWdHUD>("HUD", g.transform);
-            var pause = new GameObject("PnPause");
-            pause.SetActive(false);
-            g.guiPnPause = pause.AddComponent<GUIPnPause>();
-            g.persistenElements = new GameObject("Persistent");
-            g.pnSettings = W<UIPanel>("Settings", g.transform);
-        }, uiRoot.transform);
-        Obj<Scene2GameLogic>("Scene2GameLogic", s => s.AditiveScenes = new AditiveScene[0]);
-        Obj<ChallengeEntryPointController>("ChallengeEntryPoint");
-        gas = Obj<GUIDriveButtons>("Gas", b => b.carFeature = GUIDriveButtons.CarFeature.GAS);
         Frames(0.5f);
+        gas = Object.FindObjectsOfType<GUIDriveButtons>().Single(b => b.carFeature == GUIDriveButtons.CarFeature.GAS);
         car = Singleton<ManagerCarLoader>.instance.selectedCarTransform.gameObject;
     }
 
@@ -221,7 +225,7 @@ public class ChallengeTests : Play
     void ChallengeScene()
     {
         var start = new GameObject("Start").transform;
-        start.position = new Vector3(0, 0, 100);
+        start.position = new Vector3(0, 0.5f, 100); // the car standing on the road of the game scene
         Obj<GymkhanaChallenge>("Gymkhana", g =>
         {
             g.stuntMaster = g.gameObject.AddComponent<StuntReaderGymkhana>();
@@ -347,7 +351,7 @@ public class ChallengeTests : Play
         EnterGymkhana();
         Assert.Equal(ticketsAtStart - 1, Balance(CurrencyType.TICKET_CURRENCY));
         Assert.Same(gymkhana, ChallengeEntryPointController.instance.challengeInfo);
-        Assert.Equal(new Vector3(0, 0, 100), car.transform.position);
+        Assert.Equal(new Vector3(0, 0.5f, 100), car.transform.position);
         Assert.True(GUI_ChallengeController.instance.pnStart.gameObject.activeSelf);
         List<Prize> prizes = gymkhana.slotsThimblerig.GetRoulettePrizeList();
 
@@ -425,7 +429,7 @@ public class ChallengeTests : Play
         Frames(0.5f);
         Assert.Equal(tickets - 1, Balance(CurrencyType.TICKET_CURRENCY));
         Assert.True(GUI_ChallengeController.instance.pnStart.gameObject.activeSelf);
-        Assert.Equal(new Vector3(0, 0, 100), car.transform.position);
+        Assert.Equal(new Vector3(0, 0.5f, 100), car.transform.position);
         Assert.Equal(1f, car.GetComponent<VehicleParent>().ebrakeInput);
     }
 
@@ -486,6 +490,9 @@ public class ChallengeTests : Play
         Assert.Equal(hc, Balance(CurrencyType.HARD_CURRENCY));
         Assert.Same(mission, missions.slot1.mission);
 
+        // the player leaves the game scene (its minimap lets go of the back button as it goes) and quits
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Empty");
+        Frames(0.1f);
         Restart();
         Managers();
         Assert.Equal(mission.missionData.id, missions.slot1.mission.missionData.id);
@@ -541,23 +548,8 @@ public class ChallengeTests : Play
     public void BlueprintOnTheRoadGivesOneBlueprintOfItsCarAndIsGoneUntilTheBlueprintsAreReloaded()
     {
         InGame();
-        var card = Obj<GUIBluePrintController>("PnBluePrint", c =>
-        {
-            // its card outside the controller, which resets the card's tween when it goes
-            c.wdBluePrint = W<UIWidget>("BluePrint", null);
-            c.wdBluePrint.gameObject.AddComponent<TweenAlpha>();
-            c.wdContinue = W<UIWidget>("Continue", c.wdBluePrint.transform);
-            c.guiWdBluePrintItem = Obj<GUIWdBluePrintItem>("Card", i =>
-            {
-                i.gameObject.AddComponent<BoxCollider2D>();
-                i.tweenRotationDown = i.gameObject.AddComponent<TweenRotation>();
-                i.wdFaceUp = W<UIWidget>("FaceUp", i.transform);
-                i.wdFaceUp.gameObject.AddComponent<TweenScale>();
-                i.spShadowWin = W<UISprite>("Shadow", i.transform);
-                i.spShadowWin.gameObject.AddComponent<TweenScale>();
-                i.spIcon = W<UISprite>("Icon", i.transform);
-            }, c.wdBluePrint.transform);
-        });
+        // the blueprint card of the game scene's HUD
+        var card = Object.FindObjectOfType<GUIBluePrintController>();
         BluePrintInfoTrigger box = BluePrintBox(15);
         Drive();
         Frames(9f);
