@@ -77,7 +77,7 @@ public class ManagerAnalitycs : Singleton<ManagerAnalitycs>
     {
         ManagerTime.OnNewDay -= OnNewDay;
 
-        if (mustShow && controllerGameAnalitycs != null) ExittApp();
+        if (mustShow) ExittApp();
     }
 
     #region Auxiliares 
