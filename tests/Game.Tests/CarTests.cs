@@ -89,12 +89,6 @@ public class CarTests : Play
         Frames(0.2f);
     }
 
-    // A paint of the workshop: its name is its id in the data.
-    static ColorInfo Paint(string id, Transform parent)
-    {
-        return Obj<ColorInfo>(id, c => { c.id = id; c.material = new MaterialCustom { materialHigh = new Material((Shader)null) { name = id } }; }, parent);
-    }
-
     // The car the player drives: physics, touch input, camera, upgrade and paint.
     GameObject CarPrefab()
     {

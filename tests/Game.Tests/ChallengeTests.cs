@@ -172,11 +172,6 @@ public class ChallengeTests : Play
         { "prefabMissionBurnoutTimeAtOnce", typeof(MissionBurnoutTimeAtOnce) }, { "prefabMissionRepairCar", typeof(MissionRepairCar) },
     };
 
-    static ColorInfo Paint(string id, Transform parent)
-    {
-        return Obj<ColorInfo>(id, c => { c.id = id; c.material = new MaterialCustom { materialHigh = new Material((Shader)null) { name = id } }; }, parent);
-    }
-
     // The player's car as CarInfo.driveableCar holds it: body, wheels on the road, engine, touch input, camera, paint and the stunt detector.
     GameObject CarPrefab()
     {

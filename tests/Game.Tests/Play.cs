@@ -44,6 +44,12 @@ public abstract class Play : IDisposable
 
     protected static T W<T>(string name, Transform parent) where T : Component { return Obj<T>(name, null, parent); }
 
+    // A paint of the workshop: its name is its id in the data.
+    protected static ColorInfo Paint(string id, Transform parent)
+    {
+        return Obj<ColorInfo>(id, c => { c.id = id; c.material = new MaterialCustom { materialHigh = new Material((Shader)null) { name = id } }; }, parent);
+    }
+
     protected static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
 
     public void Dispose()
