@@ -5,16 +5,6 @@ using Xunit;
 // The start as on a phone: the first scene, the loading screen of the start, the player's tap on Play, then the main menu.
 public class BootTests : Play
 {
-    // Boots through the game's own start (as player/Program.cs does) and taps Play on the loading screen if it asks for it.
-    static void Boot()
-    {
-        SceneManager.LoadScene(0);
-        Frames(5);
-        GameObject play = GameObject.Find("Play");
-        if (play) UICamera.Notify(play, "OnClick", null);
-        Frames(10);
-    }
-
     [Fact]
     public void BootsToTheMainMenu()
     {
@@ -40,5 +30,21 @@ public class BootTests : Play
         Assert.True(Singleton<ManagerPlayerPrefs>.instance.prefsData.isPlayedYet);
         Assert.Equal("1MainMenu", SceneManager.GetActiveScene().name);
         Assert.Equal(coins, Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD_CURRENCY));
+    }
+
+    [Fact]
+    public void SpentTicketsComeBackWithTheTimeAway()
+    {
+        Boot();
+        // a day's first half hour of tickets is free: this one is paid
+        Singleton<ManagerBilling>.instance.Buy(() => { }, new Price(1, CurrencyType.TICKET_CURRENCY));
+        Assert.Equal(Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED - 1, Balance(CurrencyType.TICKET_CURRENCY));
+        Restart();
+
+        // the player comes back an hour later
+        new PlayerPrefsObscure().SetString(Application.bundleIdentifier + "_ManagerTime", System.DateTime.UtcNow.AddHours(-1).ToString());
+        Boot();
+        WaitForInternetTime();
+        Assert.Equal(Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED, Balance(CurrencyType.TICKET_CURRENCY));
     }
 }

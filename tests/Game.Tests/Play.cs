@@ -30,6 +30,26 @@ public abstract class Play : IDisposable
 
     protected static void Frames(float seconds) { EngineLoop.RunFor(seconds); }
 
+    // Boots through the game's own start (as player/Program.cs does) and taps Play on the loading screen if it asks for it.
+    protected static void Boot()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        Frames(5);
+        GameObject play = GameObject.Find("Play");
+        if (play) UICamera.Notify(play, "OnClick", null);
+        Frames(10);
+    }
+
+    // Runs frames, in real time too so that the NTP server's reply arrives, until the game has the internet time.
+    protected static void WaitForInternetTime()
+    {
+        for (int i = 0; i < 300 && !Singleton<ManagerTime>.instance.isInternetAvailable; i++)
+        {
+            Frames(0.1f);
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+
     // A scene object: made switched off, its fields set, then switched on as a scene loads it.
     protected static T Obj<T>(string name, Action<T> set = null, Transform parent = null) where T : Component
     {

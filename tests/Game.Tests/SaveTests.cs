@@ -114,16 +114,6 @@ public class SaveTests : Play
             lblTimePlayed = Ui<UILabel>(parent, name + "TimePlayed"), lblDeviceName = Ui<UILabel>(parent, name + "Device"), spSelected = Ui<UISprite>(parent, name + "Selected") };
     }
 
-    // Runs frames, in real time too so that the NTP server's reply arrives, until the game has the internet time.
-    static void WaitForInternetTime()
-    {
-        for (int i = 0; i < 300 && !Singleton<ManagerTime>.instance.isInternetAvailable; i++)
-        {
-            Frames(0.1f);
-            Thread.Sleep(10);
-        }
-    }
-
     [Fact]
     public void InternetTimeIsReadFromTheLocalNtpServer()
     {

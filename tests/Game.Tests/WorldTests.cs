@@ -10,11 +10,7 @@ public class WorldTests : Play
     [Fact]
     public void FromTheMainMenuToTheGameTheWorkshopAndTheMapAndBack()
     {
-        // the first boot: the loading screen of the start waits for the player's tap on Play
-        SceneManager.LoadScene(0);
-        Frames(5f);
-        UICamera.Notify(GameObject.Find("Play"), "OnClick", null);
-        Frames(10f);
+        Boot();
         Loaded("1MainMenu");
 
         GUIControllerMainMenu.instance.GoToGarage();
@@ -61,5 +57,26 @@ public class WorldTests : Play
         Frames(5f);
         Assert.Equal("1MainMenu", SceneManager.GetActiveScene().name);
         Assert.NotNull(GUIControllerMainMenu.instance);
+    }
+
+    [Fact]
+    public void AGasStationOnTheMapTakesTheCarThereForFree()
+    {
+        Boot();
+        GUIControllerMainMenu.instance.GoToGarage();
+        Frames(0.5f);
+        GUIControllerGarage.instance.GoToGame();
+        Frames(5f);
+        GUIControllerGame.instance.OnPause();
+        GUIControllerGame.instance.guiPnPause.Map();
+        Frames(3f);
+
+        Object.FindObjectOfType<BlipInfoGasStation>().Click();
+        UICamera.Notify(GameObject.Find("BtFreeFastTravel"), "OnClick", null);
+        Frames(5f);
+        Assert.Equal("2Game", SceneManager.GetActiveScene().name);
+        Assert.False(SceneManager.GetSceneByName("MapAditive").isLoaded);
+        Vector3 at = Singleton<ManagerCarLoader>.instance.selectedCarTransform.position;
+        Assert.True(Vector3.Distance(new Vector3(-40, 0.5f, 60), at) < 1f, at.ToString());
     }
 }
