@@ -2,11 +2,13 @@ using System;
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.Threading;
+using HedgehogTeam.EasyTouch;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 // The start: loads the build's first scene and runs the frame loop for the seconds of game time its argument gives.
-// The person's taps come on standard input, one a line: the name of the object to tap, tapped (NGUI's OnClick) once it is on screen.
+// The person's taps come on standard input, one a line: the name of the object to tap, tapped once it is on screen.
 static class Program
 {
     static int Main(string[] args)
@@ -24,11 +26,23 @@ static class Program
             if (taps.TryPeek(out string name) && GameObject.Find(name) is GameObject target && taps.TryDequeue(out name))
             {
                 Console.WriteLine("Tap: " + name);
-                UICamera.Notify(target, "OnClick", null);
+                Tap(target);
             }
         }
         EngineLoop.Quit();
         Console.WriteLine("Ran " + Time.frameCount + " frames, " + Time.unscaledTime.ToString("0.0", CultureInfo.InvariantCulture) + " s of game time; " + Debug.exceptionCount + " exceptions.");
         return Debug.exceptionCount == 0 ? 0 : 1;
+    }
+
+    // A finger on the screen: the touch (EasyTouch), NGUI's click, and the pointer up of Unity UI.
+    static void Tap(GameObject target)
+    {
+        EasyTouch.RaiseTouchStart(new Gesture());
+        UICamera.Notify(target, "OnClick", null);
+        foreach (IPointerUpHandler handler in target.GetComponents<IPointerUpHandler>())
+        {
+            try { handler.OnPointerUp(new PointerEventData(EventSystem.current)); }
+            catch (Exception e) { Debug.LogException(e is System.Reflection.TargetInvocationException ? e.InnerException : e); }
+        }
     }
 }

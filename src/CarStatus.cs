@@ -23,9 +23,14 @@ public class CarStatus : MonoBehaviour
     private const float RESPAWN_HEIGHT = 1f;
     private float topGearRatio;
 
-    void Start()
+    // Al cargar la escena: los coches de exposición del garaje se ocultan antes de su Start
+    void Awake()
     {
         carInfo = Singleton<ManagerCarInfo>.instance.GetCarInfoById(carID);
+    }
+
+    void Start()
+    {
         carInfo.currentCarStatus = this;
 
         if (!dummy)

@@ -185,9 +185,12 @@ namespace UnityEngine.SceneManagement
         [ThreadStatic] static List<GameObject> resolveScope;
         static void AssignAll(List<KeyValuePair<Component, JObject>> built, List<GameObject> roots)
         {
+            List<GameObject> outer = resolveScope;
             resolveScope = roots;
             foreach (var pair in built) Assign(pair.Key, pair.Value);
             foreach (var pair in built) Wire(pair.Key, pair.Value);
+            // a prefab built while a scene is wired hands the scene's scope back
+            resolveScope = outer ?? roots;
         }
 
         static void Assign(object target, JObject fields)
@@ -253,12 +256,12 @@ namespace UnityEngine.SceneManagement
             return null;
         }
 
-        // A serialized reference the data leaves null gets what a scene would have wired: the object of that type in the loaded scenes, else a blank placeholder.
+        // A serialized reference the data leaves null (and the inspector shows) gets what a scene would have wired: the object of that type in the loaded scenes, else a blank placeholder.
         static void Wire(object target, JObject given = null)
         {
             foreach (FieldInfo f in Serialization.Fields(target.GetType()))
             {
-                if (given?[f.Name]?.Type == JTokenType.Null) continue;
+                if (given?[f.Name]?.Type == JTokenType.Null || f.IsDefined(typeof(HideInInspector), true)) continue;
                 Type t = f.FieldType;
                 object v = f.GetValue(target);
                 if (typeof(Object).IsAssignableFrom(t) && Object.IsNull(v as Object)) f.SetValue(target, Placeholder(t, f.Name));

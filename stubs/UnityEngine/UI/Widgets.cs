@@ -1,14 +1,37 @@
-// Stand-in for Unity UI (UnityEngine.UI): Text, Image, Button, CanvasGroup as plain state holders (nothing is drawn); UnityEvent for Button.onClick.
+// Stand-in for Unity UI (UnityEngine.UI): Text, Image, Button, CanvasGroup as plain state holders (nothing is drawn); UnityEvent for Button.onClick, with the calls a scene wires.
+using System.Collections.Generic;
+using System.Reflection;
+
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
+    [System.Serializable]
     public partial class UnityEvent
     {
+        // As a scene wires it: a method of a component, by name (the first component of the target's object that has it).
+        [System.Serializable]
+        class PersistentCall
+        {
+            [SerializeField] MonoBehaviour m_Target;
+            [SerializeField] string m_MethodName;
+
+            public void Invoke()
+            {
+                if (!m_Target) return;
+                foreach (MonoBehaviour t in m_Target.GetComponents<MonoBehaviour>())
+                {
+                    MethodInfo m = t.GetType().GetMethod(m_MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+                    if (m != null) { m.Invoke(t, null); return; }
+                }
+            }
+        }
+
+        [SerializeField] List<PersistentCall> m_Calls = new List<PersistentCall>();
         UnityAction calls;
         public void AddListener(UnityAction call) { calls += call; }
         public void RemoveListener(UnityAction call) { calls -= call; }
-        public void Invoke() { calls?.Invoke(); }
+        public void Invoke() { foreach (PersistentCall c in m_Calls) c.Invoke(); calls?.Invoke(); }
     }
 }
 
@@ -21,7 +44,9 @@ namespace UnityEngine.UI
 
     public partial class Button : MonoBehaviour
     {
+        [System.Serializable]
         public partial class ButtonClickedEvent : Events.UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
     }
 }
