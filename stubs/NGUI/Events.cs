@@ -26,7 +26,10 @@ public partial class EventDelegate
         foreach (MonoBehaviour t in targets)
         {
             MethodInfo m = t.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-            if (m != null) { m.Invoke(t, null); return; }
+            if (m == null) continue;
+            try { m.Invoke(t, null); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            return;
         }
     }
 
