@@ -34,60 +34,6 @@ public class RewardTests : Play
         });
     }
 
-    static Transform At(string name, Transform parent, float x)
-    {
-        Transform t = new GameObject(name).transform;
-        t.SetParent(parent, false);
-        t.localPosition = new Vector3(x, 0f, 0f);
-        return t;
-    }
-
-    static void Box(Transform t, bool trigger) { var c = t.gameObject.AddComponent<BoxCollider2D>(); c.size = new Vector2(0.5f, 0.5f); c.isTrigger = trigger; }
-
-    // The roulette screen as its prefab holds it: the buttons, the countdown, the scroll and the wheel, whose tiles one unit wide
-    // slide left from five slots, turn back at LimitLeft and win when the target one reaches Pos1, the centre.
-    static GameObject RoulettePrefab()
-    {
-        var prefabs = new GameObject("Prefabs");
-        prefabs.SetActive(false);
-        Transform pn = At("PnRoulette", prefabs.transform, 0f);
-
-        Transform tile = At("Prize", prefabs.transform, 0f);
-        Box(tile, true);
-        var info = tile.gameObject.AddComponent<GUIWdRouletteInfo>();
-        info.separationMarginRight = At("Right", tile, 1f).gameObject;
-        info.separationMarginLeft = At("Left", tile, -1f).gameObject;
-        info.wdHardCurencyElement = W<UIWidget>("HC", tile).gameObject;
-        info.lblAmountHC = W<UILabel>("Amount", tile);
-        info.spIconHC = W<UISprite>("Icon", tile);
-        info.spIconShadowHC = W<UISprite>("Shadow", tile);
-        info.spPieceBorderWin = W<UISprite>("Border", tile);
-
-        var gui = pn.gameObject.AddComponent<GUIWdRoulette>();
-        gui.wdTirar = W<UIWidget>("Tirar", pn);
-        gui.wdParar = W<UIWidget>("Parar", pn);
-        gui.wdGoToGarageButton = W<UIWidget>("Garage", pn);
-        gui.wdClaimButtons = W<UIWidget>("Claim", pn);
-        gui.lbCrono = W<UILabel>("Crono", pn);
-        gui.icWifi = W<UILabel>("Wifi", pn);
-        gui.wdCrono = W<UIWidget>("WdCrono", pn);
-        gui.wdTutorialInfo = W<UIWidget>("Tutorial", pn);
-        gui.scrollView = W<UIScrollView>("Scroll", pn);
-        gui.scrollView.gameObject.AddComponent<AutoScroll>();
-        gui.limitRight = At("LimitRight", pn, 7f).gameObject;
-
-        var wheel = gui.ruleta = W<RouletteController>("Ruleta", gui.scrollView.transform);
-        wheel.prefab = tile.gameObject;
-        wheel.parentPrizes = At("Prizes", wheel.transform, 0f).gameObject;
-        wheel.positions = Enumerable.Range(0, 5).Select(i => At("Slot" + i, wheel.transform, i).gameObject).ToArray();
-        wheel.center = W<UIWidget>("Center", wheel.transform);
-        wheel.center.transform.localPosition = new Vector3(2f, 0f, 0f);
-        wheel.uiGrid = W<UIGrid>("Grid", wheel.transform);
-        Box(At("Pos1", wheel.transform, 2f), false);
-        Box(At("LimitLeft", wheel.transform, -1f), false);
-        return pn.gameObject;
-    }
-
     // Spins and stops the wheel, then waits for the winning tile to reach the centre.
     static void SpinAndStop(GUIWdRoulette roulette)
     {
@@ -99,9 +45,10 @@ public class RewardTests : Play
         Assert.True(roulette.wdClaimButtons.gameObject.activeSelf);
     }
 
+    // The roulette screen from its prefab in scenes.json: tiles one unit wide slide left from five slots, turn back at LimitLeft and win at Pos1, the centre.
     static GUIWdRoulette OpenRoulette()
     {
-        Singleton<ManagerRoulette>.instance.pnRoulette = RoulettePrefab();
+        Singleton<ManagerRoulette>.instance.pnRoulette = UnityEngine.SceneManagement.SceneManager.FindPrefab("PnRoulette");
         Singleton<ManagerRoulette>.instance.LaunchRoulette();
         Frames(0.1f);
         return Object.FindObjectOfType<GUIWdRoulette>();
