@@ -1,6 +1,7 @@
 // Stand-in for NGUI's event side (Unity UI library): EventDelegate, UICamera (touch state, Notify), UIButtonColor/UIButton, UIToggle.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -25,9 +26,11 @@ public partial class EventDelegate
         targets.AddRange(mTarget.GetComponents<MonoBehaviour>());
         foreach (MonoBehaviour t in targets)
         {
-            MethodInfo m = t.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            // a method whose parameters all have defaults is called with them, as the inspector leaves them
+            MethodInfo m = t.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(x => x.Name == mMethodName && x.GetParameters().All(p => p.IsOptional)).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
             if (m == null) continue;
-            try { m.Invoke(t, null); }
+            try { m.Invoke(t, m.GetParameters().Select(p => p.DefaultValue).ToArray()); }
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
             return;
         }

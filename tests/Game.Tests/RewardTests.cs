@@ -132,14 +132,7 @@ public class RewardTests : Play
     public void FreeGachaDealsItsCardsOnceUntilItsCountdownEnds()
     {
         Managers();
-        Obj<ManagerGacha>("ManagerGacha", g =>
-        {
-            var prefabs = new GameObject("Prefabs");
-            prefabs.SetActive(false);
-            g.prefabGacha = new GameObject("PnGacha");
-            g.prefabGacha.transform.SetParent(prefabs.transform, false);
-            g.prefabGacha.AddComponent<GachaController>();
-        });
+        Obj<ManagerGacha>("ManagerGacha", g => g.prefabGacha = UnityEngine.SceneManagement.SceneManager.FindPrefab("PnGacha"));
         Frames(0.1f);
         int claimed = 0;
         GachaController.FreeGachaClaimedCallBack count = () => claimed++;
@@ -151,7 +144,7 @@ public class RewardTests : Play
             var gacha = Singleton<ManagerGacha>.instance.pnGacha.GetComponent<GachaController>();
             int hc = Balance(CurrencyType.HARD_CURRENCY);
 
-            gacha.ClaimFreeGacha();
+            UICamera.Notify(GameObject.Find("BtClaimGacha"), "OnClick", null);
             Assert.Equal(GachaController.CARDS, gacha.cards.Count);
             Assert.Equal(hc + gacha.cards.Where(c => c.prizeType == RoulettePrizeType.HARD_CURRENCY).Sum(c => c.amount), Balance(CurrencyType.HARD_CURRENCY));
             Assert.Equal(1, claimed);
@@ -170,7 +163,7 @@ public class RewardTests : Play
     public void DailyRewardIsClaimedOnceADay()
     {
         Managers();
-        Obj<ManagerDailyReward>("ManagerDailyReward", d => d.pnReward = new GameObject("PnDailyReward"));
+        Obj<ManagerDailyReward>("ManagerDailyReward", d => d.pnReward = UnityEngine.SceneManagement.SceneManager.FindPrefab("PnDailyReward"));
         var button = Obj<DailyRewardsButton>("DailyRewardsButton", b => b.wdNotification = new GameObject("Notification").AddComponent<UIWidget>());
         Frames(0.1f);
         ManagerDailyReward daily = Singleton<ManagerDailyReward>.instance;
@@ -180,7 +173,7 @@ public class RewardTests : Play
 
         button.OpenDailyRewards();
         Assert.True(daily.rewardIsOpen);
-        daily.Claim();
+        UICamera.Notify(GameObject.Find("BtClaimDailyReward"), "OnClick", null);
         Assert.Equal(hc + dao.GetRewards(true)[0].amount, Balance(CurrencyType.HARD_CURRENCY));
         Assert.False(button.wdNotification.gameObject.activeSelf);
 
