@@ -85,7 +85,7 @@ public class ChallengeTests : Play
             a.ironsource = a.gameObject.AddComponent<IronsourceDRATAVIO>();
             a.customAdsController = a.gameObject.AddComponent<CustomAdsController>();
         }, root);
-        Obj<ManagerThimblerig>("ManagerThimblerig", t => t.pnThimblerig = ThimblerigPrefab(), root);
+        Obj<ManagerThimblerig>("ManagerThimblerig", t => t.pnThimblerig = UnityEngine.SceneManagement.SceneManager.FindPrefab("PnThimblerig"), root);
         ColorInfo white = null, window = null, rim = null;
         Obj<ManagerWorkshop>("ManagerWorkshop", m =>
         {
@@ -278,34 +278,6 @@ public class ChallengeTests : Play
         return finish;
     }
 
-    // The three face-down cards of the prize game after a won challenge.
-    GameObject ThimblerigPrefab()
-    {
-        var pn = new GameObject("PnThimblerig");
-        pn.transform.SetParent(prefabs.transform, false);
-        var thimblerig = pn.AddComponent<GUIPnThimblerigController>();
-        thimblerig.wdPlay = W<UIWidget>("Play", pn.transform);
-        thimblerig.wdButtons = W<UIWidget>("Buttons", pn.transform);
-        thimblerig.thimblerigController = pn.AddComponent<ThimblerigController>();
-        thimblerig.prizesWidgets = new GUIWdThimblerigItem[3];
-        for (int i = 0; i < 3; i++)
-        {
-            thimblerig.prizesWidgets[i] = Obj<GUIWdThimblerigItem>("Card" + i, c =>
-            {
-                c.position = i;
-                foreach (var field in typeof(GUIWdThimblerigItem).GetFields())
-                {
-                    if (typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType != typeof(Collider2D))
-                        field.SetValue(c, W<Component>(field.Name, c.transform).gameObject.AddComponent(field.FieldType));
-                    else if (field.FieldType == typeof(GameObject))
-                        field.SetValue(c, new GameObject(field.Name));
-                }
-                c.colliderFaceDown = c.gameObject.AddComponent<BoxCollider2D>();
-            }, pn.transform);
-        }
-        return pn;
-    }
-
     // The gas pedal of the HUD
     void Drive() { gas.gameObject.SendMessage("OnPress", true); }
 
@@ -359,15 +331,15 @@ public class ChallengeTests : Play
         Assert.Equal(240, gymkhana.scoreInfo.destroyScore);
         Assert.True(gymkhana.completed);
         Assert.Equal("240", GUI_ChallengeController.instance.pnChallengeWin.lbScore.text);
-        var thimblerig = Object.FindObjectOfType<GUIPnThimblerigController>();
+        Assert.NotNull(Object.FindObjectOfType<GUIPnThimblerigController>());
         Frames(5f);
         var before = prizes.Select(p => Given(p)).ToArray();
-        thimblerig.prizesWidgets[0].Cover();
+        UICamera.Notify(GameObject.Find("Card1"), "OnClick", null);
         Frames(0.5f);
         // one card, one prize (tickets stop at the most the player can hold)
         Assert.Single(prizes.Where((p, i) => Given(p) > before[i]));
 
-        thimblerig.Continue();
+        UICamera.Notify(GameObject.Find("BtThimblerigContinue"), "OnClick", null);
         Frames(0.5f);
         Assert.True(GUI_ChallengeController.instance.pnChallengeWin.gameObject.activeSelf);
         GUI_ChallengeController.instance.pnChallengeWin.ExitChallenge();
