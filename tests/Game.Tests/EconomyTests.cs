@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.Purchasing;
 using Xunit;
 
@@ -20,9 +21,9 @@ public class EconomyTests : Play
         new GameObject("GUIUtils").AddComponent<GUIUtils>();
         new GameObject("ManagerCreditStore").AddComponent<ManagerCreditStore>();
         billing = new GameObject("ManagerBilling").AddComponent<ManagerBilling>();
-        billing.pnHCNotEnought = NotEnoughPanelPrefab();
-        billing.pnBuyRight = PurchaseFinishPrefab();
-        billing.pnBuyWrong = PurchaseFinishPrefab();
+        billing.pnHCNotEnought = SceneManager.FindPrefab("PnHCNotEnought");
+        billing.pnBuyRight = SceneManager.FindPrefab("PnBuyRight");
+        billing.pnBuyWrong = SceneManager.FindPrefab("PnBuyWrong");
         Frames(0.1f);
     }
 
@@ -49,17 +50,6 @@ public class EconomyTests : Play
         return go.AddComponent<T>();
     }
 
-    static GameObject NotEnoughPanelPrefab()
-    {
-        var pn = Prefab("PnHCNotEnought");
-        var notify = pn.AddComponent<GUIWdNotifyHC>();
-        notify.lblAmountNeeded = Child<UILabel>(pn, "Amount");
-        notify.wdGoToStore = Child<UIWidget>(pn, "GoToStore");
-        notify.guiWdCreditStoreButton1 = StoreButton(pn, "Pack1");
-        notify.guiWdCreditStoreButton2 = StoreButton(pn, "Pack2");
-        return pn;
-    }
-
     static GUIWdCreditStoreButton StoreButton(GameObject parent, string name)
     {
         var button = Child<GUIWdCreditStoreButton>(parent, name);
@@ -68,15 +58,6 @@ public class EconomyTests : Play
         button.lbAmount = Child<UILabel>(button.gameObject, "Amount");
         button.lbPrice = Child<UILabel>(button.gameObject, "Price");
         return button;
-    }
-
-    static GameObject PurchaseFinishPrefab()
-    {
-        var pn = Prefab("PnPurchaseFinish");
-        var finish = pn.AddComponent<GUIWdPurchaseFinishController>();
-        finish.spIcon = Child<UISprite>(pn, "Icon");
-        finish.lbAmount = Child<UILabel>(pn, "Amount");
-        return pn;
     }
 
     // Coche 2 del garaje (en la tabla: 5000 monedas y 20 planos, niveles de los rangos 2 a 5) con su panel de progreso.
