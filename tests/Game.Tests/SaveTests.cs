@@ -1,15 +1,13 @@
 using System;
 using System.IO;
-using System.Threading;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // Saving, the cloud and internet time; internet time comes from the local NTP server that RemoteConfiguration names (chrony on 127.0.0.1).
 public class SaveTests : Play
 {
-    GameObject prefabs;
-
     // The persistent managers of the start scene with the cloud windows of ManagerPlayerPrefs, then the UI root of the next scene.
     void StartGame(bool debugTime = false)
     {
@@ -32,13 +30,8 @@ public class SaveTests : Play
         managers.AddComponent<AutoSave>();
         managers.AddComponent<GUIUtils>();
 
-        prefabs = new GameObject("Prefabs");
-        prefabs.SetActive(false);
-        prefs.wdCloudConflict = ConflictWindow();
-        prefs.wdOverriteData = Window<GUIWdOverrideCloudData>("wdOverriteData").gameObject;
-        var overrite = prefs.wdOverriteData.GetComponent<GUIWdOverrideCloudData>();
-        overrite.lblMessageInfo = Ui<UILabel>(overrite.transform, "Message");
-        overrite.lblButtonInfo = Ui<UILabel>(overrite.transform, "Button");
+        prefs.wdCloudConflict = SceneManager.FindPrefab("WdCloudConflict");
+        prefs.wdOverriteData = SceneManager.FindPrefab("WdOverriteData");
         Frames(0.1f);
 
         // The UI comes with the next scene, once the managers have started
@@ -90,28 +83,11 @@ public class SaveTests : Play
 
     static float PlayTime { get { return Singleton<ManagerPlayerPrefs>.instance.prefsData.playerGlobalPlayTime; } }
 
-    T Window<T>(string name) where T : Component { return Ui<T>(prefabs.transform, name); }
-
     static T Ui<T>(Transform parent, string name) where T : Component
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent, false);
         return go.AddComponent<T>();
-    }
-
-    GameObject ConflictWindow()
-    {
-        var w = Window<GUIWdCloudConflict>("wdCloudConflict");
-        w.currentData = Board(w.transform, "Current");
-        w.cloudData = Board(w.transform, "Cloud");
-        w.btnAccept = Ui<UIWidget>(w.transform, "Accept");
-        return w.gameObject;
-    }
-
-    static CloudBoard Board(Transform parent, string name)
-    {
-        return new CloudBoard { lblDate = Ui<UILabel>(parent, name + "Date"), lblHour = Ui<UILabel>(parent, name + "Hour"), lblHard = Ui<UILabel>(parent, name + "Hard"),
-            lblTimePlayed = Ui<UILabel>(parent, name + "TimePlayed"), lblDeviceName = Ui<UILabel>(parent, name + "Device"), spSelected = Ui<UISprite>(parent, name + "Selected") };
     }
 
     [Fact]
