@@ -66,7 +66,7 @@ public class CarTests : Play
             m.WheelCoverRange.tone = new[] { new ColorToneInfo { nameTone = "tone_gold", background = new[] { rimGold } } };
         }, root);
 
-        GameObject driveable = CarPrefab(), dummy = DummyCarPrefab();
+        GameObject driveable = PlayerCarPrefab(prefabs), dummy = DummyCarPrefab();
         Obj<ManagerCarInfo>("ManagerCarInfo", m =>
         {
             carInfo = Obj<CarInfo>("Car1", c =>
@@ -89,44 +89,6 @@ public class CarTests : Play
         Frames(0.2f);
     }
 
-    // The car the player drives: physics, touch input, camera, upgrade and paint.
-    GameObject CarPrefab()
-    {
-        var go = new GameObject("PlayerCar");
-        go.transform.SetParent(prefabs.transform, false);
-        var rb = go.AddComponent<Rigidbody>();
-        rb.useGravity = false;
-        for (int i = 0; i < 4; i++)
-            new GameObject("Wheel" + i).AddComponent<Wheel>().transform.SetParent(go.transform, false);
-        var gearbox = go.AddComponent<GearboxTransmission>();
-        gearbox.gears = new[] { new Gear { ratio = 3f }, new Gear { ratio = 1f } };
-        var motor = go.AddComponent<GasMotor>();
-        motor.transmission = gearbox;
-        var vp = go.AddComponent<VehicleParent>();
-        vp.rb = rb;
-        vp.engine = motor;
-        go.AddComponent<MobileInput>();
-        go.AddComponent<DriveInput>();
-        go.AddComponent<AxesRepositionCarBehaviour>().vehicleParent = vp;
-        var upgrade = go.AddComponent<UpgradeManagerSimple>();
-        upgrade.vp = vp;
-        upgrade.rb = rb;
-        var status = go.AddComponent<CarStatus>();
-        status.carID = 1;
-        status.carRigidbody = rb;
-        status.vehicleParentReference = vp;
-        status.upgradeManager = upgrade;
-        status.colorApplyConfiguration = CarPaint(go);
-        status.backCameraPosition = new GameObject("BackCamera").transform;
-        status.backCameraPosition.SetParent(go.transform, false);
-        status.innerCameraPosition = new GameObject("InnerCamera").transform;
-        status.innerCameraPosition.SetParent(go.transform, false);
-        status.cameraReference = new GameObject("Camera").AddComponent<Camera>();
-        status.cameraReference.transform.SetParent(go.transform, false);
-        status.breakableObjectAudio = go.AddComponent<AudioSource>();
-        return go;
-    }
-
     // The car shown in the workshop, painted as the player's.
     GameObject DummyCarPrefab()
     {
@@ -138,16 +100,6 @@ public class CarTests : Play
         status.colorApplyConfiguration = CarPaint(go);
         go.AddComponent<CarDummyInfo>().dummyCarStatus = status;
         return go;
-    }
-
-    static CarColorApplyConfiguration CarPaint(GameObject car)
-    {
-        var paint = car.AddComponent<CarColorApplyConfiguration>();
-        var body = new GameObject("Body").AddComponent<MeshRenderer>();
-        body.transform.SetParent(car.transform, false);
-        body.sharedMaterials = new[] { new Material((Shader)null) { name = "CarBody" } };
-        paint.meshbody = new Renderer[] { body };
-        return paint;
     }
 
     static string BodyPaint(CarStatus car) { return car.colorApplyConfiguration.meshbody[0].sharedMaterials[0].name; }

@@ -95,7 +95,10 @@ public class ChallengeTests : Play
             m.bodyRange.tone = new[] { new ColorToneInfo { nameTone = "tone_basic", background = new[] { white } } };
         }, root);
 
-        car = CarPrefab();
+        // the player's car, with a body that hits and the stunt detector
+        car = PlayerCarPrefab(prefabs);
+        Box(car, new Vector3(2, 1, 4), false);
+        car.AddComponent<DRATAVIOStuntDetect>().tr = car.transform;
         Obj<ManagerCarInfo>("ManagerCarInfo", m =>
         {
             carInfo = Obj<CarInfo>("Car1", c =>
@@ -171,42 +174,6 @@ public class ChallengeTests : Play
         { "prefabMissionBullEyeCount", typeof(MissionBullEyeCount) }, { "prefabMissionBullEyeRewardCount", typeof(MissionBullEyeRewardCount) },
         { "prefabMissionBurnoutTimeAtOnce", typeof(MissionBurnoutTimeAtOnce) }, { "prefabMissionRepairCar", typeof(MissionRepairCar) },
     };
-
-    // The player's car as CarInfo.driveableCar holds it: body, wheels on the road, engine, touch input, camera, paint and the stunt detector.
-    GameObject CarPrefab()
-    {
-        var go = new GameObject("PlayerCar");
-        go.transform.SetParent(prefabs.transform, false);
-        var rb = go.AddComponent<Rigidbody>();
-        rb.useGravity = false;
-        Box(go, new Vector3(2, 1, 4), false);
-        for (int i = 0; i < 4; i++)
-            new GameObject("Wheel" + i).AddComponent<Wheel>().transform.SetParent(go.transform, false);
-        var gearbox = go.AddComponent<GearboxTransmission>();
-        gearbox.gears = new[] { new Gear { ratio = 3f }, new Gear { ratio = 1f } };
-        var motor = go.AddComponent<GasMotor>();
-        motor.transmission = gearbox;
-        var vp = go.AddComponent<VehicleParent>();
-        vp.rb = rb;
-        vp.engine = motor;
-        go.AddComponent<MobileInput>();
-        go.AddComponent<DriveInput>();
-        go.AddComponent<DRATAVIOStuntDetect>().tr = go.transform;
-        var upgrade = go.AddComponent<UpgradeManagerSimple>();
-        upgrade.vp = vp;
-        upgrade.rb = rb;
-        var status = go.AddComponent<CarStatus>();
-        status.carID = 1;
-        status.carRigidbody = rb;
-        status.vehicleParentReference = vp;
-        status.upgradeManager = upgrade;
-        status.colorApplyConfiguration = go.AddComponent<CarColorApplyConfiguration>();
-        status.colorApplyConfiguration.meshbody = new Renderer[0];
-        status.backCameraPosition = status.innerCameraPosition = go.transform;
-        status.cameraReference = new GameObject("Camera").AddComponent<Camera>();
-        status.cameraReference.transform.SetParent(go.transform, false);
-        return go;
-    }
 
     // The game scene as it loads after the map: its GUI with the gas pedal, the player's car and the entry point of the challenges.
     void GameScene()

@@ -70,6 +70,54 @@ public abstract class Play : IDisposable
         return Obj<ColorInfo>(id, c => { c.id = id; c.material = new MaterialCustom { materialHigh = new Material((Shader)null) { name = id } }; }, parent);
     }
 
+    // The car the player drives, as CarInfo.driveableCar holds it: physics, wheels, engine, touch input, camera, upgrade and paint.
+    protected static GameObject PlayerCarPrefab(GameObject prefabs)
+    {
+        var go = new GameObject("PlayerCar");
+        go.transform.SetParent(prefabs.transform, false);
+        var rb = go.AddComponent<Rigidbody>();
+        rb.useGravity = false;
+        for (int i = 0; i < 4; i++)
+            new GameObject("Wheel" + i).AddComponent<Wheel>().transform.SetParent(go.transform, false);
+        var gearbox = go.AddComponent<GearboxTransmission>();
+        gearbox.gears = new[] { new Gear { ratio = 3f }, new Gear { ratio = 1f } };
+        var motor = go.AddComponent<GasMotor>();
+        motor.transmission = gearbox;
+        var vp = go.AddComponent<VehicleParent>();
+        vp.rb = rb;
+        vp.engine = motor;
+        go.AddComponent<MobileInput>();
+        go.AddComponent<DriveInput>();
+        go.AddComponent<AxesRepositionCarBehaviour>().vehicleParent = vp;
+        var upgrade = go.AddComponent<UpgradeManagerSimple>();
+        upgrade.vp = vp;
+        upgrade.rb = rb;
+        var status = go.AddComponent<CarStatus>();
+        status.carID = 1;
+        status.carRigidbody = rb;
+        status.vehicleParentReference = vp;
+        status.upgradeManager = upgrade;
+        status.colorApplyConfiguration = CarPaint(go);
+        status.backCameraPosition = new GameObject("BackCamera").transform;
+        status.backCameraPosition.SetParent(go.transform, false);
+        status.innerCameraPosition = new GameObject("InnerCamera").transform;
+        status.innerCameraPosition.SetParent(go.transform, false);
+        status.cameraReference = new GameObject("Camera").AddComponent<Camera>();
+        status.cameraReference.transform.SetParent(go.transform, false);
+        status.breakableObjectAudio = go.AddComponent<AudioSource>();
+        return go;
+    }
+
+    protected static CarColorApplyConfiguration CarPaint(GameObject car)
+    {
+        var paint = car.AddComponent<CarColorApplyConfiguration>();
+        var body = new GameObject("Body").AddComponent<MeshRenderer>();
+        body.transform.SetParent(car.transform, false);
+        body.sharedMaterials = new[] { new Material((Shader)null) { name = "CarBody" } };
+        paint.meshbody = new Renderer[] { body };
+        return paint;
+    }
+
     protected static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
 
     public void Dispose()
