@@ -46,14 +46,7 @@ public class CarTests : Play
         Obj<GUIUtils>("GUIUtils", null, root);
         Obj<ManagerTime>("ManagerTime", t => t.GetComponent<InternetTimeUtility>().enabled = false, root);
         Obj<ManagerBulleye>("ManagerBulleye", null, root);
-        Obj<GUIAudioController>("ManagerAudio", a =>
-        {
-            a.GUIAudioSource = a.gameObject.AddComponent<AudioSource>();
-            a.GUIAudioSourceAux = a.gameObject.AddComponent<AudioSource>();
-            a.audiosElements = new AudioElement[0];
-            a.masterMixer = new UnityEngine.Audio.AudioMixer();
-            a.effectsAudioController = a.gameObject.AddComponent<EffectsAudioController>();
-        }, root);
+        Audio(root);
         Obj<ManagerWorkshop>("ManagerWorkshop", m =>
         {
             white = Paint("Body_White", m.transform);

@@ -72,14 +72,7 @@ public class ChallengeTests : Play
         Obj<ManagerTime>("ManagerTime", t => t.enabled = false, root);
         Obj<ManagerBulleye>("ManagerBulleye", null, root);
         Obj<ManagerBluePrint>("ManagerBluePrint", null, root);
-        Obj<GUIAudioController>("ManagerAudio", a =>
-        {
-            a.GUIAudioSource = a.gameObject.AddComponent<AudioSource>();
-            a.GUIAudioSourceAux = a.gameObject.AddComponent<AudioSource>();
-            a.audiosElements = new AudioElement[0];
-            a.masterMixer = new UnityEngine.Audio.AudioMixer();
-            a.effectsAudioController = a.gameObject.AddComponent<EffectsAudioController>();
-        }, root);
+        Audio(root);
         Obj<ManagerAds>("ManagerAds", a =>
         {
             a.ironsource = a.gameObject.AddComponent<IronsourceDRATAVIO>();

@@ -118,6 +118,21 @@ public abstract class Play : IDisposable
         return paint;
     }
 
+    // The GUI's sound: its sources, the mixer, the clips given and the effects controller with its sources.
+    protected static GUIAudioController Audio(Transform parent, params AudioElement[] clips)
+    {
+        return Obj<GUIAudioController>("ManagerAudio", a =>
+        {
+            a.GUIAudioSource = a.gameObject.AddComponent<AudioSource>();
+            a.GUIAudioSourceAux = a.gameObject.AddComponent<AudioSource>();
+            a.audiosElements = clips;
+            a.masterMixer = new UnityEngine.Audio.AudioMixer();
+            a.effectsAudioController = a.gameObject.AddComponent<EffectsAudioController>();
+            a.effectsAudioController.effectsAudioSource = a.gameObject.AddComponent<AudioSource>();
+            a.effectsAudioController.rouletteBucleAudioSource = a.gameObject.AddComponent<AudioSource>();
+        }, parent);
+    }
+
     protected static int Balance(CurrencyType type) { return Singleton<ManagerBilling>.instance.GetBalance(type); }
 
     public void Dispose()

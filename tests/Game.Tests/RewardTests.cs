@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -22,16 +21,7 @@ public class RewardTests : Play
         Obj<GUIUtils>("GUIUtils");
         Obj<ManagerScenes>("ManagerScenes", m => m.gameObject.AddComponent<SceneLoader>());
         Obj<ManagerTime>("ManagerTime", t => { t.timeablesObjects = new List<GameObject>(); t.GetComponent<InternetTimeUtility>().enabled = false; });
-        Obj<GUIAudioController>("ManagerAudio", a =>
-        {
-            a.GUIAudioSource = a.gameObject.AddComponent<AudioSource>();
-            a.GUIAudioSourceAux = a.gameObject.AddComponent<AudioSource>();
-            a.audiosElements = new[] { new AudioElement { type = GUIAudioClip.gachaReward, clip = (AudioClip)Resources.Load("GUISounds/gachaReward", typeof(AudioClip)) } };
-            a.masterMixer = new AudioMixer();
-            a.effectsAudioController = a.gameObject.AddComponent<EffectsAudioController>();
-            a.effectsAudioController.effectsAudioSource = a.gameObject.AddComponent<AudioSource>();
-            a.effectsAudioController.rouletteBucleAudioSource = a.gameObject.AddComponent<AudioSource>();
-        });
+        Audio(null, new AudioElement { type = GUIAudioClip.gachaReward, clip = (AudioClip)Resources.Load("GUISounds/gachaReward", typeof(AudioClip)) });
     }
 
     // Spins and stops the wheel, then waits for the winning tile to reach the centre.
