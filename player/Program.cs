@@ -42,7 +42,7 @@ static class Program
         foreach (IPointerUpHandler handler in target.GetComponents<IPointerUpHandler>())
         {
             try { handler.OnPointerUp(new PointerEventData(EventSystem.current)); }
-            catch (Exception e) { Debug.LogException(e is System.Reflection.TargetInvocationException ? e.InnerException : e); }
+            catch (Exception e) { Debug.LogException(e); }
         }
     }
 }

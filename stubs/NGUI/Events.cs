@@ -1,8 +1,6 @@
 // Stand-in for NGUI's event side (Unity UI library): EventDelegate, UICamera (touch state, Notify), UIButtonColor/UIButton, UIToggle.
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 [Serializable]
@@ -21,19 +19,7 @@ public partial class EventDelegate
     {
         if (callback != null) { callback(); return; }
         if (!mTarget || string.IsNullOrEmpty(mMethodName)) return;
-        // The target, or else (a scene names objects, not components) the first component beside it with that method.
-        var targets = new List<MonoBehaviour> { mTarget };
-        targets.AddRange(mTarget.GetComponents<MonoBehaviour>());
-        foreach (MonoBehaviour t in targets)
-        {
-            // a method whose parameters all have defaults is called with them, as the inspector leaves them
-            MethodInfo m = t.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(x => x.Name == mMethodName && x.GetParameters().All(p => p.IsOptional)).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
-            if (m == null) continue;
-            try { m.Invoke(t, m.GetParameters().Select(p => p.DefaultValue).ToArray()); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-            return;
-        }
+        Messages.CallWired(mTarget, mMethodName);
     }
 
     public static EventDelegate Set(List<EventDelegate> list, Callback callback)

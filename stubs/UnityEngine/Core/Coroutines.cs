@@ -1,7 +1,8 @@
-// Stand-in for Unity's coroutines and yield instructions (Unity engine), and the reflection that calls the message methods.
+// Stand-in for Unity's coroutines and yield instructions (Unity engine), and the reflection that calls the message methods and the calls a scene wires.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -118,6 +119,23 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException, target); }
             catch (ArgumentException e) { Debug.LogException(e, target); }
             return null;
+        }
+
+        // A call a scene wires (NGUI's EventDelegate, Unity UI's persistent calls): the method of that name on the target, or else (a scene names
+        // objects, not components) on the first component beside it that has it, its parameters left at their defaults; its exception is its own.
+        internal static void CallWired(MonoBehaviour target, string name)
+        {
+            var targets = new List<MonoBehaviour> { target };
+            targets.AddRange(target.GetComponents<MonoBehaviour>());
+            foreach (MonoBehaviour t in targets)
+            {
+                MethodInfo m = t.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .Where(x => x.Name == name && x.GetParameters().All(p => p.IsOptional)).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+                if (m == null) continue;
+                try { m.Invoke(t, m.GetParameters().Select(p => p.DefaultValue).ToArray()); }
+                catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+                return;
+            }
         }
 
         internal static bool Send(MonoBehaviour target, string name, object arg = null)

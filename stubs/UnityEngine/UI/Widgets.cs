@@ -1,6 +1,5 @@
 // Stand-in for Unity UI (UnityEngine.UI): Text, Image, Button, CanvasGroup as plain state holders (nothing is drawn); UnityEvent for Button.onClick, with the calls a scene wires.
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -9,22 +8,14 @@ namespace UnityEngine.Events
     [System.Serializable]
     public partial class UnityEvent
     {
-        // As a scene wires it: a method of a component, by name (the first component of the target's object that has it).
+        // As a scene wires it: a method of a component, by name.
         [System.Serializable]
         class PersistentCall
         {
             [SerializeField] MonoBehaviour m_Target;
             [SerializeField] string m_MethodName;
 
-            public void Invoke()
-            {
-                if (!m_Target) return;
-                foreach (MonoBehaviour t in m_Target.GetComponents<MonoBehaviour>())
-                {
-                    MethodInfo m = t.GetType().GetMethod(m_MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
-                    if (m != null) { m.Invoke(t, null); return; }
-                }
-            }
+            public void Invoke() { if (m_Target) Messages.CallWired(m_Target, m_MethodName); }
         }
 
         [SerializeField] List<PersistentCall> m_Calls = new List<PersistentCall>();
