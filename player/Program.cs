@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using HedgehogTeam.EasyTouch;
 using UnityEngine;
@@ -8,7 +9,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 // The start: loads the build's first scene and runs the frame loop for the seconds of game time its argument gives.
-// The person's taps come on standard input, one a line: the name of the object to tap, tapped once it is on screen.
+// The person's fingers come on standard input, one a line: the name of the object to tap, tapped once it is on screen;
+// "NAME SECONDS" holds it pressed that long, "NAME+NAME SECONDS" holds two at once.
 static class Program
 {
     static int Main(string[] args)
@@ -20,13 +22,34 @@ static class Program
         new Thread(() => { string line; while ((line = Console.ReadLine()) != null) if (line.Trim().Length > 0) taps.Enqueue(line.Trim()); }) { IsBackground = true }.Start();
         SceneManager.LoadScene(0);
         float end = Time.unscaledTime + seconds;
+        GameObject[] held = null;
+        float release = 0f;
         while (Time.unscaledTime + EngineLoop.frameDeltaTime / 2f < end && !Application.quitRequested)
         {
             EngineLoop.Frame();
-            if (taps.TryPeek(out string name) && GameObject.Find(name) is GameObject target && taps.TryDequeue(out name))
+            if (held != null)
             {
-                Console.WriteLine("Tap: " + name);
-                Tap(target);
+                if (Time.unscaledTime < release) continue;
+                foreach (GameObject go in held) UICamera.Notify(go, "OnPress", false);
+                held = null;
+            }
+            if (!taps.TryPeek(out string line)) continue;
+            int space = line.LastIndexOf(' ');
+            bool hold = float.TryParse(line.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float holdSeconds) && space > 0;
+            string names = hold ? line.Substring(0, space) : line;
+            GameObject[] targets = (hold ? names.Split('+') : new[] { names }).Select(GameObject.Find).ToArray();
+            if (targets.Any(t => t == null) || !taps.TryDequeue(out line)) continue;
+            if (hold)
+            {
+                Console.WriteLine("Hold: " + names + " for " + holdSeconds.ToString(CultureInfo.InvariantCulture) + " s");
+                foreach (GameObject go in targets) UICamera.Notify(go, "OnPress", true);
+                held = targets;
+                release = Time.unscaledTime + holdSeconds;
+            }
+            else
+            {
+                Console.WriteLine("Tap: " + line);
+                Tap(targets[0]);
             }
         }
         EngineLoop.Quit();
@@ -34,11 +57,12 @@ static class Program
         return Debug.exceptionCount == 0 ? 0 : 1;
     }
 
-    // A finger on the screen: the touch (EasyTouch), NGUI's click, and the pointer up of Unity UI.
+    // A finger on the screen: the touch (EasyTouch), NGUI's click, the mouse down on an object with a collider, and the pointer up of Unity UI.
     static void Tap(GameObject target)
     {
         EasyTouch.RaiseTouchStart(new Gesture());
         UICamera.Notify(target, "OnClick", null);
+        if (target && target.GetComponent<Collider>()) target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
         foreach (IPointerUpHandler handler in target.GetComponents<IPointerUpHandler>())
         {
             try { handler.OnPointerUp(new PointerEventData(EventSystem.current)); }

@@ -11,5 +11,12 @@ public class ResetScene : MonoBehaviour {
         {
             OnResetGame();
         }
+
+        // El juego vuelve a empezar desde 0PreStart sin los managers persistentes, que se vuelven a leer de lo guardado
+        foreach (DontDestroyOnLoad persistent in FindObjectsOfType<DontDestroyOnLoad>())
+        {
+            Destroy(persistent.gameObject);
+        }
+        SceneManager.LoadScene(SceneLoader.MainSceneToName(MainScene.PRE_START));
 	}
 }

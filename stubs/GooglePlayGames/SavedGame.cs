@@ -1,4 +1,4 @@
-// Stand-in for Google Play Games saved games (GooglePlayGames.BasicApi.SavedGame): each game is persistentDataPath/social/savedgames/<player>/<name>.bin with its metadata in <name>.json.
+// Stand-in for Google Play Games saved games (GooglePlayGames.BasicApi.SavedGame): each game is savedgames/<player>/<name>.bin in the services' folder (SocialFiles.Dir), with its metadata in <name>.json.
 using System;
 using System.IO;
 using System.Text.RegularExpressions;

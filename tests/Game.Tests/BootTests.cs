@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -13,8 +15,81 @@ public class BootTests : Play
         Assert.Equal("1MainMenu", SceneManager.GetActiveScene().name);
         Assert.Equal(MainScene.MAIN_MENU, Singleton<ManagerScenes>.instance.GetComponent<SceneLoader>().currentMainScene);
         Assert.NotNull(GUIControllerMainMenu.instance);
-        Assert.NotNull(Object.FindObjectOfType<GarageCarsManager>());
-        Assert.NotNull(Object.FindObjectOfType<GUIWdTopBar>());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<GarageCarsManager>());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<GUIWdTopBar>());
+    }
+
+    [Fact]
+    public void TheFirstRunsConsentStartsAdsAnalyticsSignInAndTheCloudAndLaterRunsDoNotAskAgain()
+    {
+        SceneManager.LoadScene(0);
+        Frames(5);
+        // Play waits behind the pop-up
+        Assert.Null(GameObject.Find("Play"));
+        Assert.DoesNotContain(log, l => l.Contains("[GA]"));
+        Tap("BtAcceptCoppa");
+        Frames(1);
+        Assert.Contains(log, l => l.Contains("[GA] design start_app"));
+        Assert.Contains(log, l => l.Contains("IronSource integration: initialized"));
+        Assert.True(Singleton<ManagerSocial>.instance.IsPlayerLoged());
+        TapWhenShown("Play");
+        Frames(10);
+        // a scene change with its loading screen saves, to the cloud too
+        Tap("BtGarage");
+        Tap("BtDrive");
+        Frames(5);
+        Assert.True(File.Exists(Path.Combine(dataDir, "social", "savedgames", "local-player", "savegame.bin")));
+        Restart();
+
+        log.Clear();
+        SceneManager.LoadScene(0);
+        Frames(2);
+        Assert.Null(GameObject.Find("BtAcceptCoppa"));
+        Assert.Contains(log, l => l.Contains("[GA] design start_app"));
+        Assert.True(Singleton<ManagerSocial>.instance.IsPlayerLoged());
+        Frames(10);
+        Assert.Equal("1MainMenu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void AReinstallShowsTheCloudConflictAndTheCloudsDataComesBackAfterTheRestart()
+    {
+        Environment.SetEnvironmentVariable("GAME_CLOUD_DIR", Path.Combine(dataDir, "cloud"));
+        try
+        {
+            Boot();
+            Tap("BtDailyRewards");
+            Tap("BtClaimDailyReward");
+            Tap("BtCloseDailyReward");
+            int coins = Balance(CurrencyType.HARD_CURRENCY);
+            Assert.True(coins > 0);
+            Tap("BtGarage");
+            Tap("BtDrive");
+            Frames(5);
+            Restart();
+
+            // the phone's data is gone, the cloud's stays
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(dataDir, "reinstalled"));
+            EngineLoop.Reset();
+            SceneManager.LoadScene(0);
+            Frames(5);
+            Tap("BtAcceptCoppa");
+            TapWhenShown("BtCloudData");
+            Assert.Equal(coins.ToString(), GameObject.Find("WdCloudConflict(Clone)").GetComponent<GUIWdCloudConflict>().cloudData.lblHard.text);
+            Tap("btnAccept");
+            TapWhenShown("BtOverrideData");
+            Frames(3);
+            Assert.Contains(log, l => l.Contains("Scene loaded: 00Reset"));
+            // the restored data is the cloud's, which holds no consent: the new start asks it again
+            TapWhenShown("BtAcceptCoppa");
+            TapWhenShown("Play");
+            Frames(10);
+
+            Assert.Equal("1MainMenu", SceneManager.GetActiveScene().name);
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<ManagerBilling>());
+            Assert.Equal(coins, Balance(CurrencyType.HARD_CURRENCY));
+        }
+        finally { Environment.SetEnvironmentVariable("GAME_CLOUD_DIR", null); }
     }
 
     [Fact]

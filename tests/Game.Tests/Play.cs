@@ -30,14 +30,38 @@ public abstract class Play : IDisposable
 
     protected static void Frames(float seconds) { EngineLoop.RunFor(seconds); }
 
-    // Boots through the game's own start (as player/Program.cs does) and taps Play on the loading screen if it asks for it.
+    // Boots through the game's own start (as player/Program.cs does), accepts the first run's COPPA pop-up and taps Play on the loading screen if they ask for it.
     protected static void Boot()
     {
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         Frames(5);
-        GameObject play = GameObject.Find("Play");
-        if (play) UICamera.Notify(play, "OnClick", null);
+        Tap("BtAcceptCoppa");
+        Tap("Play");
         Frames(10);
+    }
+
+    // A tap on the object of that name, if it is on screen.
+    protected static void Tap(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        if (go) UICamera.Notify(go, "OnClick", null);
+    }
+
+    // A tap once the object is on screen, as the player waits for it; fails if it never comes.
+    protected static void TapWhenShown(string name, float seconds = 10)
+    {
+        for (float t = 0; t < seconds && !GameObject.Find(name); t += 0.1f) Frames(0.1f);
+        Assert.True(GameObject.Find(name), name + " never shown");
+        Tap(name);
+    }
+
+    // A finger held on the object for that long (NGUI's OnPress), as the drive buttons are used.
+    protected static void Hold(string name, float seconds)
+    {
+        GameObject go = GameObject.Find(name);
+        UICamera.Notify(go, "OnPress", true);
+        Frames(seconds);
+        UICamera.Notify(go, "OnPress", false);
     }
 
     // Runs frames, in real time too so that the NTP server's reply arrives, until the game has the internet time.

@@ -207,36 +207,6 @@ public class SaveTests : Play
         Assert.True(Singleton<ManagerPlayerPrefs>.instance.cloudController.CanSaveCloud());
     }
 
-    [Fact]
-    public void AfterAReinstallTheConflictIsShownAndTheCloudRestoresTheProgress()
-    {
-        float played = PlayAndSaveToTheCloud();
-        // Reinstalled: the device's data is gone, the cloud's stays
-        File.Delete(Path.Combine(dataDir, "playerprefs.json"));
-        EngineLoop.Reset();
-
-        StartGame();
-        WaitForInternetTime();
-        Assert.Equal(0, Coins);
-        CloudButton().ConnectToCloudSystem();
-        Frames(0.5f);
-
-        var conflict = UnityEngine.Object.FindObjectOfType<GUIWdCloudConflict>();
-        Assert.Equal(Converter.SecondsToHhMm(played), conflict.cloudData.lblTimePlayed.text);
-        Assert.Equal("00:00", conflict.currentData.lblTimePlayed.text);
-        Assert.Equal("50", conflict.cloudData.lblHard.text);
-        Assert.Equal("0", conflict.currentData.lblHard.text);
-
-        conflict.ChooseCloud();
-        conflict.Accept();
-        Frames(0.1f);
-        UnityEngine.Object.FindObjectOfType<GUIWdOverrideCloudData>().OverrideDataFromCloud();
-        Frames(5);
-
-        Assert.Equal(50, Coins);
-        Assert.Equal(played, PlayTime, 2);
-    }
-
     // The loading screen of the first scene, then the start scene with its UI hidden until the loading closes.
     SceneMainLogic StartScene()
     {

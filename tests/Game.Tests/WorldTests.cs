@@ -60,6 +60,23 @@ public class WorldTests : Play
     }
 
     [Fact]
+    public void TheDriveButtonsHeldMoveAndTurnTheCar()
+    {
+        Boot();
+        Tap("BtGarage");
+        Tap("BtDrive");
+        Frames(5f);
+        Transform car = Singleton<ManagerCarLoader>.instance.selectedCarTransform;
+        Vector3 start = car.position;
+
+        Hold("Gas", 3f);
+        Assert.True(Vector3.Distance(start, car.position) > 5f, car.position.ToString());
+        Vector3 heading = car.forward;
+        Hold("Right", 1f);
+        Assert.True(Vector3.Angle(heading, car.forward) > 5f, car.eulerAngles.ToString());
+    }
+
+    [Fact]
     public void AGasStationOnTheMapTakesTheCarThereForFree()
     {
         Boot();

@@ -50,6 +50,21 @@ namespace UnityEngine
             FrameEnded?.Invoke();
             foreach (Object o in pendingDestroy.ToArray()) Object.DestroyImmediate(o);
             pendingDestroy.Clear();
+            if (restartRequested) Restart();
+        }
+
+        // The phone restarts the app (a plugin asked it): at the end of the frame everything is gone, what was saved stays, and the first scene loads.
+        internal static bool restartRequested;
+        static void Restart()
+        {
+            restartRequested = false;
+            DestroyAll();
+            startQueue.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
+            SceneManager.ResetState();
+            Time.timeScale = 1f;
+            PlayerPrefs.Reload();
+            Debug.Log("Application restarted");
+            SceneManager.LoadScene(0);
         }
 
         static IEnumerable<MonoBehaviour> Behaviours()
@@ -89,11 +104,18 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
+        // As the app closes: the scenes' objects first, then those kept between scenes (DontDestroyOnLoad).
+        static void DestroyAll()
+        {
+            foreach (GameObject go in GameObject.live.OrderBy(g => g.scene == SceneManager.dontDestroyScene).ToArray()) go.DestroyNow();
+        }
+
         public static void Reset()
         {
-            foreach (GameObject go in GameObject.live.ToArray()) go.DestroyNow();
+            DestroyAll();
             startQueue.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
             SceneManager.ResetState();
+            restartRequested = false;
             Time.timeScale = 1f;
             Time.time = Time.unscaledTime = Time.fixedTime = 0f;
             Time.frameCount = 0;

@@ -1,4 +1,5 @@
-// Stand-in for the servers behind Unity's Social, Google Play Games and Game Center: scores and achievements kept in persistentDataPath/social/*.json; replies come in the next frame.
+// Stand-in for the servers behind Unity's Social, Google Play Games and Game Center: scores and achievements kept in GAME_CLOUD_DIR (default persistentDataPath/social) as *.json; replies come in the next frame.
+// The services' files outlive the device's: a reinstall (a new GAME_DATA_DIR) with the same GAME_CLOUD_DIR finds them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +12,7 @@ namespace UnityEngine.SocialPlatforms
         internal class Achievement { public double percent; public int steps; }
 
         internal static string PlayerId { get { string v = Environment.GetEnvironmentVariable("GAME_PLAYER_ID"); return string.IsNullOrEmpty(v) ? "local-player" : v; } }
-        internal static string Dir { get { return Path.Combine(Application.persistentDataPath, "social"); } }
+        internal static string Dir { get { string v = Environment.GetEnvironmentVariable("GAME_CLOUD_DIR"); return string.IsNullOrEmpty(v) ? Path.Combine(Application.persistentDataPath, "social") : v; } }
 
         internal static T Load<T>(string path) where T : new()
         {
