@@ -105,7 +105,7 @@ public class GUIControllerMainMenu : MonoBehaviour {
 	public void GoToGame(){
 
 		Singleton<ManagerCarLoader>.instance.selectedCarInfo = Singleton<ManagerCarInfo>.instance.cars[0];
-		Singleton<ManagerCarLoader>.instance.selectedCarInfo = GUIControllerGarage.instance.GetSelectedCarInfo();
+		Singleton<ManagerCarLoader>.instance.selectedCarInfo = Garage.GetComponent<GUIControllerGarage>().GetSelectedCarInfo();
 
 		Singleton<ManagerCarLoader>.instance.lastPointInteractionable = new PointInteractionable ();
 		Singleton<ManagerCarLoader>.instance.lastPointInteractionable.position = Singleton<ManagerPOIInfo>.instance.poisGarage.spawnPoint;

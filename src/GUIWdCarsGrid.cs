@@ -22,6 +22,7 @@ public class GUIWdCarsGrid : MonoBehaviour {
         foreach (CarInfo carInfo in Singleton<ManagerCarInfo>.instance.cars)
         {
             GameObject obj = NGUITools.AddChild(grid.gameObject, prefabCarElement);
+            obj.name = "BtCar" + carInfo.ID;
             GUIWdScrollCarElement element = obj.GetComponent<GUIWdScrollCarElement>();
             element.carInfo = carInfo;
             element.Init();

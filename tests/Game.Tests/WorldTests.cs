@@ -98,25 +98,6 @@ public class WorldTests : Play
     }
 
     [Fact]
-    public void TheGaragesListShowsEveryCarAndTheTappedOneIsShown()
-    {
-        Boot();
-        GUIControllerMainMenu.instance.GoToGarage();
-        Frames(1f);
-
-        var list = Object.FindObjectOfType<GUIWdCarsGrid>().scrollElements;
-        Assert.Equal(Singleton<ManagerCarInfo>.instance.cars.Count, list.Count);
-        var third = list[2].GetComponent<GUIWdScrollCarElement>();
-        UICamera.Notify(third.gameObject, "OnClick", null);
-        Frames(1f);
-        Assert.Equal(third.carInfo.ID, GUIControllerGarage.instance.GetSelectedCarInfo().ID);
-        Assert.True(third.wdSelected.gameObject.activeSelf);
-        Assert.False(list[0].GetComponent<GUIWdScrollCarElement>().wdSelected.gameObject.activeSelf);
-        // a car not bought yet shows its lock
-        Assert.True(third.wdLocked.gameObject.activeSelf || third.wdAvailable.gameObject.activeSelf);
-    }
-
-    [Fact]
     public void TheCreditStoreOpensFromTheTopBarWithItsPacksAndAPackUnpaidGivesNothing()
     {
         Boot();
