@@ -218,6 +218,7 @@ public class GarageCarsManager : MonoBehaviour
 		HideAllButThis(currentCarDummyInfo.dummyCarStatus.carInfo.ID);
 		carRepositionLogic.SetCarAtSpawnPoint(currentCarDummyInfo.transform);
 		carAnimationStateMachine.GoToStopPoint(currentCarDummyInfo.followBehaviour);
+		alreadyInitThisCar = currentCarDummyInfo.dummyCarStatus.carInfo.ID;
 	}
 	
 	public void SelectThisCar()

@@ -175,12 +175,17 @@ public class GarageTests : Play
     }
 
     [Fact]
-    public void TheMenusDriveButtonDrivesAndTheTrunkPopUpLeadsBackToTheCarInTheGarage()
+    public void TheMenusDriveButtonDrivesTheOwnedCarAndTheTrunkPopUpLeadsBackToTheGarage()
     {
         Boot();
+        // a locked car looked at in the garage is not the one driven
+        Tap("BtGarage");
+        Tap("BtNextCar");
+        Tap("BtBack");
         Tap("BtMenuDrive");
         Frames(5f);
         Assert.Equal("2Game", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, Singleton<ManagerCarLoader>.instance.selectedCarInfo.ID);
         Tap("TrunkGame");
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("0/30", Label("trungGamePopUp", "Amount"));
