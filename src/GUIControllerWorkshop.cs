@@ -282,6 +282,7 @@ public class GUIControllerWorkshop : MonoBehaviour
         foreach (ColorToneInfo tone in tonoValuesGUI.tone)
         {
             GameObject obj = NGUITools.AddChild(wdTonePickerGrid.gameObject, prefabTone);
+            obj.name = "Bt" + tone.nameTone;
             GUIWdWorkshopTone wdWorkShopTone = obj.GetComponent<GUIWdWorkshopTone>();
 
             wdWorkShopTone.Inicialice(tone);
@@ -468,6 +469,7 @@ public class GUIControllerWorkshop : MonoBehaviour
 
             //Default
             GameObject obj = NGUITools.AddChild(wdColorPickerGrid.gameObject, prefabBackground);
+            obj.name = "Bt" + defaultColorInfo.id;
             GUIWdWorkshopColor wdWorkShopBackground = obj.GetComponent<GUIWdWorkshopColor>();
             wdWorkShopBackground.InicialiceDefault(defaultColorInfo);
 
@@ -480,6 +482,7 @@ public class GUIControllerWorkshop : MonoBehaviour
                  
                 ColorInfo workArroundBackground = background;
                 GameObject o = NGUITools.AddChild(wdColorPickerGrid.gameObject, prefabBackground);
+                o.name = "Bt" + background.id;
                 GUIWdWorkshopColor w = o.GetComponent<GUIWdWorkshopColor>();
                 w.Inicialice(workArroundBackground);
 
