@@ -40,11 +40,12 @@ public abstract class Play : IDisposable
         Frames(10);
     }
 
-    // A tap on the object of that name, if it is on screen.
+    // A tap on the object of that name, if it is on screen: NGUI's click, and the mouse down on an object with a collider.
     protected static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
         if (go) UICamera.Notify(go, "OnClick", null);
+        if (go && go.GetComponent<Collider>()) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
     }
 
     // A tap once the object is on screen, as the player waits for it; fails if it never comes.
