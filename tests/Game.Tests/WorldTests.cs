@@ -45,7 +45,7 @@ public class WorldTests : Play
         Frames(5f);
         Assert.Equal("4Workshop", SceneManager.GetActiveScene().name);
         Assert.NotNull(GUIControllerWorkshop.instance.carStatus);
-        GUIControllerWorkshop.instance.CarPartClicked(GUIControllerWorkshop.instance.carPartBodyButton);
+        Tap("PartBody");
         Frames(1f);
         Assert.Equal(3, GUIControllerWorkshop.instance.wdColorPickerGrid.GetChildList().Count);
         GUIControllerWorkshop.instance.OpenMap();
