@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing): a local store with no server; purchases answer "cancelled" unless a test sets StandardPurchasingModule.answerPaidForTests.
+// Stand-in for Unity IAP (UnityEngine.Purchasing): a local store with no server; purchases answer "payment declined" unless a test sets StandardPurchasingModule.answerPaidForTests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +7,7 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable }
     public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { ProductUnavailable, UserCancelled }
+    public enum PurchaseFailureReason { ProductUnavailable, UserCancelled, PaymentDeclined }
     public enum InitializationFailureReason { NoProductsAvailable }
 
     public static partial class GooglePlay { public const string Name = "GooglePlay"; }
@@ -138,7 +138,7 @@ namespace UnityEngine.Purchasing
             NextFrame(() =>
             {
                 if (product == null || !product.availableToPurchase) { listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable); return; }
-                if (!StandardPurchasingModule.answerPaidForTests) { listener.OnPurchaseFailed(product, PurchaseFailureReason.UserCancelled); return; }
+                if (!StandardPurchasingModule.answerPaidForTests) { listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); return; }
                 product.transactionID = Guid.NewGuid().ToString("N");
                 product.receipt = "{\"Store\":\"" + GooglePlay.Name + "\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"\"}";
                 listener.ProcessPurchase(new PurchaseEventArgs(product));
