@@ -1,4 +1,4 @@
-// Stand-in for the ironSource mediation SDK (Unity plugin): ads "load" and "play" in real time, their events firing in the frame loop as the SDK's do; nothing is drawn.
+// Stand-in for the ironSource mediation SDK (Unity plugin): ads "load" and "play" in real time, their events firing in the frame loop as the SDK's do; nothing is drawn, the banner and the interstitial shown are logged.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -70,6 +70,7 @@ public partial class IronSource
     {
         if (!interstitialReady) { Debug.Log("IronSource: no interstitial ready to show"); return; }
         interstitialReady = false;
+        Debug.Log("IronSource: interstitial shown");
         After(0, IronSourceEvents.InterstitialOpened);
         After(PlayTime, IronSourceEvents.InterstitialClosed);
     }
@@ -80,12 +81,13 @@ public partial class IronSource
         After(LoadTime, () =>
         {
             if (!units.Contains(IronSourceAdUnits.BANNER)) { IronSourceEvents.BannerLoadFailed(new IronSourceError("Banner - not initialized")); return; }
-            bannerLoaded = bannerShown = true;
+            bannerLoaded = true;
+            displayBanner();
             IronSourceEvents.BannerLoaded();
         });
     }
-    public void displayBanner() { bannerShown = bannerLoaded; }
-    public void hideBanner() { bannerShown = false; }
+    public void displayBanner() { if (bannerLoaded && !bannerShown) Debug.Log("IronSource: banner shown"); bannerShown = bannerLoaded; }
+    public void hideBanner() { if (bannerShown) Debug.Log("IronSource: banner hidden"); bannerShown = false; }
 }
 
 public static class IronSourceAdUnits
