@@ -29,6 +29,7 @@ public class GUIWdCreditStoreController: MonoBehaviour {
 	}
 
 	public void CloseCreditStorePopUp() {
+		GUIWdTopBar.instance.flagCreditStore = false;
 		GUIWdTopBar.instance.UpdateTopBarButtons();
 		NGUITools.SetActive(Singleton<ManagerCreditStore>.instance.pnInstantiate,false);
 	}
