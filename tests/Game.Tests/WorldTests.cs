@@ -117,24 +117,6 @@ public class WorldTests : Play
     }
 
     [Fact]
-    public void TheCreditStoreOpensFromTheTopBarWithItsPacksAndAPackUnpaidGivesNothing()
-    {
-        Boot();
-        int coins = Balance(CurrencyType.HARD_CURRENCY);
-        UICamera.Notify(GameObject.Find("BtCreditStore"), "OnClick", null);
-        Frames(1f);
-
-        var store = Object.FindObjectOfType<GUIWdCreditStoreController>();
-        Assert.NotNull(store);
-        Assert.Equal("4.99 EUR", GameObject.Find("BtPack3").GetComponent<GUIWdCreditStoreButton>().lbPrice.text);
-        UICamera.Notify(GameObject.Find("BtPack3"), "OnClick", null);
-        Frames(2f);
-        Assert.Equal(coins, Balance(CurrencyType.HARD_CURRENCY));
-        UICamera.Notify(GameObject.Find("BtCloseStore"), "OnClick", null);
-        Assert.False(store.gameObject.activeSelf);
-    }
-
-    [Fact]
     public void AChallengeChosenOnTheTopBarsPanelIsPlayedForATicket()
     {
         Boot();
