@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Botón atrás de Android: pila de acciones en la que se ejecuta la última que se ha añadido.
+/// Botón atrás de Android: pila de acciones en la que se saca y ejecuta la última que se ha añadido.
 /// </summary>
 public class BackButton : Singleton<BackButton> {
     public delegate void BackButtonAction();
@@ -33,6 +33,10 @@ public class BackButton : Singleton<BackButton> {
     public void ExecuteBackButtonAction()
     {
         if (enabled && actions.Count > 0)
-            actions[actions.Count - 1]();
+        {
+            BackButtonAction action = actions[actions.Count - 1];
+            actions.RemoveAt(actions.Count - 1);
+            action();
+        }
     }
 }
