@@ -15,6 +15,11 @@ public class AudioGroupController : MonoBehaviour
     public float initialVol = 1f;
 
 
+    void Awake()
+    {
+        Init();
+    }
+
     public void Init()
     {
         switch (audioGroup)
@@ -28,6 +33,8 @@ public class AudioGroupController : MonoBehaviour
         }
 
         lastVol = Singleton<ManagerPlayerSettigns>.instance.GetAudioGroupVol(this);
+        SetVol(lastVol, false);
+        muted = lastVol == 0f;
     }
 
     public void SetVol(float sliderValue, bool saveInPlayerPrefs = true)
@@ -58,7 +65,7 @@ public class AudioGroupController : MonoBehaviour
         else
         {
             muted = false;
-            SetVol(lastVol);
+            SetVol(lastVol > 0f ? lastVol : initialVol);
         }
     }
 

@@ -1,6 +1,8 @@
 /// <summary>
-/// Controles de conducción.
+/// Controles de conducción: flechas, volante o inclinación del móvil (acelerómetro).
 /// </summary>
 public enum DriveControl {
-    ARROWS
+    ARROWS,
+    STEERING_WHEEL,
+    TILT
 }

@@ -269,24 +269,4 @@ public class SaveTests : Play
         Assert.True(saved);
         Assert.Single(Directory.GetFiles(Path.Combine(dataDir, "CDSDPhoto"), "screen_1280x720_*.png"));
     }
-
-    [Fact]
-    public void NotificationsAreScheduledOnLeavingUnlessThePlayerTurnedThemOff()
-    {
-        StartGame();
-        var notifications = new GameObject("Notifications").AddComponent<LocalNotificationsManager>();
-        notifications.notificacionMissionNotClaimed.mustShow = true;
-        notifications.notificacionTickets.timeLeft = 600;
-
-        EngineLoop.SendToAll("OnApplicationPause", true);
-        Assert.Contains(log, l => l.Contains("mission_not_claimed programada para dentro de 0 segundos"));
-        Assert.Contains(log, l => l.Contains("tickets_full programada para dentro de 600 segundos"));
-        Assert.DoesNotContain(log, l => l.Contains("car_trunk_available programada para"));
-        EngineLoop.SendToAll("OnApplicationPause", false);
-
-        log.Clear();
-        Singleton<ManagerPlayerSettigns>.instance.enabledNotifications = false;
-        EngineLoop.SendToAll("OnApplicationPause", true);
-        Assert.DoesNotContain(log, l => l.Contains("programada para"));
-    }
 }

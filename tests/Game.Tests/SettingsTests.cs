@@ -12,6 +12,56 @@ public class SettingsTests : Play
         Frames(0.1f);
     }
 
+    static float Mixer(string group)
+    {
+        Singleton<GUIAudioController>.instance.masterMixer.GetFloat(group, out float db);
+        return db;
+    }
+
+    [Fact]
+    public void TheSettingsChosenAreKeptAfterARestartAndTheNotificationsFollowThem()
+    {
+        Boot();
+        Tap("BtSettings");
+        Tap("BtDriveTilt");
+        Input.acceleration = new Vector3(0.3f, 0f, 0f);
+        Tap("BtOpenCalibrate");
+        Tap("BtCalibrate");
+        Frames(1);
+        Tap("BtCalibrateEnd");
+        Input.acceleration = Vector3.zero;
+        Assert.False(Shown("PnCalibrate"));
+        // turning notifications off asks first
+        Tap("BtNotifications");
+        Tap("BtDisableNotifications");
+        Assert.False(Shown("PnDisableNotifications"));
+        Tap("BtMusic");
+        Assert.Equal(-80f, Mixer("MusicVol"));
+        Assert.Equal(0f, Mixer("FxVol"));
+        Restart();
+
+        Boot();
+        // the music stays muted from the start
+        Assert.Equal(-80f, Mixer("MusicVol"));
+        Tap("BtSettings");
+        var settings = Singleton<ManagerPlayerSettigns>.instance;
+        Assert.Equal(DriveControl.TILT, settings.driveControl);
+        Assert.True(GameObject.Find("BtDriveTilt").GetComponent<UIToggle>().value);
+        Assert.False(GameObject.Find("BtDriveArrows").GetComponent<UIToggle>().value);
+        Assert.Equal(0.3f, settings.calibrate);
+        Assert.Equal("OFF", GameObject.Find("BtNotifications").transform.Find("Text").GetComponent<UILabel>().text);
+        EngineLoop.SendToAll("OnApplicationPause", true);
+        Assert.DoesNotContain(log, l => l.Contains("programada para"));
+        EngineLoop.SendToAll("OnApplicationPause", false);
+
+        // the tick button turns them on again, the music button unmutes
+        Tap("BtEnableNotifications");
+        Tap("BtMusic");
+        Assert.Equal(0f, Mixer("MusicVol"));
+        EngineLoop.SendToAll("OnApplicationPause", true);
+        Assert.Contains(log, l => l.Contains("programada para"));
+    }
+
     [Fact]
     public void TheBackKeyClosesTheLastScreenThenOpensTheExitPopUpAndClosesItAgain()
     {
