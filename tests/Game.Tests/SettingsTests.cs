@@ -83,4 +83,29 @@ public class SettingsTests : Play
         Tap("BtCloseApplication");
         Assert.Contains(log, l => l == "Log: Application.Quit");
     }
+
+    static string Label(string obj, string child) { return GameObject.Find(obj).transform.Find(child).GetComponent<UILabel>().text; }
+
+    [Fact]
+    public void TheTestingPanelsOfTheTopBarGiveCurrencyShowTheTimesAndPutAMissionInTheFirstSlot()
+    {
+        Boot();
+        Tap("BtTesting");
+        Tap("BtTestEarnHard");
+        Assert.Equal(10000, Balance(CurrencyType.HARD_CURRENCY));
+        Tap("BtTestTestingAds");
+        Assert.Equal("Ads On", Label("pnTesting", "LbAds"));
+        Tap("BtTestTestingAds");
+        Assert.Equal("Ads Off", Label("pnTesting", "LbAds"));
+        Frames(1);
+        Assert.StartsWith("Build v.", Label("OSD", "Compilation"));
+        Assert.StartsWith("FPS: ", Label("OSD", "FPS"));
+        Assert.NotEqual("", Label("Time", "lbCurrentTime"));
+        Tap("BtTesting");
+        Assert.False(Shown("BtTestEarnHard"));
+
+        Tap("BtTestingMission");
+        Tap("BtTestMission_DRIFT_DISTANCE");
+        Assert.Equal(MissionType.DRIFT_DISTANCE, Singleton<MissionsManager>.instance.slot1.mission.missionData.mission);
+    }
 }
