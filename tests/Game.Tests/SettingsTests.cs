@@ -108,4 +108,20 @@ public class SettingsTests : Play
         Tap("BtTestMission_DRIFT_DISTANCE");
         Assert.Equal(MissionType.DRIFT_DISTANCE, Singleton<MissionsManager>.instance.slot1.mission.missionData.mission);
     }
+
+    [Fact]
+    public void RateUsIsAskedAfterASecondCarAndAgainAfterTheFirstUpgradeThenOpensTheStore()
+    {
+        Boot();
+        var cars = Singleton<ManagerCarInfo>.instance.cars;
+        cars[1].Unlock();
+        TapWhenShown("BtRemindMeLater");
+        Frames(0.1f);
+        Assert.False(Shown("BtRate"));
+        cars[0].carProgress.IncreaseLevel();
+        TapWhenShown("BtRate");
+        Frames(0.1f);
+        Assert.Contains(log, l => l == "Log: Application.OpenURL: market://details?id=com.dratavio.game");
+        Assert.False(Shown("BtRate"));
+    }
 }
