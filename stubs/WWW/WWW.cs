@@ -1,4 +1,5 @@
 // Stand-in for Unity's WWW (legacy web request): a real HTTP GET through .NET's HttpClient, started at construction.
+// Settings: GAME_OFFLINE (any value) stands for a phone without internet: every request fails at once, as the tests want it.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -13,7 +14,11 @@ namespace UnityEngine
         byte[] data;
         string err;
 
-        public WWW(string url) { Task.Run(() => Fetch(url)); }
+        public WWW(string url)
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_OFFLINE"))) Task.Run(() => Fetch(url));
+            else { err = "Cannot resolve destination host"; done = true; }
+        }
 
         async Task Fetch(string url)
         {

@@ -15,6 +15,8 @@ public abstract class Play : IDisposable
     protected Play()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+        // no request reaches the internet (the policy banner's geo-IP)
+        Environment.SetEnvironmentVariable("GAME_OFFLINE", "1");
         EngineLoop.Reset();
         Application.logMessageReceived += OnLog;
     }

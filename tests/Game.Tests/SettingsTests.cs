@@ -124,4 +124,47 @@ public class SettingsTests : Play
         Assert.Contains(log, l => l == "Log: Application.OpenURL: market://details?id=com.dratavio.game");
         Assert.False(Shown("BtRate"));
     }
+
+    [Fact]
+    public void WithoutInternetThePolicyBannerStaysHiddenAndCountsAsAccepted()
+    {
+        Boot();
+        Assert.False(Shown("WdPolicyBanner"));
+        Assert.True(Singleton<ManagerPlayerPrefs>.instance.GetBool("KEY_POLICY_ACCEPTED"));
+        Restart();
+
+        log.Clear();
+        Boot();
+        Assert.DoesNotContain(log, l => l.Contains("ESTO ES LO QUE SE HA COGIDO DEL JSON"));
+    }
+
+    // What Android's permission plugin answers (UnitySendMessage); off Android nothing answers.
+    static void PermissionPlugin(string callback, string status)
+    {
+        Singleton<GrantPermission>.instance.SendMessage(callback, "{\"permission\":\"android.permission.WRITE_EXTERNAL_STORAGE\",\"status\":\"" + status + "\"}");
+        Frames(0.1f);
+    }
+
+    [Fact]
+    public void TheStoragePermissionPopUpComesWhenItIsMissingAndGoesWithTheAnswerOrTheClose()
+    {
+        Boot();
+        PermissionPlugin("permissionCheckGrantedCallbackInternal", "PERMISSION_DENIED");
+        Tap("BtClosePermission");
+        Frames(0.1f);
+        Assert.False(Shown("BtClosePermission"));
+        PermissionPlugin("permissionCheckGrantedCallbackInternal", "PERMISSION_DENIED");
+        // the system's own dialog answers for the pop-up
+        Tap("BtAcceptPermission");
+        Assert.True(Shown("BtAcceptPermission"));
+        PermissionPlugin("permissionRequestCallbackInternal", "PERMISSION_DENIED_NEVER_ASK_AGAIN");
+        Assert.False(Shown("BtAcceptPermission"));
+
+        // asked never again: the advice instead
+        PermissionPlugin("permissionCheckGrantedCallbackInternal", "PERMISSION_DENIED");
+        Assert.False(Shown("BtAcceptPermission"));
+        Tap("BtCloseAdvice");
+        Frames(0.1f);
+        Assert.False(Shown("BtCloseAdvice"));
+    }
 }
