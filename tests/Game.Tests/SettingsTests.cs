@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The settings, the system pop-ups, the tutorial, cross-promo and the testing panels, reached with the scenes' buttons.
@@ -166,5 +167,34 @@ public class SettingsTests : Play
         Tap("BtCloseAdvice");
         Frames(0.1f);
         Assert.False(Shown("BtCloseAdvice"));
+    }
+
+    [Fact]
+    public void CrossPromoOpensItsGameOnTheMenuAndThePauseAndInForcedModeOnlyTheForcedPanelShows()
+    {
+        const string link = "Log: Application.OpenURL: market://details?id=com.dratavio.drasaza";
+        Boot();
+        Assert.False(Shown("BtCrossPromoForced"));
+        Tap("BtCrossPromoMenu");
+        Assert.Single(log, l => l == link);
+        Tap("BtGarage");
+        Tap("BtDrive");
+        Frames(5);
+        Tap("PauseButton");
+        Tap("BtCrossPromoPause");
+        Assert.Equal(2, log.FindAll(l => l == link).Count);
+        Restart();
+
+        // the remote configuration turns the forced mode on
+        SceneManager.LoadScene(0);
+        Frames(0.1f);
+        Singleton<RemoteConfiguration>.instance.crosspromoStatus = (int)CrosspromoState.forceMode;
+        Frames(10);
+        Assert.False(Shown("BtCrossPromoMenu"));
+        Tap("BtCrossPromoForced");
+        Assert.Equal(3, log.FindAll(l => l == link).Count);
+        Tap("BtCrossPromoForcedClose");
+        Assert.False(Shown("BtCrossPromoForced"));
+        Assert.True(Shown("WdInfo"));
     }
 }
