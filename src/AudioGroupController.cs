@@ -15,7 +15,7 @@ public class AudioGroupController : MonoBehaviour
     public float initialVol = 1f;
 
 
-    void Awake()
+    void OnEnable()
     {
         Init();
     }

@@ -197,4 +197,38 @@ public class SettingsTests : Play
         Assert.False(Shown("BtCrossPromoForced"));
         Assert.True(Shown("WdInfo"));
     }
+
+    [Fact]
+    public void TheFirstRunsTutorialShowsItsPopUpsOnceAndTheyStayDoneAfterARestart()
+    {
+        Boot();
+        Tap("BtTesting");
+        Tap("BtTestEarnHard");
+        Tap("BtTesting");
+        // the car can be upgraded: told once
+        Tap("BtGarage");
+        TapWhenShown("BtTutoUpgradeClose");
+        Tap("BtDrive");
+        // the first game's pop-up, closed without completing it, comes back the next game
+        TapWhenShown("BtTutoIngameClose");
+        Frames(0.1f);
+        Tap("PauseButton");
+        Tap("BtBackToMenu");
+        Frames(5);
+        Tap("BtGarage");
+        Frames(1);
+        Assert.False(Shown("BtTutoUpgrade"));
+        Tap("BtDrive");
+        TapWhenShown("BtTutoIngameComplete");
+        Restart();
+
+        Boot();
+        Tap("BtGarage");
+        Frames(1);
+        Tap("BtDrive");
+        Frames(5);
+        Assert.False(Shown("BtTutoUpgrade"));
+        Assert.False(Shown("BtTutoIngameComplete"));
+        Assert.Equal("2Game", SceneManager.GetActiveScene().name);
+    }
 }

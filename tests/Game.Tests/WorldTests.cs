@@ -17,6 +17,8 @@ public class WorldTests : Play
         Frames(0.5f);
         GUIControllerGarage.instance.GoToGame();
         Frames(5f);
+        // the first game's tutorial
+        Tap("BtTutoIngameComplete");
         Assert.Equal("2Game", SceneManager.GetActiveScene().name);
         Assert.NotNull(Scene2GameLogic.instance);
         Assert.NotNull(Singleton<ManagerCarLoader>.instance.selectedCarTransform);
