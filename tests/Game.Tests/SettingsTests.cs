@@ -220,11 +220,24 @@ public class SettingsTests : Play
         Assert.False(Shown("BtTutoUpgrade"));
         Tap("BtDrive");
         TapWhenShown("BtTutoIngameComplete");
+        // the trunk fills in the game: claimed from the trunk's pop-up, then told again in the garage
+        Frames(1);
+        Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer.AddAmount(10000);
+        Frames(0.1f);
+        Tap("BtTutoClaimTrunk");
+        Frames(0.1f);
+        Assert.True(Object.FindObjectOfType<GUIWdCarTrunkGame>().trungGamePopUp.gameObject.activeInHierarchy);
+        Tap("PauseButton");
+        Tap("BtBackToMenu");
+        Frames(5);
+        Tap("BtGarage");
+        TapWhenShown("BtTutoTrunkComplete");
         Restart();
 
         Boot();
         Tap("BtGarage");
         Frames(1);
+        Assert.False(Shown("BtTutoTrunkComplete"));
         Tap("BtDrive");
         Frames(5);
         Assert.False(Shown("BtTutoUpgrade"));
