@@ -68,6 +68,10 @@ public class SettingsTests : Play
     {
         Boot();
         Tap("BtSettings");
+        // a pop-up closed with its button leaves nothing for the key
+        Tap("BtOpenCalibrate");
+        Frames(0.1f);
+        Tap("BtCalibrateClose");
         BackKey();
         Assert.False(Shown("BtQuality"));
         BackKey();
