@@ -9,7 +9,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 // The start: loads the build's first scene and runs the frame loop for the seconds of game time its argument gives.
-// The person's fingers come on standard input, one a line: the name of the object to tap, tapped once it is on screen;
+// The person's fingers come on standard input, one a line: the name of the object to tap, tapped once it is on screen (and its touch area on);
 // "NAME SECONDS" holds it pressed that long, "NAME+NAME SECONDS" holds two at once.
 static class Program
 {
@@ -38,7 +38,8 @@ static class Program
             bool hold = float.TryParse(line.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float holdSeconds) && space > 0;
             string names = hold ? line.Substring(0, space) : line;
             GameObject[] targets = (hold ? names.Split('+') : new[] { names }).Select(GameObject.Find).ToArray();
-            if (targets.Any(t => t == null) || !taps.TryDequeue(out line)) continue;
+            // on screen and tappable: a widget whose touch area (its 2D collider) is switched off takes no tap yet
+            if (targets.Any(t => t == null || t.GetComponent<Collider2D>() is Collider2D c && !c.enabled) || !taps.TryDequeue(out line)) continue;
             if (hold)
             {
                 Console.WriteLine("Hold: " + names + " for " + holdSeconds.ToString(CultureInfo.InvariantCulture) + " s");
