@@ -14,6 +14,7 @@ public class GUIPnChallengeMain : MonoBehaviour
     public GUIWdChallengeMain[] challengesArray;
     public ChallengeInfo[] elementos;
     public GUIWdChallengePanelInfo guiWdChallengePanelInfo;
+    public GUIWdCongratulationsChallengesCompleted wdCongratulations;
 
     public UILabel lbChallengeResetCrono;
 
@@ -71,6 +72,8 @@ public class GUIPnChallengeMain : MonoBehaviour
             GUIWdChallengeMain wdChallengeMainInfo = challengesArray[i];
 			wdChallengeMainInfo.UpdateElementInfo (i+1, elementos[i], carIds[i],this);
         }
+        // Todos los retos del día completados
+        NGUITools.SetActive(wdCongratulations.gameObject, System.Array.TrueForAll(elementos, e => e.completed));
 
 	}
     

@@ -259,6 +259,14 @@ public class ManagerAnalitycs : Singleton<ManagerAnalitycs>
         controllerAmplitude.MissionTimeOut(missionId, missionType.ToString(), missionTarget, slot, result.ToString(), missionReward, rewardX2);
         Save();
     }
+    public void MissionClaim(int missionId, MissionType missionType, float missionTarget, int slot, float missionReward, bool rewardX2)
+    {
+        if (!mustShow) return;
+
+        controllerGameAnalitycs.MissionClaim(missionId, missionType.ToString(), missionTarget, slot, missionReward, rewardX2);
+        controllerAmplitude.MissionClaim(missionId, missionType.ToString(), missionTarget, slot, missionReward, rewardX2);
+        Save();
+    }
     public void BulleyePicked(int badgeId, int carId, int upgradeLevel, BulleyesRewardType badgeType)
     {
 

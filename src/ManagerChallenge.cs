@@ -40,6 +40,11 @@ public class ManagerChallenge : Singleton<ManagerChallenge>
 
     //En este diccionario están los id para los leaderboards, donde el indice es el challengeId
     private static Dictionary<int, string> challengeLeaderboard = new Dictionary<int, string>(){
+        #region Gymkhana
+        {1, "YOUR_LEADERBOARD_ID_1"},
+        {2, "YOUR_LEADERBOARD_ID_2"},
+        {3, "YOUR_LEADERBOARD_ID_3"},
+        #endregion
         #region Search
         {11, "YOUR_LEADERBOARD_ID_11"},
         {12, "YOUR_LEADERBOARD_ID_12"},

@@ -39,6 +39,7 @@ public abstract class Mission : MonoBehaviour
 
         MissionSlot slot = missionSlot;
         Singleton<ManagerBilling>.instance.Give(missionDataPrefs.rewardData.currency, missionDataPrefs.rewardData.amount * (isX2 ? 2 : 1));
+        Singleton<ManagerAnalitycs>.instance.MissionClaim(missionData.id, missionData.mission, missionData.targetValue, (int)(slot.SlotID.y + 2 * slot.SlotID.z), missionDataPrefs.rewardData.amount * (isX2 ? 2 : 1), isX2);
         ResetProgress();
         slot.manager.MissionSkip(slot);
         slot.manager.MissionCompleted(slot);
