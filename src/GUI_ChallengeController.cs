@@ -39,8 +39,6 @@ public class GUI_ChallengeController : MonoBehaviour
     public void InitializeGui(GymkhanaChallengeInfo challengeInfo)
     {
         guiControllerGame = GUIControllerGame.instance;
-        guiControllerGame.SetPauseFunction(ShowPausePanel);
-        guiControllerGame.SetBackPauseFunction(HidePausePanel);
 
         lbChallengeName.text = Localization.Get(Singleton<GUIUtils>.instance.GetChallengeKeyFromChallengeType(challengeInfo.challengeType)) + " - " + Localization.Get(challengeInfo.challengeAuxName);
         lbTargetScore.text = challengeInfo.configurationInfo.minimunPoints.ToString("N0", Singleton<GUIUtils>.instance.ci);
@@ -61,8 +59,11 @@ public class GUI_ChallengeController : MonoBehaviour
         challengeGymkana.StartChallenge();
     }
 
+    // También al reintentar: los paneles de fin dejan la pausa sin función
     public void ShowStartPanel()
     {
+        guiControllerGame.SetPauseFunction(ShowPausePanel);
+        guiControllerGame.SetBackPauseFunction(HidePausePanel);
         NGUITools.SetActive(pnPause.gameObject, false);
         NGUITools.SetActive(pnChallengeWin.gameObject, false);
         NGUITools.SetActive(pnChallengeLose.gameObject, false);

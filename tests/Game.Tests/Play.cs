@@ -40,11 +40,15 @@ public abstract class Play : IDisposable
         Frames(10);
     }
 
-    // A tap on the object of that name, if it is on screen.
+    // A tap on the object of that name, if it is on screen, as the player's: the touch, NGUI's click and Unity UI's pointer up.
     protected static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
-        if (go) UICamera.Notify(go, "OnClick", null);
+        if (!go) return;
+        HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchStart(new HedgehogTeam.EasyTouch.Gesture());
+        UICamera.Notify(go, "OnClick", null);
+        foreach (var handler in go.GetComponents<UnityEngine.EventSystems.IPointerUpHandler>())
+            handler.OnPointerUp(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
     }
 
     // A tap once the object is on screen, as the player waits for it; fails if it never comes.

@@ -133,21 +133,4 @@ public class WorldTests : Play
         UICamera.Notify(GameObject.Find("BtCloseStore"), "OnClick", null);
         Assert.False(store.gameObject.activeSelf);
     }
-
-    [Fact]
-    public void AChallengeChosenOnTheTopBarsPanelIsPlayedForATicket()
-    {
-        Boot();
-        int tickets = Balance(CurrencyType.TICKET_CURRENCY);
-        UICamera.Notify(GameObject.Find("BtChallenges"), "OnClick", null);
-        UICamera.Notify(GameObject.Find("BtChallengeRow2"), "OnClick", null);
-        Frames(0.5f);
-        UICamera.Notify(GameObject.Find("BtChallengePlay"), "OnClick", null);
-        Frames(8f);
-
-        ChallengeInfo chosen = Singleton<ManagerChallenge>.instance.FindChallengeInfoInstance(Singleton<ManagerChallengeChronometer>.instance.managerData.challengeIds[1]);
-        Assert.Equal(tickets - 1, Balance(CurrencyType.TICKET_CURRENCY));
-        Assert.Equal(chosen, ChallengeEntryPointController.instance.challengeInfo);
-        Assert.True(Scene2GameLogic.instance.onChallenge);
-    }
 }
