@@ -42,12 +42,16 @@ public abstract class Play : IDisposable
         Frames(10);
     }
 
-    // A tap on the object of that name, if it is on screen: NGUI's click, and the mouse down on an object with a collider.
+    // A tap on the object of that name, if it is on screen, as the player's: the touch, NGUI's click, the mouse down on an object with a collider and Unity UI's pointer up.
     protected static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
-        if (go) UICamera.Notify(go, "OnClick", null);
-        if (go && go.GetComponent<Collider>()) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+        if (!go) return;
+        HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchStart(new HedgehogTeam.EasyTouch.Gesture());
+        UICamera.Notify(go, "OnClick", null);
+        if (go.GetComponent<Collider>()) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+        foreach (var handler in go.GetComponents<UnityEngine.EventSystems.IPointerUpHandler>())
+            handler.OnPointerUp(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
     }
 
     // A tap once the object is on screen, as the player waits for it; fails if it never comes.

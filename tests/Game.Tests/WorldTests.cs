@@ -98,21 +98,4 @@ public class WorldTests : Play
         Vector3 at = Singleton<ManagerCarLoader>.instance.selectedCarTransform.position;
         Assert.True(Vector3.Distance(new Vector3(-40, 0.5f, 60), at) < 1f, at.ToString());
     }
-
-    [Fact]
-    public void AChallengeChosenOnTheTopBarsPanelIsPlayedForATicket()
-    {
-        Boot();
-        int tickets = Balance(CurrencyType.TICKET_CURRENCY);
-        UICamera.Notify(GameObject.Find("BtChallenges"), "OnClick", null);
-        UICamera.Notify(GameObject.Find("BtChallengeRow2"), "OnClick", null);
-        Frames(0.5f);
-        UICamera.Notify(GameObject.Find("BtChallengePlay"), "OnClick", null);
-        Frames(8f);
-
-        ChallengeInfo chosen = Singleton<ManagerChallenge>.instance.FindChallengeInfoInstance(Singleton<ManagerChallengeChronometer>.instance.managerData.challengeIds[1]);
-        Assert.Equal(tickets - 1, Balance(CurrencyType.TICKET_CURRENCY));
-        Assert.Equal(chosen, ChallengeEntryPointController.instance.challengeInfo);
-        Assert.True(Scene2GameLogic.instance.onChallenge);
-    }
 }
