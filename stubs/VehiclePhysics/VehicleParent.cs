@@ -1,9 +1,10 @@
-// Stand-in for Randomation Vehicle Physics' VehicleParent (game-modified copy, global namespace): takes the driving inputs and moves the car along its heading each fixed step.
+// Stand-in for Randomation Vehicle Physics' VehicleParent (game-modified copy, global namespace): takes the driving inputs and moves the car along its heading each fixed step
+// while a wheel has ground under it; the tyres' grip takes away sideways speed only so fast, so a hard turn or the handbrake at speed slides.
 using UnityEngine;
 
 public partial class VehicleParent : MonoBehaviour
 {
-    const float AccelPerPower = 8f, BrakeDecel = 12f, EbrakeDecel = 10f, CoastDecel = 1f, TurnRadius = 6f, MaxYawRate = 1.5f;
+    const float AccelPerPower = 8f, BrakeDecel = 12f, EbrakeDecel = 10f, CoastDecel = 1f, TurnRadius = 6f, MaxYawRate = 1.5f, Grip = 12f, EbrakeGrip = 3f;
     public Rigidbody rb;
     public Motor engine;
     public Wheel[] wheels;
@@ -38,18 +39,20 @@ public partial class VehicleParent : MonoBehaviour
         Transform tr = transform;
         Vector3 v = rb ? rb.velocity : velocity, angular = rb ? rb.angularVelocity : Vector3.zero;
         groundedWheels = 0;
-        foreach (Wheel w in wheels) if (w.grounded) groundedWheels++;
+        foreach (Wheel w in wheels) if (w.Probe(rb)) groundedWheels++;
         float fwd = Vector3.Dot(v, tr.forward);
         if (groundedWheels > 0 && !(rb && rb.isKinematic)) // wheels on the ground drive, brake and steer
         {
             GasMotor gas = engine as GasMotor;
             float drive = (engine ? engine.power : 1f) * AccelPerPower * (boost ? 1.5f : 1f);
             float max = topSpeed * (gas && gas.transmission ? gas.transmission.SpeedFactor : 1f);
-            // full throttle heads for top speed; braking from rest reverses
-            float target = accel > 0f ? max : brake > 0f && fwd < 0.5f ? -0.3f * max : 0f;
-            float rate = accel > 0f || target < 0f ? drive * Mathf.Max(accel, brake) : brake > 0f ? brake * BrakeDecel : CoastDecel;
+            // full throttle heads for top speed; braking from rest reverses; gas and brake together hold the car while the wheels spin (a burnout)
+            bool burnout = accel > 0f && brake > 0f;
+            float target = burnout ? 0f : accel > 0f ? max : brake > 0f && fwd < 0.5f ? -0.3f * max : 0f;
+            float rate = burnout ? BrakeDecel : accel > 0f || target < 0f ? drive * Mathf.Max(accel, brake) : brake > 0f ? brake * BrakeDecel : CoastDecel;
             float newFwd = Toward(Toward(fwd, target, rate * dt), 0f, ebrakeInput * EbrakeDecel * dt);
-            v += tr.forward * (newFwd - fwd) - tr.right * Vector3.Dot(v, tr.right); // tyres keep no sideways slip
+            float side = Vector3.Dot(v, tr.right), newSide = Toward(side, 0f, (ebrakeInput > 0f ? EbrakeGrip : Grip) * dt);
+            v += tr.forward * (newFwd - fwd) + tr.right * (newSide - side);
             fwd = newFwd;
             angular = tr.up * Mathf.Clamp(steer * fwd / TurnRadius, -MaxYawRate, MaxYawRate);
             if (rb) { rb.velocity = v; rb.angularVelocity = angular; }
@@ -61,11 +64,11 @@ public partial class VehicleParent : MonoBehaviour
         localAngularVel = tr.InverseTransformDirection(angular);
     }
 
-    // hitting anything but the ground under the car is a crash
+    // hitting anything that stands higher than a kerb above the car's floor is a crash
     void OnCollisionEnter(Collision c)
     {
-        RaycastHit hit;
-        if (!Physics.Raycast(new Ray(transform.position, -transform.up), out hit, 5f, ~0) || hit.collider != c.collider) crashing = true;
+        c.collider.Aabb(out Vector3 min, out Vector3 max);
+        if (max.y > transform.position.y + 0.3f) crashing = true;
     }
     void OnCollisionExit(Collision c) { crashing = false; }
 }

@@ -105,77 +105,109 @@ public class CarTests : Play
         return Singleton<ManagerCarLoader>.instance.selectedCarStatus;
     }
 
-    static GUIDriveButtons DriveButton(GUIDriveButtons.CarFeature feature)
+    // The car leaves the workshop onto the lane beside it (x = 50, heading +z): a guard rail, a photo spot, a ramp, a lamp post, a gas station and a wall.
+    static Transform FromTheWorkshop()
     {
-        return Obj<GUIDriveButtons>(feature.ToString(), b => b.carFeature = feature);
+        Boot();
+        Tap("BtGarage");
+        TapWhenShown("BtWorkshop");
+        TapWhenShown("BtWorkshopDrive");
+        Frames(5f);
+        return Singleton<ManagerCarLoader>.instance.selectedCarTransform;
+    }
+
+    static Transform FromTheGarage()
+    {
+        Boot();
+        Tap("BtGarage");
+        Tap("BtDrive");
+        Frames(5f);
+        return Singleton<ManagerCarLoader>.instance.selectedCarTransform;
+    }
+
+    // A mission of that type in play, as a slot holds it, so that what the car does shows in its progress.
+    static MissionDataPrefs Counting(MissionType type)
+    {
+        MissionsManager missions = Singleton<MissionsManager>.instance;
+        Mission mission = missions.missionPool.First(m => m.missionData.mission == type);
+        mission.missionDataPrefs.state = MissionState.IN_PROGRESS;
+        mission.AssignSlot(missions.slot1);
+        missions.missionRecorder.RemoveActiveMission(mission);
+        missions.missionRecorder.AddActiveMission(mission);
+        return mission.missionDataPrefs;
+    }
+
+    // Fingers held on two drive buttons at once.
+    static void Hold(string first, string second, float seconds)
+    {
+        UICamera.Notify(GameObject.Find(second), "OnPress", true);
+        Hold(first, seconds);
+        UICamera.Notify(GameObject.Find(second), "OnPress", false);
     }
 
     [Fact]
-    public void HoldingTheAcceleratorRaisesTheCarsSpeedAsDriveInputFeedsTheVehicle()
+    public void TheLaneBesideTheWorkshopScratchesJumpsBreaksALampPostAndTheGasStationRepairsTheDamage()
     {
-        Managers();
-        CarStatus car = GameScene();
-        GUIDriveButtons gas = DriveButton(GUIDriveButtons.CarFeature.GAS);
-        Frames(0.1f);
+        Transform car = FromTheWorkshop();
+        MissionDataPrefs scratches = Counting(MissionType.SCRATCH_COUNT), jumps = Counting(MissionType.JUMP_COUNT), lamps = Counting(MissionType.DESTROY_BREAKABLES), repairs = Counting(MissionType.REPAIR_CAR);
+        VehicleDamage damage = car.GetComponent<VehicleDamage>();
 
-        gas.gameObject.SendMessage("OnPress", true);
-        Frames(1f);
-        float afterOneSecond = car.GetCurrentVelocity();
-        Frames(1f);
-        Assert.True(afterOneSecond > 1f);
-        Assert.True(car.GetCurrentVelocity() > afterOneSecond);
-        Assert.True(car.transform.position.z > 1f);
-
-        gas.gameObject.SendMessage("OnPress", false);
-        float released = car.GetCurrentVelocity();
-        Frames(1f);
-        Assert.True(car.GetCurrentVelocity() < released);
+        Hold("Gas", 5.6f);
+        Assert.Equal(1, scratches.currentValue);
+        Assert.Equal(1, jumps.currentValue);
+        Assert.Equal(1, lamps.currentValue);
+        Assert.NotNull(GameObject.Find("LampPost_1/Pole").GetComponent<Rigidbody>());
+        Assert.True(damage.damage > 0f);
+        Hold("Gas", 1.5f);
+        Assert.Equal(0f, damage.damage);
+        Assert.Equal(MissionState.COMPLETED, repairs.state);
     }
 
     [Fact]
-    public void BlockedDriveButtonsLeaveTheCarStill()
+    public void ACarStuckAgainstAWallOffersTheRespawnButtonWhichSetsItBackOnTheRoad()
     {
-        Managers();
-        CarStatus car = GameScene();
-        GUIDriveButtons gas = DriveButton(GUIDriveButtons.CarFeature.GAS);
-        Frames(0.1f);
+        Transform car = FromTheWorkshop();
+        Hold("Gas", 8f);
+        Assert.False(GameObject.Find("RespawnButton"));
+        Frames(3f);
+        Vector3 stuck = car.position;
 
-        gas.BlockInputs();
-        gas.gameObject.SendMessage("OnPress", true);
-        Frames(1f);
-        Assert.Equal(0f, car.GetCurrentVelocity());
-
-        gas.UnblockInputs();
-        gas.gameObject.SendMessage("OnPress", true);
-        Frames(1f);
-        Assert.True(car.GetCurrentVelocity() > 1f);
-    }
-
-    [Fact]
-    public void ACarLeftOverturnedOffersTheRespawnButtonWhichSetsItUpright()
-    {
-        Managers();
-        CarStatus car = GameScene();
-        GUIRespawnCar respawn = Obj<GUIRespawnCar>("Respawn", r =>
-        {
-            r.reSpawnButton = W<UIWidget>("Button", r.transform);
-            r.tweenAlpha = r.gameObject.AddComponent<TweenAlpha>();
-            r.tweenAlphaIcon = r.gameObject.AddComponent<TweenAlpha>();
-            r.tweenScale = r.gameObject.AddComponent<TweenScale>();
-        });
-        respawn.reSpawnButton.gameObject.SetActive(false);
-
-        car.transform.rotation = Quaternion.Euler(0, 90, 180);
-        Frames(2f);
-        Assert.False(respawn.reSpawnButton.gameObject.activeSelf);
-        Frames(1.5f);
-        Assert.True(respawn.reSpawnButton.gameObject.activeSelf);
-
-        respawn.ReSpawnPlayerCar();
+        Tap("RespawnButton");
+        Assert.Equal(stuck.y + 1f, car.position.y, 2);
+        Assert.Equal(stuck.z, car.position.z, 2);
         Frames(0.5f);
-        Assert.False(respawn.reSpawnButton.gameObject.activeSelf);
-        Assert.Equal(1f, car.transform.up.y, 3);
-        Assert.Equal(90f, car.transform.eulerAngles.y, 1);
+        Assert.False(GameObject.Find("RespawnButton"));
+    }
+
+    [Fact]
+    public void ABurnoutAndADriftAreCounted()
+    {
+        Transform car = FromTheGarage();
+        MissionDataPrefs burnouts = Counting(MissionType.BURNOUT_TIME_AT_ONCE), drifts = Counting(MissionType.DRIFT_DISTANCE);
+
+        Hold("Gas", "Brake", 3.5f);
+        Frames(0.1f);
+        Assert.True(car.position.z < 6f, car.position.z.ToString());
+        Assert.Equal(MissionState.COMPLETED, burnouts.state);
+        Hold("Gas", 3f);
+        Assert.Equal(0f, drifts.currentValue);
+        Hold("Right", "Handbrake", 1f);
+        Assert.True(drifts.currentValue > 5f, drifts.currentValue.ToString());
+    }
+
+    [Fact]
+    public void ABlueprintPickedOnTheRoadPausesTheGameUntilItsCardIsOpenedAndContinued()
+    {
+        FromTheGarage();
+        int blueprints = Balance(CurrencyType.BLUE_PRINT_2);
+        Hold("Gas", 5f);
+        Frames(1f);
+        Assert.Equal(0f, Time.timeScale);
+
+        TapWhenShown("BtBluePrintContinue", 8f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(blueprints + 1, Balance(CurrencyType.BLUE_PRINT_2));
+        Assert.False(GameObject.Find("BluePrintCard"));
     }
 
     // The trunk panel of the garage with its claim buttons.

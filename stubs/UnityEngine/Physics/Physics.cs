@@ -142,7 +142,9 @@ namespace UnityEngine
             return true;
         }
 
-        // Pushes the moving body (or both, half each) out along the axis of least penetration and stops its motion into the other.
+        // Pushes the moving body out along the axis of least penetration (up onto a still ledge as low as a kerb, as wheels climb it) and stops its motion into the other;
+        // two moving bodies share the push by mass and go on together along that axis (the light one is carried off, the heavy one hardly slowed).
+        const float Kerb = 0.25f;
         static void Separate(Shape a, Shape b)
         {
             int k = -1; float depth = float.MaxValue, sign = 0f;
@@ -151,10 +153,23 @@ namespace UnityEngine
                 float up = Axis(b.max, i) - Axis(a.min, i), down = Axis(a.max, i) - Axis(b.min, i);
                 if (Math.Min(up, down) < depth) { depth = Math.Min(up, down); k = i; sign = up < down ? 1f : -1f; }
             }
+            float rise = b.max.y - a.min.y;
+            if (a.Dynamic && !b.Dynamic && rise > 0f && rise <= Kerb) { k = 1; sign = 1f; depth = rise; }
             if (depth <= 0f) return;
-            bool both = a.Dynamic && b.Dynamic;
-            if (a.Dynamic) Push(a.rb, Unit(k, sign), both ? depth / 2 : depth);
-            if (b.Dynamic) Push(b.rb, Unit(k, -sign), both ? depth / 2 : depth);
+            Vector3 n = Unit(k, sign);
+            if (a.Dynamic && b.Dynamic)
+            {
+                float share = b.rb.mass / (a.rb.mass + b.rb.mass), va = Vector3.Dot(a.rb.velocity, n), vb = Vector3.Dot(b.rb.velocity, n);
+                a.rb.transform.position += n * depth * share;
+                b.rb.transform.position -= n * depth * (1f - share);
+                if (va >= vb) return;
+                float common = va * (1f - share) + vb * share;
+                a.rb.velocity += n * (common - va);
+                b.rb.velocity += n * (common - vb);
+                return;
+            }
+            if (a.Dynamic) Push(a.rb, n, depth);
+            if (b.Dynamic) Push(b.rb, -n, depth);
         }
         static void Push(Rigidbody rb, Vector3 n, float depth)
         {
@@ -173,10 +188,10 @@ namespace UnityEngine
             Send(k.b, "OnCollision" + phase, new Collision { collider = k.a, relativeVelocity = va - vb });
         }
 
-        // The message goes to the collider's object and to its rigidbody's object.
+        // The message goes to the collider's object and to its rigidbody's object; a collider switched off meanwhile gets none.
         internal static void Send(Component self, string message, object arg)
         {
-            if (!self || !self.gameObject.activeInHierarchy) return;
+            if (!self || !self.gameObject.activeInHierarchy || self is Collider off && !off.enabled) return;
             self.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
             Rigidbody rb = self is Collider c ? c.attachedRigidbody : null;
             if (rb != null && rb.gameObject != self.gameObject) rb.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
