@@ -37,6 +37,8 @@ public class GUIWdTicketsTimer : MonoBehaviour {
         virtualMarket = Singleton<ManagerBilling>.instance.GetVirtualItemByCreditStore(CreditStore.TICKET);
         UpdateGUI();
         GUIPnMapController.guiOpened = true;
+        // El popup es un prefab: el control del juego es el de la escena en la que se abre (ninguno en el menú)
+        guiControllerGame = GUIControllerGame.instance;
     }
 
     void UpdateGUI () {
@@ -48,7 +50,8 @@ public class GUIWdTicketsTimer : MonoBehaviour {
     }
 
     public void Continue () {
-        guiControllerGame.OnClosePause();
+        if (guiControllerGame != null)
+            guiControllerGame.OnClosePause();
     }
 
     void Update () {

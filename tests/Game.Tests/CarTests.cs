@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -199,15 +200,117 @@ public class CarTests : Play
     public void ABlueprintPickedOnTheRoadPausesTheGameUntilItsCardIsOpenedAndContinued()
     {
         FromTheGarage();
-        int blueprints = Balance(CurrencyType.BLUE_PRINT_2);
-        Hold("Gas", 5f);
+        Tap("PauseButton");
+        Tap("BtPauseMap");
+        Frames(3f);
+        TapBlip("BlipGasStation_1");
+        Tap("BtFreeFastTravel");
+        Frames(5f);
+        int blueprints = Balance(CurrencyType.BLUE_PRINT_3);
+        Hold("Gas", 3f);
         Frames(1f);
         Assert.Equal(0f, Time.timeScale);
 
         TapWhenShown("BtBluePrintContinue", 8f);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(blueprints + 1, Balance(CurrencyType.BLUE_PRINT_2));
+        Assert.Equal(blueprints + 1, Balance(CurrencyType.BLUE_PRINT_3));
         Assert.False(GameObject.Find("BluePrintCard"));
+    }
+
+    [Fact]
+    public void APhotoSpotOpensThePhotoModeWhosePhotoIsRewardedCountedAndSaved()
+    {
+        FromTheWorkshop();
+        MissionDataPrefs photos = Counting(MissionType.PHOTO_COUNTER);
+        int coins = Balance(CurrencyType.HARD_CURRENCY);
+        Hold("Gas", 2f);
+        Hold("Handbrake", 2f);
+
+        TapWhenShown("BtPhotoMode");
+        TapWhenShown("PhotoButton");
+        Frames(0.1f);
+        Assert.Equal(coins + 100, Balance(CurrencyType.HARD_CURRENCY));
+        Assert.Equal(1, photos.currentValue);
+        Assert.True(Singleton<ManagerPlayerProgress>.instance.photos.GetPhotoById("PHOTO_2").completed);
+        TapWhenShown("SaveButton");
+        Frames(5f);
+        Assert.False(SceneManager.GetSceneByName("PhotoTrial").isLoaded);
+        Assert.Single(Directory.GetFiles(Path.Combine(dataDir, "CDSDPhoto"), "*.png"));
+        Assert.Equal(1, Singleton<ManagerPlayerProgress>.instance.photos.PhotosCompleted());
+    }
+
+    [Fact]
+    public void TheHUDsFreePhotoIsTakenWithoutTheHUDThenSavedAndShared()
+    {
+        FromTheGarage();
+        Tap("BtFreePhoto");
+        Tap("BtTakeFreePhoto");
+        Frames(0.5f);
+        Assert.False(GameObject.Find("HUD"));
+
+        Tap("BtSaveFreePhoto");
+        Assert.True(GameObject.Find("SaveSuccess"));
+        Assert.Single(Directory.GetFiles(Path.Combine(dataDir, "CDSDPhoto"), "*.png"));
+        Tap("BtShareFreePhoto");
+        Tap("BtCloseFreePhoto");
+        Assert.True(GameObject.Find("HUD"));
+        Assert.False(GameObject.Find("FreePhoto"));
+    }
+
+    // A finger on a blip of the map (Unity UI): the touch, then the pointer up.
+    static void TapBlip(string name)
+    {
+        HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchStart(new HedgehogTeam.EasyTouch.Gesture());
+        foreach (var handler in GameObject.Find(name).GetComponents<UnityEngine.EventSystems.IPointerUpHandler>())
+            handler.OnPointerUp(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+    }
+
+    static Vector2 OnTheMap(string blip) { return GameObject.Find(blip).transform.localPosition; }
+
+    [Fact]
+    public void TheMinimapFollowsTheCarAndTheMapShowsEachPlaceAndPhotoSpotWhereItIsFromTheCar()
+    {
+        Transform car = FromTheGarage();
+        Hold("Gas", 2f);
+        Hold("Right", 0.5f);
+        Assert.True(Vector3.Distance(car.position, GameObject.Find("MinimapTarget").transform.position) < 0.01f);
+        Assert.True(Vector3.Angle(car.forward, GameObject.Find("MinimapTarget").transform.forward) < 0.01f);
+
+        Tap("PauseButton");
+        Tap("BtPauseMap");
+        Frames(3f);
+        Vector3 at = car.position;
+        Assert.True(Vector2.Distance(new Vector2(50 - at.x, -at.z), OnTheMap("BlipWorkshop")) < 0.01f, OnTheMap("BlipWorkshop").ToString());
+        Assert.True(Vector2.Distance(new Vector2(-40 - at.x, 60 - at.z), OnTheMap("BlipGasStation_1")) < 0.01f);
+        Assert.True(Vector2.Distance(new Vector2(30 - at.x, -80 - at.z), OnTheMap("BlipPhoto_1")) < 0.01f);
+        Assert.True(Vector2.Distance(new Vector2(50 - at.x, 30 - at.z), OnTheMap("BlipPhoto_2")) < 0.01f);
+        Assert.Equal("0 / 2", GameObject.Find("PhotosEntry").GetComponent<GUIWdPhotosEntry>().lbProgress.text);
+    }
+
+    [Fact]
+    public void WithNoTicketsAChallengeOnTheMapOpensTheRefillPopUpWhoseContinueGoesBackToTheDrive()
+    {
+        FromTheGarage();
+        Singleton<ManagerBilling>.instance.Buy((DoPurchase)null, new Price(Balance(CurrencyType.TICKET_CURRENCY), CurrencyType.TICKET_CURRENCY));
+        // the challenges of the day ask for no car
+        var challenges = Singleton<ManagerChallengeChronometer>.instance.managerData.availablesChallenges;
+        foreach (string id in challenges.Keys.ToList()) challenges[id] = -1;
+        Tap("PauseButton");
+        Tap("BtPauseMap");
+        Frames(3f);
+        TapBlip("BlipChallenge_1");
+        Tap("BtChallengeFastTravel");
+        Frames(0.5f);
+
+        Assert.Equal("0/5", GameObject.Find("PnTicketTimer(Clone)/TicketsAmount").GetComponent<UILabel>().text);
+        Tap("BtRefillTicketsPopUp");
+        Frames(1f);
+        Assert.Equal(0, Balance(CurrencyType.TICKET_CURRENCY));
+        Tap("BtTicketsContinue");
+        Frames(0.5f);
+        Assert.False(GameObject.Find("PnTicketTimer(Clone)"));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(GameObject.Find("HUD"));
     }
 
     // The trunk panel of the garage with its claim buttons.
