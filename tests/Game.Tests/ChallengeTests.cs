@@ -133,7 +133,7 @@ public class ChallengeTests : Play
         Tap("BtChallenges");
         Tap("BtChallengePlay");
         for (float t = 0; t < 10 && !Shown("BtChallengeStart"); t += 0.1f) Frames(0.1f);
-        ScoreBreakableProp prop = Object.FindObjectOfType<ScoreBreakableProp>();
+        ScoreBreakableProp prop = GameObject.Find("Prop_1").GetComponent<ScoreBreakableProp>();
         prop.Crashed();
         Assert.Equal("0", GUI_ChallengeController.instance.lbPoints.text);
 
