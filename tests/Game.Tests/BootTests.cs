@@ -108,7 +108,7 @@ public class BootTests : Play
     }
 
     [Fact]
-    public void SpentTicketsComeBackWithTheTimeAway()
+    public void ADayAwayByTheNtpServersClockBringsTheSpentTicketsBackAndANewDay()
     {
         Boot();
         // a day's first half hour of tickets is free: this one is paid
@@ -116,10 +116,17 @@ public class BootTests : Play
         Assert.Equal(Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED - 1, Balance(CurrencyType.TICKET_CURRENCY));
         Restart();
 
-        // the player comes back an hour later
-        new PlayerPrefsObscure().SetString(Application.bundleIdentifier + "_ManagerTime", System.DateTime.UtcNow.AddHours(-1).ToString());
+        // the player comes back a day later
+        new PlayerPrefsObscure().SetString(Application.bundleIdentifier + "_ManagerTime", DateTime.UtcNow.AddDays(-1).ToString());
+        int newDays = 0;
+        ManagerTime.NewDay count = () => newDays++;
+        ManagerTime.OnNewDay += count;
         Boot();
         WaitForInternetTime();
+        ManagerTime.OnNewDay -= count;
+        Assert.Equal(1, newDays);
+        // the local NTP server's time (chrony on 127.0.0.1, as RemoteConfiguration names it)
+        Assert.True(Math.Abs((Singleton<ManagerTime>.instance.currentDateTime - DateTime.UtcNow).TotalSeconds) < 10);
         Assert.Equal(Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED, Balance(CurrencyType.TICKET_CURRENCY));
     }
 }
