@@ -1,111 +1,12 @@
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Object = UnityEngine.Object;
 
-// The player's car: driving it, its trunk, its upgrades and its paint, through the handlers the game's buttons call.
+// The player's car on the open world's roads: driving it, what it picks and breaks, its trunk and its upgrade, reached from the boot with the scenes' buttons.
 public class CarTests : Play
 {
-    GameObject prefabs;
-    CarInfo carInfo;
-    ColorInfo white, red, blue, windowDark, rimGold;
-
-    // Every widget field of a GUI component gets a widget of its own.
-    static void Widgets(Component gui)
-    {
-        foreach (var field in gui.GetType().GetFields())
-            if (typeof(UIWidget).IsAssignableFrom(field.FieldType) || typeof(UIPanel).IsAssignableFrom(field.FieldType) || field.FieldType == typeof(UIGrid))
-                field.SetValue(gui, W<Component>(field.Name, gui.transform).gameObject.AddComponent(field.FieldType));
-    }
-
-    // The persistent managers of the start scene, the paints of the workshop and the player's first car (ID 1 of the data); offline, so time moves only when told.
-    void Managers()
-    {
-        SceneManager.LoadScene("Empty");
-        Frames(0.05f);
-        prefabs = new GameObject("Prefabs");
-        prefabs.SetActive(false);
-        Object.DontDestroyOnLoad(prefabs);
-        var root = new GameObject("Managers").transform;
-        Object.DontDestroyOnLoad(root.gameObject);
-
-        POIsMap pois = ScriptableObject.CreateInstance<POIsMap>();
-        pois.poisGarageInfo.Add(new POIGarageInfo());
-        Obj<RemoteConfiguration>("RemoteConfiguration", null, root);
-        Singleton<RemoteConfiguration>.instance.adplacementWorkshopEnter = false;
-        Obj<BackButton>("BackButton", null, root);
-        Obj<ManagerScenes>("ManagerScenes", m => { m.gameObject.AddComponent<SceneLoader>(); m.poisMap = pois; }, root);
-        Obj<ManagerPlayerPrefs>("ManagerPlayerPrefs", null, root);
-        Obj<AutoSave>("AutoSave", null, root);
-        Obj<ManagerPlayerSettigns>("ManagerPlayerSettigns", null, root);
-        Obj<EconomyManager>("EconomyManager", null, root);
-        Obj<ManagerBilling>("ManagerBilling", null, root);
-        Obj<ManagerAnalitycs>("ManagerAnalitycs", a => a.mustShow = false, root);
-        Obj<GUIUtils>("GUIUtils", null, root);
-        Obj<ManagerTime>("ManagerTime", t => t.GetComponent<InternetTimeUtility>().enabled = false, root);
-        Obj<ManagerBulleye>("ManagerBulleye", null, root);
-        Audio(root);
-        Obj<ManagerWorkshop>("ManagerWorkshop", m =>
-        {
-            white = Paint("Body_White", m.transform);
-            red = Paint("Body_Red", m.transform);
-            blue = Paint("Body_Blue", m.transform);
-            m.bodyRange.tone = new[] { new ColorToneInfo { nameTone = "tone_basic", background = new[] { white, red, blue } } };
-            windowDark = Paint("Window_Dark", m.transform);
-            rimGold = Paint("Rim_Gold", m.transform);
-            m.WindScreenRange.tone = new[] { new ColorToneInfo { nameTone = "tone_dark", background = new[] { windowDark } } };
-            m.WheelCoverRange.tone = new[] { new ColorToneInfo { nameTone = "tone_gold", background = new[] { rimGold } } };
-        }, root);
-
-        GameObject driveable = PlayerCarPrefab(prefabs), dummy = DummyCarPrefab();
-        Obj<ManagerCarInfo>("ManagerCarInfo", m =>
-        {
-            carInfo = Obj<CarInfo>("Car1", c =>
-            {
-                c.ID = 1;
-                c.driveableCar = driveable;
-                c.dummyCar = dummy;
-                c.carProgress = c.gameObject.AddComponent<CarProgressController>();
-                c.carPerformanceConfiguration = c.gameObject.AddComponent<CarPerformanceConfiguration>();
-                c.carPerformanceConfiguration.maxIR = 100;
-                c.carTrunkChronometer = c.gameObject.AddComponent<CarTrunkChronometer>();
-                c.carVisualsConfiguration = c.gameObject.AddComponent<CarVisualConfiguration>();
-                CarColorConfiguration colors = c.gameObject.AddComponent<CarColorConfiguration>();
-                colors.defaultColors = new CarColorsInfo(white, windowDark, rimGold);
-                c.carVisualsConfiguration.colorConfiguration = colors;
-            }, m.transform);
-            m.cars.Add(carInfo);
-        }, root);
-        Obj<ManagerCarLoader>("ManagerCarLoader", null, root);
-        Frames(0.2f);
-    }
-
-    // The car shown in the workshop, painted as the player's.
-    GameObject DummyCarPrefab()
-    {
-        var go = new GameObject("DummyCar");
-        go.transform.SetParent(prefabs.transform, false);
-        var status = go.AddComponent<CarStatus>();
-        status.carID = 1;
-        status.dummy = true;
-        status.colorApplyConfiguration = CarPaint(go);
-        go.AddComponent<CarDummyInfo>().dummyCarStatus = status;
-        return go;
-    }
-
-    static string BodyPaint(CarStatus car) { return car.colorApplyConfiguration.meshbody[0].sharedMaterials[0].name; }
-
-    // The game scene: its logic places the car at its spawn point.
-    CarStatus GameScene()
-    {
-        Obj<Scene2GameLogic>("Scene2GameLogic", s => s.AditiveScenes = new AditiveScene[0]);
-        Frames(0.2f);
-        return Singleton<ManagerCarLoader>.instance.selectedCarStatus;
-    }
-
     // The car leaves the workshop onto the lane beside it (x = 50, heading +z): a guard rail, a photo spot, a ramp, a lamp post, a gas station and a wall.
     static Transform FromTheWorkshop()
     {
@@ -197,7 +98,7 @@ public class CarTests : Play
     }
 
     [Fact]
-    public void ABlueprintPickedOnTheRoadPausesTheGameUntilItsCardIsOpenedAndContinued()
+    public void ABlueprintPickedOnTheRoadPausesTheGameUntilItsCardIsOpenedAndContinuedAndIsGoneUntilTheNextDay()
     {
         FromTheGarage();
         Tap("PauseButton");
@@ -215,6 +116,17 @@ public class CarTests : Play
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(blueprints + 1, Balance(CurrencyType.BLUE_PRINT_3));
         Assert.False(GameObject.Find("BluePrintCard"));
+
+        // picked, it is gone until the next day (the testing panel's)
+        Hold("Brake", 4f);
+        Assert.Equal(1f, Time.timeScale);
+        Tap("PauseButton");
+        Tap("BtTesting");
+        Tap("BtTestNextDay");
+        Tap("BtContinue");
+        Hold("Gas", 5f);
+        TapWhenShown("BtBluePrintContinue", 8f);
+        Assert.Equal(blueprints + 2, Balance(CurrencyType.BLUE_PRINT_3));
     }
 
     [Fact]
@@ -313,107 +225,62 @@ public class CarTests : Play
         Assert.True(GameObject.Find("HUD"));
     }
 
-    // The trunk panel of the garage with its claim buttons.
-    static GUIWdCarTrunkMain TrunkPanel()
+    // From the garage's spawn an S to the left puts the car on the line of the three bullseyes (bronze, silver, gold: 5, 10 and 25 badges).
+    static void OntoTheBullseyes()
     {
-        return Obj<GUIWdCarTrunkMain>("WdCarTrunk", t =>
-        {
-            Widgets(t);
-            t.lbClaimRewardAmount.gameObject.AddComponent<TweenScale>();
-        });
-    }
-
-    static void PickBullseye(BulleyesRewardType type)
-    {
-        Singleton<ManagerBulleye>.instance.PickBulleye(Obj<BulleyeInfo>("Bullseye", b => b.type = type));
+        Hold("Gas", "Left", 1.4f);
+        Hold("Gas", "Right", 0.82f);
     }
 
     [Fact]
-    public void BullseyesFillTheTrunkAndItsClaimGivesCoinsThenItOpensAgainWithTime()
+    public void BullseyesDrivenThroughFillTheTrunkWhoseClaimClosesItForItsHourEvenAfterARestart()
     {
-        Managers();
-        CarTrunkChronometer trunk = carInfo.carTrunkChronometer;
-        int full = 0, available = 0;
-        CarTrunkChronometer.CarTrunkFullCallBack onFull = () => full++;
-        CarTrunkChronometer.CarTrunkAvailableCallBack onAvailable = c => available++;
-        CarTrunkChronometer.OnCarTrunkFull += onFull;
-        CarTrunkChronometer.OnCarTrunkAvailable += onAvailable;
-        try
-        {
-            // Level 1 of car 1: 300 coins of capacity, 10 coins a badge
-            Assert.Equal(30, trunk.trunk.size);
-            PickBullseye(BulleyesRewardType.GOLD);
-            PickBullseye(BulleyesRewardType.GOLD);
-            PickBullseye(BulleyesRewardType.BRONZE);
-            Assert.Equal(30, trunk.amount);
-            Assert.True(trunk.IsFull());
-            Assert.Equal(1, full);
+        FromTheGarage();
+        MissionDataPrefs badges = Counting(MissionType.BULLEYE_REWARD_COUNT);
+        CarTrunkChronometer trunk = Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer;
+        OntoTheBullseyes();
+        Hold("Gas", 4f);
+        // level 1 of car 1 holds 30 badges; the mission counts all 40
+        Assert.Equal(30, trunk.amount);
+        Assert.Equal(40, badges.currentValue);
+        Assert.False(GameObject.Find("Bulleye_3"));
 
-            GUIWdCarTrunkMain panel = TrunkPanel();
-            Frames(0.1f);
-            Assert.True(panel.wdClaimsButton.gameObject.activeSelf);
-            Assert.Equal("300", panel.lbClaimRewardAmount.text);
-            panel.Claim();
-            Frames(0.5f);
-            Assert.Equal(300, Balance(CurrencyType.HARD_CURRENCY));
-            Assert.Equal(0, trunk.amount);
-            Assert.True(panel.wdTimer.gameObject.activeSelf);
-
-            // Closed for the hour of its level: badges don't go in
-            PickBullseye(BulleyesRewardType.SILVER);
-            Assert.Equal(0, trunk.amount);
-            trunk.AddTime(3599);
-            Assert.Equal(0, available);
-            trunk.AddTime(1);
-            Assert.Equal(1, available);
-            Assert.True(panel.wdProgress.gameObject.activeSelf);
-            Assert.False(panel.wdClaimsButton.gameObject.activeSelf);
-            PickBullseye(BulleyesRewardType.SILVER);
-            Assert.Equal(10, trunk.amount);
-        }
-        finally
-        {
-            CarTrunkChronometer.OnCarTrunkFull -= onFull;
-            CarTrunkChronometer.OnCarTrunkAvailable -= onAvailable;
-        }
-    }
-
-    [Fact]
-    public void TheTrunkKeepsItsBadgesAndItsCountdownAfterARestart()
-    {
-        Managers();
-        PickBullseye(BulleyesRewardType.SILVER);
-        TrunkPanel().Claim();
+        // the full trunk's tutorial leads to the garage, where its claim closes it for the hour of its level
+        Tap("BtTutoClaimTrunk");
+        Tap("BtTrunkGarage");
+        Frames(5f);
+        TapWhenShown("BtTutoTrunkComplete");
+        Tap("wdClaimsButton");
         Frames(0.5f);
-        carInfo.carTrunkChronometer.AddTime(600);
+        Assert.Equal(300, Balance(CurrencyType.HARD_CURRENCY));
         Restart();
 
-        Managers();
-        Assert.Equal(0, carInfo.carTrunkChronometer.amount);
-        Assert.Equal(3000f, carInfo.carTrunkChronometer.timeLeft);
-        Assert.Equal(100, Balance(CurrencyType.HARD_CURRENCY));
+        Boot();
+        Tap("BtGarage");
+        Assert.True(GameObject.Find("lbTimeLeft"));
+        Tap("BtDrive");
+        Frames(5f);
+        trunk = Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer;
+        OntoTheBullseyes();
+        Hold("Gas", 1.2f);
+        Assert.False(GameObject.Find("Bulleye_1"));
+        Assert.Equal(0, trunk.amount);
+        // the rest of the hour, as ManagerTime hands it on: the silver one goes in
+        trunk.AddTime(trunk.timeLeft);
+        Hold("Gas", 1.8f);
+        Assert.Equal(10, trunk.amount);
     }
 
     [Fact]
-    public void UpgradingTheCarPaysThePriceOfTheDataAndTheDrivenCarGetsTheUpgrade()
+    public void TheCarUpgradedInTheGarageIsDrivenWithItsNewLevel()
     {
-        Managers();
-        CarStatus car = GameScene();
-        Assert.Equal(100f / 3 / 100, car.upgradeManager.upgradeValue, 3);
-        Singleton<ManagerBilling>.instance.Give(CurrencyType.HARD_CURRENCY, 700);
-        var upgrade = Obj<GUIWdCarUpgradeController>("WdCarUpgrade", u =>
-        {
-            u.lblIconTitle = W<UILabel>("Title", u.transform);
-            u.lblIconButton = W<UILabel>("Button", u.transform);
-            u.lblIconButton.gameObject.AddComponent<TweenPosition>();
-        });
-        upgrade.UpdateInfo(carInfo);
-
-        // From level 1 of car 1 (rank 1): 500 coins
-        upgrade.Upgrade();
-        Frames(0.1f);
-        Assert.Equal(2, carInfo.carProgress.level);
-        Assert.Equal(200, Balance(CurrencyType.HARD_CURRENCY));
-        Assert.Equal(200f / 3 / 100, car.upgradeManager.upgradeValue, 3);
+        Boot();
+        Singleton<ManagerBilling>.instance.Give(CurrencyType.HARD_CURRENCY, 500);
+        Tap("BtGarage");
+        Tap("BtUpgradeCar");
+        Tap("BtDrive");
+        Frames(5f);
+        // level 2's share of the upgrades (level 1's is 100 / 3 %)
+        Assert.Equal(200f / 3 / 100, Singleton<ManagerCarLoader>.instance.selectedCarStatus.upgradeManager.upgradeValue, 3);
     }
 }

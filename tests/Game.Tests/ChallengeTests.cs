@@ -23,6 +23,7 @@ public class ChallengeTests : Play
     public void AGymkhanaChosenOnThePanelIsPlayedForATicketWonByKnockingItsPropsDownAndItsThimblerigPaysOneOfItsPrizes()
     {
         Boot();
+        Missions.TestUpdateMissionSlot(MissionType.DESTROY_BREAKABLES, 1);
         int tickets = Balance(CurrencyType.TICKET_CURRENCY);
         Tap("BtChallenges");
         Assert.Equal("Gymkhana", Object.FindObjectOfType<GUIPnChallengeMain>().challengesArray[1].lbChallengeName.text);
@@ -39,6 +40,8 @@ public class ChallengeTests : Play
         Frames(60f);
         Assert.True(info.completed);
         Assert.Equal(240, info.scoreInfo.totalPoints);
+        // its props are no lamp posts: the mission to break lamp posts counts none
+        Assert.Equal(0, Missions.slot1.mission.missionDataPrefs.currentValue);
         // the thimblerig deals the challenge's prizes; the card's one is paid (tickets up to the most the player can hold)
         var thimblerig = Object.FindObjectOfType<ThimblerigController>();
         Assert.Equal(prizes.Select(p => p.name + p.amount), thimblerig.premios.Select(p => p.name + p.amount));
@@ -232,42 +235,15 @@ public class ChallengeTests : Play
         Assert.NotSame(mission, Missions.slot2.mission);
     }
 
-    // The slots given missions of these types (as the testing panel of missions does), then the car driven out of the garage
-    static Mission InGameWith(MissionType slot1, MissionType slot2 = MissionType.PHOTO_COUNTER, MissionType slot3 = MissionType.REPAIR_CAR)
-    {
-        Boot();
-        Missions.TestUpdateMissionSlot(slot2, 2);
-        Missions.TestUpdateMissionSlot(slot3, 3);
-        Missions.TestUpdateMissionSlot(slot1, 1);
-        Tap("BtGarage");
-        Tap("BtDrive");
-        Frames(5f);
-        return Missions.slot1.mission;
-    }
-
-    // A thing on the road ahead of the car, with the trigger the car runs through
-    static T Ahead<T>(float metres, System.Action<T> set) where T : Component
-    {
-        Transform car = Singleton<ManagerCarLoader>.instance.selectedCarTransform;
-        return Obj<T>(typeof(T).Name, c =>
-        {
-            c.transform.position = car.position + car.forward * metres;
-            var box = c.gameObject.AddComponent<BoxCollider>();
-            box.size = new Vector3(4, 3, 1);
-            box.isTrigger = true;
-            set(c);
-        });
-    }
-
-    static ScoreBreakableProp Prop(float metres, MissionBreakableType type)
-    {
-        return Ahead<ScoreBreakableProp>(metres, p => { p.myCollider = p.GetComponent<BoxCollider>(); p.breakablePropValue = new BreakablePropValue { breakablePropType = type }; });
-    }
-
     [Fact]
     public void MissionNotYetCompletedStaysInItsSlotAfterARestart()
     {
-        Mission mission = InGameWith(MissionType.DRIVEN_DISTANCE);
+        Boot();
+        Missions.TestUpdateMissionSlot(MissionType.DRIVEN_DISTANCE, 1);
+        Mission mission = Missions.slot1.mission;
+        Tap("BtGarage");
+        Tap("BtDrive");
+        Frames(5f);
         Hold("Gas", 3f);
         Assert.InRange(mission.missionDataPrefs.currentValue, 10f, mission.missionData.targetValue - 1);
 
@@ -279,64 +255,5 @@ public class ChallengeTests : Play
         Assert.Equal(mission.missionData.id, Missions.slot1.mission.missionData.id);
         Assert.Equal(MissionState.IN_PROGRESS, Missions.slot1.mission.missionDataPrefs.state);
         Assert.Same(Missions.slot1, Missions.slot1.mission.missionSlot);
-    }
-
-    [Fact]
-    public void DestroyMissionCountsOnlyTheBreakablesOfItsType()
-    {
-        Mission mission = InGameWith(MissionType.DESTROY_BREAKABLES);
-        var type = (MissionBreakableType)(int)mission.missionData.auxiliarValue;
-        Prop(10, MissionBreakableType.FENCE);
-        Prop(20, type);
-        Prop(30, type);
-        Hold("Gas", 3f);
-
-        Assert.Equal(2, mission.missionDataPrefs.currentValue);
-    }
-
-    [Fact]
-    public void BullseyePickedGoesToTheTrunkOfTheCarAndCountsForTheMissions()
-    {
-        Mission mission = InGameWith(MissionType.BULLEYE_REWARD_COUNT);
-        CarTrunkChronometer trunk = Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer;
-        int before = trunk.amount;
-        BulleyeInfo silver = Ahead<BulleyeInfo>(15, b => b.type = BulleyesRewardType.SILVER);
-        int reward = Singleton<ManagerBulleye>.instance.GetRewardByType(BulleyesRewardType.SILVER).reward;
-
-        Hold("Gas", 3f);
-        Assert.Equal(before + reward, trunk.amount);
-        Assert.False(silver.gameObject.activeSelf);
-        Assert.Equal(reward, mission.missionDataPrefs.currentValue);
-    }
-
-    static BluePrintInfoTrigger BluePrintBox(float metres)
-    {
-        return Ahead<BluePrintInfoTrigger>(metres, b => b.bluePrintInfo = new BluePrintInfo { id = 7, currencyType = CurrencyType.BLUE_PRINT_2 });
-    }
-
-    [Fact]
-    public void BlueprintOnTheRoadGivesOneBlueprintOfItsCarAndIsGoneUntilTheBlueprintsAreReloaded()
-    {
-        InGameWith(MissionType.DRIVEN_DISTANCE);
-        // the blueprint card of the game scene's HUD
-        var card = Object.FindObjectOfType<GUIBluePrintController>();
-        int blueprints = Balance(CurrencyType.BLUE_PRINT_2);
-        BluePrintInfoTrigger box = BluePrintBox(15);
-        Hold("Gas", 3f);
-        Frames(6f);
-
-        Assert.Equal(blueprints + 1, Balance(CurrencyType.BLUE_PRINT_2));
-        Assert.False(box.bluePrintInfo.isActive);
-        card.Continue();
-        BluePrintInfoTrigger again = BluePrintBox(15);
-        Frames(0.1f);
-        Assert.False(again.bluePrintInfo.isActive);
-        Frames(8f);
-        Transform car = Singleton<ManagerCarLoader>.instance.selectedCarTransform;
-        Assert.True(Vector3.Dot(car.position - again.transform.position, car.forward) > 0);
-        Assert.Equal(blueprints + 1, Balance(CurrencyType.BLUE_PRINT_2));
-
-        Singleton<ManagerBluePrint>.instance.ReloadBlueprint();
-        Assert.True(again.bluePrintInfo.isActive);
     }
 }
