@@ -30,11 +30,5 @@ namespace HedgehogTeam.EasyTouch
         public static event PinchEndHandler On_PinchEnd;
 
         public static void RaiseTouchStart(Gesture gesture) { On_TouchStart?.Invoke(gesture); }
-        public static void RaiseSwipeStart(Gesture gesture) { On_SwipeStart?.Invoke(gesture); }
-        public static void RaiseSwipe(Gesture gesture) { On_Swipe?.Invoke(gesture); }
-        public static void RaiseSwipeEnd(Gesture gesture) { On_SwipeEnd?.Invoke(gesture); }
-        public static void RaisePinchIn(Gesture gesture) { On_PinchIn?.Invoke(gesture); }
-        public static void RaisePinchOut(Gesture gesture) { On_PinchOut?.Invoke(gesture); }
-        public static void RaisePinchEnd(Gesture gesture) { On_PinchEnd?.Invoke(gesture); }
     }
 }

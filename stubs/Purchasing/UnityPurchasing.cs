@@ -27,9 +27,8 @@ namespace UnityEngine.Purchasing
     {
         // Off by default; only a test may set it: then purchases are paid (ProcessPurchase with a receipt).
         public static bool answerPaidForTests;
-        internal string googlePublicKey;
         public static StandardPurchasingModule Instance() { return new StandardPurchasingModule(); }
-        public void SetPublicKey(string key) { googlePublicKey = key; }
+        public void SetPublicKey(string key) { }
     }
 
     public partial class ConfigurationBuilder
@@ -54,23 +53,13 @@ namespace UnityEngine.Purchasing
         public ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
     }
 
-    // No store server answers here, so there is no price information.
-    public partial class ProductMetadata
-    {
-        public string localizedPriceString { get { return ""; } }
-        public string isoCurrencyCode { get { return ""; } }
-        public decimal localizedPrice { get { return 0m; } }
-    }
-
     public partial class Product
     {
         public ProductDefinition definition { get; private set; }
-        public ProductMetadata metadata { get; private set; }
         public bool availableToPurchase { get; internal set; }
         public string receipt { get; internal set; }
         public string transactionID { get; internal set; }
-        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
-        internal Product(ProductDefinition d) { definition = d; metadata = new ProductMetadata(); availableToPurchase = true; }
+        internal Product(ProductDefinition d) { definition = d; availableToPurchase = true; }
     }
 
     public partial class ProductCollection

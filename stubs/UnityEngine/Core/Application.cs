@@ -12,7 +12,6 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
         public static string bundleIdentifier { get { return "com.dratavio.game"; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static bool quitRequested { get; private set; }
@@ -66,7 +65,6 @@ namespace UnityEngine
     {
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
         public static string deviceModel { get { return Environment.MachineName; } }
-        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
     }
 
     public static partial class PlayerPrefs
@@ -81,7 +79,6 @@ namespace UnityEngine
         }
         public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values)); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); }
         public static void SetInt(string key, int value) { Values[key] = (long)value; }
         public static void SetFloat(string key, float value) { Values[key] = (double)value; }

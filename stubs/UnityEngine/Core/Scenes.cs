@@ -63,10 +63,7 @@ namespace UnityEngine.SceneManagement
         internal static Loaded Info(int handle) { return handle == -1 ? new Loaded { name = "DontDestroyOnLoad", buildIndex = -1 } : loaded.FirstOrDefault(l => l.scene.handle == handle); }
 
         public static int sceneCount { get { return loaded.Count; } }
-        public static int sceneCountInBuildSettings { get { return Scenes.Count; } }
         public static Scene GetActiveScene() { return active; }
-        public static bool SetActiveScene(Scene scene) { active = scene; return true; }
-        public static Scene GetSceneAt(int index) { return loaded[index].scene; }
         public static Scene GetSceneByName(string name) { return loaded.FirstOrDefault(l => l.name == name)?.scene ?? default(Scene); }
 
         static int IndexOf(string name)

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
     [System.Serializable]
     public partial class UnityEvent
     {
@@ -19,10 +17,7 @@ namespace UnityEngine.Events
         }
 
         [SerializeField] List<PersistentCall> m_Calls = new List<PersistentCall>();
-        UnityAction calls;
-        public void AddListener(UnityAction call) { calls += call; }
-        public void RemoveListener(UnityAction call) { calls -= call; }
-        public void Invoke() { foreach (PersistentCall c in m_Calls) c.Invoke(); calls?.Invoke(); }
+        public void Invoke() { foreach (PersistentCall c in m_Calls) c.Invoke(); }
     }
 }
 
