@@ -173,17 +173,23 @@ public class ChallengeTests : Play
         Assert.False(Shown("WdCongratulations"));
     }
 
+    // In the game with a mission of driven distance in the first slot.
+    static Mission DrivingWithADistanceMission()
+    {
+        Boot();
+        Missions.TestUpdateMissionSlot(MissionType.DRIVEN_DISTANCE, 1);
+        Tap("BtGarage");
+        Tap("BtDrive");
+        Frames(5f);
+        return Missions.slot1.mission;
+    }
+
     static GUIWdMission Panel(MissionSlot slot) { return Object.FindObjectsOfType<GUIWdMission>().Single(w => w.slot == slot); }
 
     [Fact]
     public void AMissionDrivenToItsEndIsClaimedFromTheMissionsPanelAndItsSlotGetsAnother()
     {
-        Boot();
-        Missions.TestUpdateMissionSlot(MissionType.DRIVEN_DISTANCE, 1);
-        Mission mission = Missions.slot1.mission;
-        Tap("BtGarage");
-        Tap("BtDrive");
-        Frames(5f);
+        Mission mission = DrivingWithADistanceMission();
         Hold("Gas", 250f);
         Assert.Equal(MissionState.COMPLETED, mission.missionDataPrefs.state);
         Tap("PauseButton");
@@ -238,12 +244,7 @@ public class ChallengeTests : Play
     [Fact]
     public void MissionNotYetCompletedStaysInItsSlotAfterARestart()
     {
-        Boot();
-        Missions.TestUpdateMissionSlot(MissionType.DRIVEN_DISTANCE, 1);
-        Mission mission = Missions.slot1.mission;
-        Tap("BtGarage");
-        Tap("BtDrive");
-        Frames(5f);
+        Mission mission = DrivingWithADistanceMission();
         Hold("Gas", 3f);
         Assert.InRange(mission.missionDataPrefs.currentValue, 10f, mission.missionData.targetValue - 1);
 
