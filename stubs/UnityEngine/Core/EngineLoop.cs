@@ -57,12 +57,7 @@ namespace UnityEngine
         internal static bool restartRequested;
         static void Restart()
         {
-            restartRequested = false;
-            DestroyAll();
-            startQueue.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
-            SceneManager.ResetState();
-            Time.timeScale = 1f;
-            PlayerPrefs.Reload();
+            Clear();
             Debug.Log("Application restarted");
             SceneManager.LoadScene(0);
         }
@@ -104,22 +99,22 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
-        // As the app closes: the scenes' objects first, then those kept between scenes (DontDestroyOnLoad).
-        static void DestroyAll()
+        // As the app closes: the scenes' objects first, then those kept between scenes (DontDestroyOnLoad); what was saved is read again.
+        static void Clear()
         {
             foreach (GameObject go in GameObject.live.OrderBy(g => g.scene == SceneManager.dontDestroyScene).ToArray()) go.DestroyNow();
-        }
-
-        public static void Reset()
-        {
-            DestroyAll();
             startQueue.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
             SceneManager.ResetState();
             restartRequested = false;
             Time.timeScale = 1f;
+            PlayerPrefs.Reload();
+        }
+
+        public static void Reset()
+        {
+            Clear();
             Time.time = Time.unscaledTime = Time.fixedTime = 0f;
             Time.frameCount = 0;
-            PlayerPrefs.Reload();
             Resetting?.Invoke();
         }
     }
