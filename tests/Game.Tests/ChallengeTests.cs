@@ -173,10 +173,12 @@ public class ChallengeTests : Play
         Assert.False(Shown("WdCongratulations"));
     }
 
-    // In the game with a mission of driven distance in the first slot.
+    // In the game with a mission of driven distance in the first slot (the others hold other types, so no slot shares its mission).
     static Mission DrivingWithADistanceMission()
     {
         Boot();
+        Missions.TestUpdateMissionSlot(MissionType.PHOTO_COUNTER, 2);
+        Missions.TestUpdateMissionSlot(MissionType.REPAIR_CAR, 3);
         Missions.TestUpdateMissionSlot(MissionType.DRIVEN_DISTANCE, 1);
         Tap("BtGarage");
         Tap("BtDrive");
@@ -215,6 +217,8 @@ public class ChallengeTests : Play
     public void AMissionIsClaimedOnlyOnceCompletedAndTwiceOverAfterAVideo()
     {
         Boot();
+        Missions.TestUpdateMissionSlot(MissionType.PHOTO_COUNTER, 1);
+        Missions.TestUpdateMissionSlot(MissionType.DRIVEN_DISTANCE, 3);
         Missions.TestUpdateMissionSlot(MissionType.REPAIR_CAR, 2);
         Mission mission = Missions.slot2.mission;
         Tap("BtMissions");
