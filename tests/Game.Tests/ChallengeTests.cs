@@ -7,7 +7,6 @@ using Object = UnityEngine.Object;
 // The gymkhanas, their thimblerig and leaderboard, the missions panel and what the car counts for the missions, reached from the boot with the scenes' buttons.
 public class ChallengeTests : Play
 {
-    static bool Shown(string name) { return GameObject.Find(name) != null; }
 
     static GymkhanaChallengeInfo Playing { get { return (GymkhanaChallengeInfo)ChallengeEntryPointController.instance.challengeInfo; } }
 

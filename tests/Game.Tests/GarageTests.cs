@@ -12,8 +12,6 @@ public class GarageTests : Play
         return go.GetComponent<T>();
     }
 
-    static string Label(string parent, string child) { return Shown<Transform>(parent).Find(child).GetComponent<UILabel>().text; }
-
     static string N(int amount) { return amount.ToString("N0", Singleton<GUIUtils>.instance.ci); }
 
     static CarInfo Car(int id) { return Singleton<ManagerCarInfo>.instance.GetCarInfoById(id); }

@@ -54,11 +54,16 @@ public abstract class Play : IDisposable
             handler.OnPointerUp(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
     }
 
+    protected static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+    // The text of a label under an object on screen.
+    protected static string Label(string obj, string child) { return GameObject.Find(obj).transform.Find(child).GetComponent<UILabel>().text; }
+
     // A tap once the object is on screen, as the player waits for it; fails if it never comes.
     protected static void TapWhenShown(string name, float seconds = 10)
     {
-        for (float t = 0; t < seconds && !GameObject.Find(name); t += 0.1f) Frames(0.1f);
-        Assert.True(GameObject.Find(name), name + " never shown");
+        for (float t = 0; t < seconds && !Shown(name); t += 0.1f) Frames(0.1f);
+        Assert.True(Shown(name), name + " never shown");
         Tap(name);
     }
 

@@ -5,7 +5,6 @@ using Xunit;
 // The settings, the system pop-ups, the tutorial, cross-promo and the testing panels, reached with the scenes' buttons.
 public class SettingsTests : Play
 {
-    static bool Shown(string name) { return GameObject.Find(name) != null; }
 
     static void BackKey()
     {
@@ -88,8 +87,6 @@ public class SettingsTests : Play
         Tap("BtCloseApplication");
         Assert.Contains(log, l => l == "Log: Application.Quit");
     }
-
-    static string Label(string obj, string child) { return GameObject.Find(obj).transform.Find(child).GetComponent<UILabel>().text; }
 
     [Fact]
     public void TheTestingPanelsOfTheTopBarGiveCurrencyShowTheTimesAndPutAMissionInTheFirstSlot()

@@ -7,7 +7,6 @@ using Xunit;
 public class StoreTests : Play
 {
     static T On<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
-    static bool Shown(string name) { return GameObject.Find(name) != null; }
 
     // Only the roulette's hard currency prizes can come out (the table's other prizes weigh nothing).
     static void HardCurrencyRouletteOnly()

@@ -5,7 +5,6 @@ using Xunit;
 // The workshop: a part of the car tapped, a tone and a colour picked, paid and applied; an unpaid colour left; the free view.
 public class WorkshopTests : Play
 {
-    static bool Shown(string name) { return GameObject.Find(name); }
 
     static string BodyPaint(CarStatus car) { return car.colorApplyConfiguration.meshbody[0].sharedMaterials[0].name; }
 
