@@ -10,7 +10,8 @@ using UnityEngine.SceneManagement;
 
 // The start: loads the build's first scene and runs the frame loop for the seconds of game time its argument gives.
 // The person's fingers come on standard input, one a line: the name of the object to tap, tapped once it is on screen (and its touch area on);
-// "NAME SECONDS" holds it pressed that long, "NAME+NAME SECONDS" holds two at once.
+// "NAME SECONDS" holds it pressed that long, "NAME+NAME SECONDS" holds two at once;
+// "swipe DX DY" drags a finger across the screen by DX, DY pixels, "pinch D" draws two fingers D pixels apart (D < 0: together), over a few frames.
 static class Program
 {
     static int Main(string[] args)
@@ -33,7 +34,18 @@ static class Program
                 foreach (GameObject go in held) UICamera.Notify(go, "OnPress", false);
                 held = null;
             }
-            if (!taps.TryPeek(out string line)) continue;
+            if (EasyTouch.fingersDown || !taps.TryPeek(out string line)) continue;
+            string[] gesture = line.Split(' ');
+            if (gesture[0] == "swipe" || gesture[0] == "pinch")
+            {
+                // on the screen that shows once the loading screen is gone
+                if (GameObject.Find("Loading")) continue;
+                taps.TryDequeue(out line);
+                Console.WriteLine("Gesture: " + line);
+                float[] pixels = gesture.Skip(1).Select(p => float.Parse(p, CultureInfo.InvariantCulture)).ToArray();
+                if (gesture[0] == "swipe") EasyTouch.Swipe(new Vector2(pixels[0], pixels[1])); else EasyTouch.Pinch(pixels[0]);
+                continue;
+            }
             int space = line.LastIndexOf(' ');
             bool hold = float.TryParse(line.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float holdSeconds) && space > 0;
             string names = hold ? line.Substring(0, space) : line;

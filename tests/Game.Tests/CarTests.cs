@@ -197,6 +197,16 @@ public class CarTests : Play
         Assert.True(Vector2.Distance(new Vector2(30 - at.x, -80 - at.z), OnTheMap("BlipPhoto_1")) < 0.01f);
         Assert.True(Vector2.Distance(new Vector2(50 - at.x, 30 - at.z), OnTheMap("BlipPhoto_2")) < 0.01f);
         Assert.Equal("0 / 2", GameObject.Find("PhotosEntry").GetComponent<GUIWdPhotosEntry>().lbProgress.text);
+
+        // a swipe pans the whole map, a pinch out zooms it in: the places farther apart
+        Vector2 workshop = OnTheMap("BlipWorkshop"), gasStation = OnTheMap("BlipGasStation_1");
+        Swipe(100, 0);
+        Vector2 pan = OnTheMap("BlipWorkshop") - workshop;
+        Assert.True(Mathf.Abs(pan.x) > 50 && Mathf.Abs(pan.y) < 0.01f, pan.ToString());
+        Assert.True(Vector2.Distance(gasStation + pan, OnTheMap("BlipGasStation_1")) < 0.01f);
+        float apart = Vector2.Distance(OnTheMap("BlipWorkshop"), OnTheMap("BlipGasStation_1"));
+        Pinch(50);
+        Assert.True(Vector2.Distance(OnTheMap("BlipWorkshop"), OnTheMap("BlipGasStation_1")) > apart * 1.2f);
     }
 
     [Fact]

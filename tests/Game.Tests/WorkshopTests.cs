@@ -91,8 +91,15 @@ public class WorkshopTests : Play
         Tap("BtBody_Blue");
         TapWhenShown("FreeViewButton");
         Assert.True(Shown("PnFreeView"));
-        Assert.True(Shown("FreeViewCamera"));
         Assert.False(Shown("PnCarPainting"));
+        // a swipe turns the camera around the car, at the same distance; a pinch out brings it nearer
+        Transform camera = GameObject.Find("FreeViewCamera").transform;
+        Vector3 car = GameObject.Find("CarSpawnPoint").transform.position, before = camera.position - car;
+        Swipe(200, 0);
+        Assert.True(Vector3.Angle(before, camera.position - car) > 30, (camera.position - car).ToString());
+        Assert.Equal(before.magnitude, (camera.position - car).magnitude, 2);
+        Pinch(50);
+        Assert.True(camera.GetComponent<Camera>().fieldOfView < 55, camera.GetComponent<Camera>().fieldOfView.ToString());
 
         Tap("BtWorkshopBack");
         Assert.False(Shown("PnFreeView"));
