@@ -16,6 +16,7 @@ public class GUIWdChallengePanelInfo : MonoBehaviour
 
     public void UpdateInfo(int carId, ChallengeInfo chInfo, List<Prize> prizes)
     {
+        this.carId = carId;
         this.chInfo = chInfo;
 
         icChallenge.text = Singleton<GUIUtils>.instance.GetChallengeIconFromChallengeType(chInfo.challengeType);

@@ -144,7 +144,7 @@ public class PhotoEntryPointBehaviour : MonoBehaviour {
 			Show();
 		}
 		if(instanceEntryPointGameObject){
-			instanceEntryPointGameObject.GetComponentInChildren<GUIPhotoEntryPoint2DElement>().SetElementUI(photoInfo);
+			instanceEntryPointGameObject.GetComponentInChildren<GUIPhotoEntryPoint2DElement>(true).SetElementUI(photoInfo);
 		}
 	}
 }

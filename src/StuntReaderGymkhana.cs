@@ -36,9 +36,11 @@ public class StuntReaderGymkhana : StuntReader
         }
     }
 
-    // Puntos a cero; con multiplicador 0 (coche bloqueado) las acrobacias no puntúan
+    // Puntos a cero y los props del reto otra vez en pie; con multiplicador 0 (coche bloqueado) las acrobacias no puntúan
     public void ResetAllPoints(float initialMultiplier)
     {
+        foreach (GameObject root in gameObject.scene.GetRootGameObjects())
+            foreach (BreakableProp prop in root.GetComponentsInChildren<BreakableProp>()) prop.Restart();
         score = new ScoreGymkhanaChallengeInfo();
         multiplier = initialMultiplier;
         coolDown = 0;

@@ -56,6 +56,19 @@ public class ChallengeTests : Play
         string scores = File.ReadAllText(Path.Combine(Application.persistentDataPath, "social", "scores.json"));
         Assert.Contains("YOUR_LEADERBOARD_ID_" + info.challengeID, scores);
 
+        // retried for a ticket: the props stand again, and the same drive wins with the same score
+        tickets = Balance(CurrencyType.TICKET_CURRENCY);
+        Tap("BtChallengeRetry");
+        Assert.Equal(tickets - 1, Balance(CurrencyType.TICKET_CURRENCY));
+        Tap("BtChallengeStart");
+        Hold("Gas", 3f);
+        Frames(65f);
+        Assert.Equal(240, Playing.scoreInfo.totalPoints);
+        Tap("Card1");
+        Tap("BtThimblerigContinue");
+        Assert.True(Shown("PnWin"));
+        Assert.Equal("240", GUI_ChallengeController.instance.pnChallengeWin.lbScore.text);
+
         Tap("BtChallengeExit");
         Frames(0.5f);
         Assert.Null(ChallengeEntryPointController.instance.challengeInfo);
@@ -69,7 +82,7 @@ public class ChallengeTests : Play
     {
         Boot();
         Tap("BtChallenges");
-        Tap("BtChallengeRow3");
+        Tap("BtChallengeRow1");
         Tap("BtChallengePlay");
         TapWhenShown("BtChallengeStart");
         Assert.True(Shown("Gas"));
@@ -107,13 +120,26 @@ public class ChallengeTests : Play
         Assert.True(Shown("Gas"));
     }
 
+    // The day's third challenge asks for a car the player has not got: on the panel and on the map it shows that car and spends no ticket; the pop-up's garage shows the car.
     [Fact]
-    public void TheMapsChallengeAskingForACarNotUnlockedShowsItAndSpendsNoTicket()
+    public void AChallengeAskingForACarNotUnlockedShowsItOnThePanelAndOnTheMapAndSpendsNoTicket()
     {
         Boot();
-        var asked = Singleton<ManagerChallengeChronometer>.instance.managerData.availablesChallenges;
-        foreach (string id in asked.Keys.ToList()) asked[id] = 4;
+        var data = Singleton<ManagerChallengeChronometer>.instance.managerData;
+        int locked = data.availablesChallenges[data.challengeIds[2]];
         int tickets = Balance(CurrencyType.TICKET_CURRENCY);
+        Tap("BtChallenges");
+        Tap("BtChallengeRow3");
+        Tap("BtChallengePlay");
+        Assert.Equal("CarIconAlpha_" + locked, Object.FindObjectOfType<GUIWdCarDeny>().spCarIcon.spriteName);
+        Assert.Equal(tickets, Balance(CurrencyType.TICKET_CURRENCY));
+        Tap("BtCarDenyClose");
+        Frames(0.1f);
+        Assert.Null(Object.FindObjectOfType<GUIWdCarDeny>());
+        Tap("BtChallenges");
+
+        // the map's challenge, asking for that car too
+        foreach (string id in data.availablesChallenges.Keys.ToList()) data.availablesChallenges[id] = locked;
         Tap("BtGarage");
         Tap("BtGarageMap");
         TapWhenShown("BlipChallenge_1");
@@ -121,11 +147,12 @@ public class ChallengeTests : Play
         string name = Localization.Get(Singleton<ManagerChallenge>.instance.FindChallengeInfoInstance(poi.challengeType, poi.challengeID).challengeAuxName);
         Assert.Equal("Gymkhana " + name, Object.FindObjectOfType<GUIWdChallenge>().lbTitle.text);
         TapWhenShown("BtChallengeFastTravel");
-        Assert.Equal("CarIconAlpha_4", Object.FindObjectOfType<GUIWdCarDeny>().spCarIcon.spriteName);
+        Assert.Equal("CarIconAlpha_" + locked, Object.FindObjectOfType<GUIWdCarDeny>().spCarIcon.spriteName);
         Assert.Equal(tickets, Balance(CurrencyType.TICKET_CURRENCY));
-        Tap("BtCarDenyClose");
-        Frames(0.1f);
+        Tap("BtCarDenyGarage");
+        Frames(1f);
         Assert.Null(Object.FindObjectOfType<GUIWdCarDeny>());
+        Assert.Equal(locked, GUIControllerGarage.instance.GetSelectedCarInfo().ID);
     }
 
     [Fact]

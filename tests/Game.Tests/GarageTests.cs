@@ -197,24 +197,4 @@ public class GarageTests : Play
         Assert.Equal("1MainMenu", SceneManager.GetActiveScene().name);
         Assert.True(GUIControllerMainMenu.instance.isGarageEnable);
     }
-
-    [Fact]
-    public void AChallengeOnTheMapForALockedCarOffersToSeeThatCarInTheGarage()
-    {
-        Boot();
-        var challenges = Singleton<ManagerChallengeChronometer>.instance.managerData.availablesChallenges;
-        foreach (string key in new System.Collections.Generic.List<string>(challenges.Keys)) challenges[key] = 3;
-        Tap("BtGarage");
-        Tap("BtGarageMap");
-        Frames(3f);
-        GameObject.Find("BlipChallenge_1").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-        Tap("BtChallengeFastTravel");
-        Frames(0.1f);
-        Assert.Equal("CarIconAlpha_3", Shown<GUIWdCarDeny>("PnCarDeny(Clone)").spCarIcon.spriteName);
-
-        Tap("BtCarDenyGarage");
-        Frames(1f);
-        Assert.Null(GameObject.Find("PnCarDeny(Clone)"));
-        Assert.Equal(3, GUIControllerGarage.instance.GetSelectedCarInfo().ID);
-    }
 }

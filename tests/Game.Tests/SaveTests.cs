@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Saving on a scene change, the cloud, and the game's clock at midnight.
+// Saving on a scene change, the cloud, and the game's clock at midnight (during a gymkhana).
 public class SaveTests : Play
 {
     static float PlayTime { get { return Singleton<ManagerPlayerPrefs>.instance.prefsData.playerGlobalPlayTime; } }
@@ -41,7 +41,7 @@ public class SaveTests : Play
     }
 
     [Fact]
-    public void ANewDayIsRaisedAtMidnightWhilePlaying()
+    public void ANewDayIsRaisedAtMidnightWhileInAGymkhana()
     {
         SceneManager.LoadScene(0);
         Frames(0.1f);
@@ -54,10 +54,17 @@ public class SaveTests : Play
         int newDays = 0;
         ManagerTime.NewDay count = () => newDays++;
         ManagerTime.OnNewDay += count;
-        Frames(100);
+        // in a gymkhana when midnight comes: the photo spots are hidden
+        TapWhenShown("BtChallenges");
+        TapWhenShown("BtChallengePlay");
+        Frames(80);
+        TapWhenShown("BtChallengeStart");
+        Frames(20);
         Assert.Equal(0, newDays);
         Frames(30);
+        Assert.True(Scene2GameLogic.instance.onChallenge);
         ManagerTime.OnNewDay -= count;
         Assert.Equal(1, newDays);
+        Assert.True(Singleton<ManagerTime>.instance.isInternetAvailable);
     }
 }
