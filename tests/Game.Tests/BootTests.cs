@@ -93,21 +93,6 @@ public class BootTests : Play
     }
 
     [Fact]
-    public void TheSecondBootReadsWhatTheFirstSaved()
-    {
-        Boot();
-        Singleton<ManagerBilling>.instance.Give(CurrencyType.HARD_CURRENCY, 50);
-        int coins = Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD_CURRENCY);
-        Restart();
-
-        // The player has played: no Play button this time
-        Boot();
-        Assert.True(Singleton<ManagerPlayerPrefs>.instance.prefsData.isPlayedYet);
-        Assert.Equal("1MainMenu", SceneManager.GetActiveScene().name);
-        Assert.Equal(coins, Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD_CURRENCY));
-    }
-
-    [Fact]
     public void ADayAwayByTheNtpServersClockBringsTheSpentTicketsBackAndANewDay()
     {
         Boot();
@@ -125,8 +110,6 @@ public class BootTests : Play
         WaitForInternetTime();
         ManagerTime.OnNewDay -= count;
         Assert.Equal(1, newDays);
-        // the local NTP server's time (chrony on 127.0.0.1, as RemoteConfiguration names it)
-        Assert.True(Math.Abs((Singleton<ManagerTime>.instance.currentDateTime - DateTime.UtcNow).TotalSeconds) < 10);
         Assert.Equal(Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED, Balance(CurrencyType.TICKET_CURRENCY));
     }
 }

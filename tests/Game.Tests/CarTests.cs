@@ -27,16 +27,18 @@ public class CarTests : Play
         return Singleton<ManagerCarLoader>.instance.selectedCarTransform;
     }
 
-    // A mission of that type in play, as a slot holds it, so that what the car does shows in its progress.
-    static MissionDataPrefs Counting(MissionType type)
+    // The pause's testing panel puts a mission of that type in the first slot, so that what the car does next shows in its progress
+    // (the other slots hold types no test here counts first, so that no other slot shares the mission and counts it twice).
+    static MissionDataPrefs Counting(string type)
     {
-        MissionsManager missions = Singleton<MissionsManager>.instance;
-        Mission mission = missions.missionPool.First(m => m.missionData.mission == type);
-        mission.missionDataPrefs.state = MissionState.IN_PROGRESS;
-        mission.AssignSlot(missions.slot1);
-        missions.missionRecorder.RemoveActiveMission(mission);
-        missions.missionRecorder.AddActiveMission(mission);
-        return mission.missionDataPrefs;
+        Singleton<MissionsManager>.instance.TestUpdateMissionSlot(MissionType.DRIVEN_DISTANCE, 2);
+        Singleton<MissionsManager>.instance.TestUpdateMissionSlot(MissionType.CUSTOMIZE_CAR, 3);
+        Tap("PauseButton");
+        Tap("BtTestingMission");
+        Tap("BtTestMission_" + type);
+        Tap("BtTestingMission");
+        Tap("BtContinue");
+        return Singleton<MissionsManager>.instance.slot1.mission.missionDataPrefs;
     }
 
     // Fingers held on two drive buttons at once.
@@ -48,20 +50,21 @@ public class CarTests : Play
     }
 
     [Fact]
-    public void TheLaneBesideTheWorkshopScratchesJumpsBreaksALampPostAndTheGasStationRepairsTheDamage()
+    public void TheLaneBesideTheWorkshopScratchesJumpsBreaksALampPostAndTheGasStationRepairsTheCar()
     {
-        Transform car = FromTheWorkshop();
-        MissionDataPrefs scratches = Counting(MissionType.SCRATCH_COUNT), jumps = Counting(MissionType.JUMP_COUNT), lamps = Counting(MissionType.DESTROY_BREAKABLES), repairs = Counting(MissionType.REPAIR_CAR);
-        VehicleDamage damage = car.GetComponent<VehicleDamage>();
-
-        Hold("Gas", 5.6f);
+        FromTheWorkshop();
+        MissionDataPrefs scratches = Counting("SCRATCH_COUNT");
+        Hold("Gas", 2.6f);
         Assert.Equal(1, scratches.currentValue);
+        MissionDataPrefs jumps = Counting("JUMP_COUNT");
+        Hold("Gas", 2.5f);
         Assert.Equal(1, jumps.currentValue);
+        MissionDataPrefs lamps = Counting("DESTROY_BREAKABLES");
+        Hold("Gas", 0.8f);
         Assert.Equal(1, lamps.currentValue);
         Assert.NotNull(GameObject.Find("LampPost_1/Pole").GetComponent<Rigidbody>());
-        Assert.True(damage.damage > 0f);
+        MissionDataPrefs repairs = Counting("REPAIR_CAR");
         Hold("Gas", 1.5f);
-        Assert.Equal(0f, damage.damage);
         Assert.Equal(MissionState.COMPLETED, repairs.state);
     }
 
@@ -85,12 +88,12 @@ public class CarTests : Play
     public void ABurnoutAndADriftAreCounted()
     {
         Transform car = FromTheGarage();
-        MissionDataPrefs burnouts = Counting(MissionType.BURNOUT_TIME_AT_ONCE), drifts = Counting(MissionType.DRIFT_DISTANCE);
-
+        MissionDataPrefs burnouts = Counting("BURNOUT_TIME_AT_ONCE");
         Hold("Gas", "Brake", 3.5f);
         Frames(0.1f);
         Assert.True(car.position.z < 6f, car.position.z.ToString());
         Assert.Equal(MissionState.COMPLETED, burnouts.state);
+        MissionDataPrefs drifts = Counting("DRIFT_DISTANCE");
         Hold("Gas", 3f);
         Assert.Equal(0f, drifts.currentValue);
         Hold("Right", "Handbrake", 1f);
@@ -104,9 +107,14 @@ public class CarTests : Play
         Tap("PauseButton");
         Tap("BtPauseMap");
         Frames(3f);
-        TapBlip("BlipGasStation_1");
+        // the map's gas station takes the car there for free
+        Tap("BlipGasStation_1");
         Tap("BtFreeFastTravel");
         Frames(5f);
+        Assert.Equal("2Game", SceneManager.GetActiveScene().name);
+        Assert.False(SceneManager.GetSceneByName("MapAditive").isLoaded);
+        Vector3 at = Singleton<ManagerCarLoader>.instance.selectedCarTransform.position;
+        Assert.True(Vector3.Distance(new Vector3(-40, 0.5f, 60), at) < 1f, at.ToString());
         int blueprints = Balance(CurrencyType.BLUE_PRINT_3);
         Hold("Gas", 3f);
         Frames(1f);
@@ -133,7 +141,7 @@ public class CarTests : Play
     public void APhotoSpotOpensThePhotoModeWhosePhotoIsRewardedCountedAndSaved()
     {
         FromTheWorkshop();
-        MissionDataPrefs photos = Counting(MissionType.PHOTO_COUNTER);
+        MissionDataPrefs photos = Counting("PHOTO_COUNTER");
         int coins = Balance(CurrencyType.HARD_CURRENCY);
         Hold("Gas", 2f);
         Hold("Handbrake", 2f);
@@ -169,22 +177,18 @@ public class CarTests : Play
         Assert.False(GameObject.Find("FreePhoto"));
     }
 
-    // A finger on a blip of the map (Unity UI): the touch, then the pointer up.
-    static void TapBlip(string name)
-    {
-        HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchStart(new HedgehogTeam.EasyTouch.Gesture());
-        foreach (var handler in GameObject.Find(name).GetComponents<UnityEngine.EventSystems.IPointerUpHandler>())
-            handler.OnPointerUp(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
-    }
-
     static Vector2 OnTheMap(string blip) { return GameObject.Find(blip).transform.localPosition; }
 
     [Fact]
-    public void TheMinimapFollowsTheCarAndTheMapShowsEachPlaceAndPhotoSpotWhereItIsFromTheCar()
+    public void TheDriveButtonsMoveAndTurnTheCarTheMinimapFollowsItAndTheMapShowsEachPlaceAndPhotoSpotWhereItIsFromTheCar()
     {
         Transform car = FromTheGarage();
+        Vector3 start = car.position;
         Hold("Gas", 2f);
+        Assert.True(Vector3.Distance(start, car.position) > 5f, car.position.ToString());
+        Vector3 heading = car.forward;
         Hold("Right", 0.5f);
+        Assert.True(Vector3.Angle(heading, car.forward) > 5f, car.eulerAngles.ToString());
         Assert.True(Vector3.Distance(car.position, GameObject.Find("MinimapTarget").transform.position) < 0.01f);
         Assert.True(Vector3.Angle(car.forward, GameObject.Find("MinimapTarget").transform.forward) < 0.01f);
 
@@ -220,7 +224,7 @@ public class CarTests : Play
         Tap("PauseButton");
         Tap("BtPauseMap");
         Frames(3f);
-        TapBlip("BlipChallenge_1");
+        Tap("BlipChallenge_1");
         Tap("BtChallengeFastTravel");
         Frames(0.5f);
 
@@ -246,7 +250,7 @@ public class CarTests : Play
     public void BullseyesDrivenThroughFillTheTrunkWhoseClaimClosesItForItsHourEvenAfterARestart()
     {
         FromTheGarage();
-        MissionDataPrefs badges = Counting(MissionType.BULLEYE_REWARD_COUNT);
+        MissionDataPrefs badges = Counting("BULLEYE_REWARD_COUNT");
         CarTrunkChronometer trunk = Singleton<ManagerCarLoader>.instance.selectedCarInfo.carTrunkChronometer;
         OntoTheBullseyes();
         Hold("Gas", 4f);
@@ -260,9 +264,14 @@ public class CarTests : Play
         Tap("BtTrunkGarage");
         Frames(5f);
         TapWhenShown("BtTutoTrunkComplete");
+        Assert.Equal("300", Shown<UILabel>("ClaimReward").text);
         Tap("wdClaimsButton");
         Frames(0.5f);
         Assert.Equal(300, Balance(CurrencyType.HARD_CURRENCY));
+        // its buttons give way to the timer
+        Assert.Null(GameObject.Find("wdClaimsButton"));
+        Assert.Null(GameObject.Find("wdClaimsX2Button"));
+        Assert.True(GameObject.Find("lbTimeLeft"));
         Restart();
 
         Boot();

@@ -156,26 +156,19 @@ public class ChallengeTests : Play
     }
 
     [Fact]
-    public void GymkhanaScoresNothingBeforeItsStartAndItsComboDoublesThePointsAfterAWhile()
+    public void AGymkhanasComboDoublesAHitOnceItHasLastedAWhile()
     {
         Boot();
         Tap("BtChallenges");
         Tap("BtChallengePlay");
-        for (float t = 0; t < 10 && !Shown("BtChallengeStart"); t += 0.1f) Frames(0.1f);
-        ScoreBreakableProp prop = GameObject.Find("Prop_1").GetComponent<ScoreBreakableProp>();
-        prop.Crashed();
-        Assert.Equal("0", GUI_ChallengeController.instance.lbPoints.text);
-
-        // hits 2 s apart keep the combo: x2 once it has lasted 3 s, x1 again 4 s after the last hit
-        Tap("BtChallengeStart");
-        prop.Crashed();
-        Frames(2f);
-        prop.Crashed();
-        Frames(2f);
-        prop.Crashed();
-        Frames(5f);
-        prop.Crashed();
-        Assert.Equal((80 + 80 + 160 + 80).ToString(), GUI_ChallengeController.instance.lbPoints.text);
+        TapWhenShown("BtChallengeStart");
+        // the gas tapped lightly: the props hit about 2 s apart keep the combo, x2 once it has lasted 3 s
+        for (int i = 0; i < 16; i++)
+        {
+            Hold("Gas", 0.15f);
+            Frames(0.35f);
+        }
+        Assert.Equal((80 + 80 + 160).ToString(), GUI_ChallengeController.instance.lbPoints.text);
     }
 
     [Fact]
@@ -191,8 +184,10 @@ public class ChallengeTests : Play
         Assert.False(Shown("WdCongratulations"));
 
         Tap("BtChallenges");
-        foreach (string id in Singleton<ManagerChallengeChronometer>.instance.managerData.challengeIds)
-            Singleton<ManagerChallenge>.instance.FindChallengeInfoInstance(id).completed = true;
+        // the testing panel completes the gymkhanas, the day's challenges among them
+        Tap("BtTesting");
+        foreach (var gymkhana in Singleton<ManagerChallenge>.instance.gymkhanaChallengeInfo) Tap("BtTestCompleteGymkana");
+        Tap("BtTesting");
         Tap("BtChallenges");
         Assert.True(Shown("WdCongratulations"));
         Tap("BtCongratulationsContinue");

@@ -5,13 +5,6 @@ using Xunit;
 // The garage's screens: the balances in the top bar, buying a locked car, upgrading, the trunk, and the pop-ups they open.
 public class GarageTests : Play
 {
-    static T Shown<T>(string name) where T : Component
-    {
-        GameObject go = GameObject.Find(name);
-        Assert.True(go, name + " not on screen");
-        return go.GetComponent<T>();
-    }
-
     static string N(int amount) { return amount.ToString("N0", Singleton<GUIUtils>.instance.ci); }
 
     static CarInfo Car(int id) { return Singleton<ManagerCarInfo>.instance.GetCarInfoById(id); }
@@ -154,22 +147,6 @@ public class GarageTests : Play
         Tap("BtCancelBlueprints");
         Frames(0.1f);
         Assert.Null(GameObject.Find("PnNotEnoughtBlueprints(Clone)"));
-    }
-
-    [Fact]
-    public void TheTrunksClaimGivesItsCoinsAndItsButtonsGiveWayToTheTimer()
-    {
-        Boot();
-        Car(1).carTrunkChronometer.AddAmount(30);
-        Tap("BtGarage");
-        Assert.Equal("300", Shown<UILabel>("ClaimReward").text);
-        Tap("wdClaimsButton");
-        Frames(0.5f);
-
-        Assert.Equal(300, Balance(CurrencyType.HARD_CURRENCY));
-        Assert.Null(GameObject.Find("wdClaimsButton"));
-        Assert.Null(GameObject.Find("wdClaimsX2Button"));
-        Assert.True(GameObject.Find("lbTimeLeft"));
     }
 
     [Fact]

@@ -56,6 +56,14 @@ public abstract class Play : IDisposable
 
     protected static bool Shown(string name) { return GameObject.Find(name) != null; }
 
+    // A component of an object on screen; fails if it is not there.
+    protected static T Shown<T>(string name) where T : Component
+    {
+        GameObject go = GameObject.Find(name);
+        Assert.True(go, name + " not on screen");
+        return go.GetComponent<T>();
+    }
+
     // The text of a label under an object on screen.
     protected static string Label(string obj, string child) { return GameObject.Find(obj).transform.Find(child).GetComponent<UILabel>().text; }
 

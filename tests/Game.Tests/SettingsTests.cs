@@ -115,12 +115,17 @@ public class SettingsTests : Play
     public void RateUsIsAskedAfterASecondCarAndAgainAfterTheFirstUpgradeThenOpensTheStore()
     {
         Boot();
-        var cars = Singleton<ManagerCarInfo>.instance.cars;
-        cars[1].Unlock();
+        // the testing panel's cars unlocked, then coins for the first upgrade
+        Tap("BtTesting");
+        Tap("BtTestUnlockAllCars");
         TapWhenShown("BtRemindMeLater");
         Frames(0.1f);
         Assert.False(Shown("BtRate"));
-        cars[0].carProgress.IncreaseLevel();
+        Tap("BtTesting");
+        Tap("BtTestEarnHard");
+        Tap("BtTesting");
+        Tap("BtGarage");
+        Tap("BtUpgradeCar");
         TapWhenShown("BtRate");
         Frames(0.1f);
         Assert.Contains(log, l => l == "Log: Application.OpenURL: market://details?id=com.dratavio.game");

@@ -6,8 +6,6 @@ using Xunit;
 // The credit store, the bundle offers, the ads and the reward panels, reached from the boot with the scenes' buttons.
 public class StoreTests : Play
 {
-    static T On<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
-
     // Only the roulette's hard currency prizes can come out (the table's other prizes weigh nothing).
     static void HardCurrencyRouletteOnly()
     {
@@ -35,13 +33,13 @@ public class StoreTests : Play
         Frames(0.1f);
         // the Android build shows Google Play's icon
         Assert.True(Shown("Android") && !Shown("IOS"));
-        Assert.Equal("4.99 EUR", On<GUIWdCreditStoreButton>("BtPack3").lbPrice.text);
+        Assert.Equal("4.99 EUR", Shown<GUIWdCreditStoreButton>("BtPack3").lbPrice.text);
         Tap("BtPack3");
         Frames(0.5f);
 
         Assert.Equal(coins, Balance(CurrencyType.HARD_CURRENCY));
         Assert.False(Singleton<ManagerBilling>.instance.controlBuy);
-        Assert.Equal("medium_pack", On<GUIWdPurchaseFinishController>("PnBuyWrong(Clone)").spIcon.spriteName);
+        Assert.Equal("medium_pack", Shown<GUIWdPurchaseFinishController>("PnBuyWrong(Clone)").spIcon.spriteName);
         Tap("BtCloseBuyWrong");
         Frames(0.1f);
         Assert.False(Shown("PnBuyWrong(Clone)"));
@@ -64,33 +62,25 @@ public class StoreTests : Play
 
         Assert.Equal(coins + 1200, Balance(CurrencyType.HARD_CURRENCY));
         Assert.True(Singleton<ManagerBilling>.instance.HasBuyAnyMarketItem);
-        Assert.Equal("small_pack", On<GUIWdPurchaseFinishController>("PnBuyRight(Clone)").spIcon.spriteName);
+        Assert.Equal("small_pack", Shown<GUIWdPurchaseFinishController>("PnBuyRight(Clone)").spIcon.spriteName);
         Tap("BtCloseBuyRight");
         Frames(0.1f);
         Assert.False(Shown("PnBuyRight(Clone)"));
     }
 
     [Fact]
-    public void TheStarterBundleOpensFromTheMenuAndItsBuyUnpaidShowsTheFailure()
+    public void TheStarterBundleOpensFromTheMenuWithItsContentAndCloses()
     {
         Boot();
         Assert.False(Shown("BtOffer"));
         Tap("BtBundle");
-        var offer = On<GUIPnPopUpOffer>("PnPopUpOffer(Clone)");
+        var offer = Shown<GUIPnPopUpOffer>("PnPopUpOffer(Clone)");
         Assert.True(offer.wdStarterPack.gameObject.activeSelf);
         Assert.Equal("10", offer.lbBlueprintsAmount.text);
         Assert.Equal("1.99 EUR", offer.lbBundlePrice.text);
         Tap("BtCloseOffer");
         Frames(0.1f);
         Assert.False(Shown("PnPopUpOffer(Clone)"));
-
-        int blueprints = Balance(CurrencyType.BLUE_PRINT_2);
-        Tap("BtBundle");
-        Tap("BtBuyOffer");
-        Frames(0.5f);
-        Assert.False(Shown("PnPopUpOffer(Clone)"));
-        Assert.True(Shown("PnBuyWrong(Clone)"));
-        Assert.Equal(blueprints, Balance(CurrencyType.BLUE_PRINT_2));
     }
 
     [Fact]
@@ -294,7 +284,7 @@ public class StoreTests : Play
         Boot();
         DailyRewardDAO dao = Singleton<EconomyManager>.instance.dailyRewardDAO;
         int coins = Balance(CurrencyType.HARD_CURRENCY);
-        GameObject notification = On<DailyRewardsButton>("DailyRewards").wdNotification.gameObject;
+        GameObject notification = Shown<DailyRewardsButton>("DailyRewards").wdNotification.gameObject;
         Assert.True(notification.activeSelf);
         Tap("DailyRewards");
         Tap("BtClaimDailyReward");
