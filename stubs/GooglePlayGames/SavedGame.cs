@@ -12,10 +12,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public interface ISavedGameMetadata
     {
-        string Filename { get; }
-        string Description { get; }
-        TimeSpan TotalTimePlayed { get; }
-        DateTime LastModifiedTimestamp { get; }
     }
 
     public partial interface ISavedGameClient
@@ -44,7 +40,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         public string Filename { get; set; }
         public string Description { get; set; }
         public TimeSpan TotalTimePlayed { get; set; }
-        public DateTime LastModifiedTimestamp { get; set; }
         internal string player;
         internal bool open;
     }
@@ -98,7 +93,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
             if (st == SavedGameRequestStatus.Success)
             {
                 g.open = false;
-                saved = new LocalSavedGame { Filename = g.Filename, player = g.player, LastModifiedTimestamp = DateTime.UtcNow,
+                saved = new LocalSavedGame { Filename = g.Filename, player = g.player,
                     Description = updateForMetadata.description ?? g.Description, TotalTimePlayed = updateForMetadata.playedTime ?? g.TotalTimePlayed };
                 SocialFiles.Save(PathOf(g.player, g.Filename + ".json"), saved);
                 File.WriteAllBytes(Path.Combine(SocialFiles.Dir, PathOf(g.player, g.Filename + ".bin")), updatedBinaryData);

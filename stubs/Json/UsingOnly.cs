@@ -1,3 +1,3 @@
-// Stand-in for MiniJSON and JsonFx.Json: src only names their namespaces in `using`, so each needs just a type.
-namespace MiniJSON { public static partial class Json { } }
-namespace JsonFx.Json { public partial class JsonReader { } }
+// Stand-in for MiniJSON and JsonFx.Json: src only names their namespaces in `using`, so each is declared, empty.
+namespace MiniJSON { }
+namespace JsonFx.Json { }

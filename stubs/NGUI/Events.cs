@@ -67,9 +67,8 @@ public partial class UICamera : MonoBehaviour
 public partial class UIButtonColor : MonoBehaviour
 {
     public enum State { Normal, Hover, Pressed, Disabled }
-    protected State mState;
 
-    public virtual void SetState(State state, bool instant) { mState = state; }
+    public virtual void SetState(State state, bool instant) { }
     protected virtual void OnDragOver() { if (isActiveAndEnabled) SetState(State.Pressed, false); }
     protected virtual void OnDragOut() { if (isActiveAndEnabled) SetState(State.Normal, false); }
 }
@@ -85,7 +84,6 @@ public partial class UIToggle : MonoBehaviour
 {
     static readonly List<UIToggle> toggles = new List<UIToggle>();
     public int group;
-    public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     bool active;
 
@@ -110,6 +108,5 @@ public partial class UIToggle : MonoBehaviour
 
     void OnEnable() { toggles.Add(this); }
     void OnDisable() { toggles.Remove(this); }
-    void Start() { if (startsActive) value = true; }
     void OnClick() { if (isActiveAndEnabled && !(group != 0 && active)) value = !active; }
 }

@@ -11,10 +11,6 @@ public partial class UIRoot : MonoBehaviour
 
 public partial class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-    public Arrangement arrangement;
-    public int maxPerLine;
-    public float cellWidth = 200f, cellHeight = 200f;
     public bool repositionNow;
 
     public List<Transform> GetChildList()
@@ -24,17 +20,12 @@ public partial class UIGrid : MonoBehaviour
         return l;
     }
 
-    // Lays the active children out in order, cell by cell, from the top left, a new line after maxPerLine (0: one line).
+    // Lays the active children out in order in one line from the left, a cell (200 wide) each.
     public void Reposition()
     {
         repositionNow = false;
-        int x = 0, y = 0;
-        foreach (Transform t in GetChildList())
-        {
-            float a = cellWidth * (arrangement == Arrangement.Horizontal ? x : y), b = -cellHeight * (arrangement == Arrangement.Horizontal ? y : x);
-            t.localPosition = new Vector3(a, b, t.localPosition.z);
-            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; y++; }
-        }
+        int x = 0;
+        foreach (Transform t in GetChildList()) t.localPosition = new Vector3(200f * x++, 0f, t.localPosition.z);
     }
 
     void Start() { Reposition(); }

@@ -1,14 +1,9 @@
 // Stand-in for NGUI's tweens (Unity UI library): UITweener and TweenAlpha/Color/Position/Rotation/Scale/Fill, driven by each frame's Update.
-using System.Collections.Generic;
 using UnityEngine;
 
 public abstract partial class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-    public Style style;
     public float delay, duration = 1f;
-    public bool ignoreTimeScale = true;
-    public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float factor, direction = 1f, startTime;
     bool started;
@@ -34,27 +29,19 @@ public abstract partial class UITweener : MonoBehaviour
 
     void OnDisable() { started = false; }
 
+    // Once, in unscaled time: it stops at the end it plays toward.
     void Update()
     {
-        float now = ignoreTimeScale ? Time.unscaledTime : Time.time;
+        float now = Time.unscaledTime;
         if (!started) { started = true; startTime = now + delay; }
         if (now < startTime) return;
-        float step = duration > 0f ? (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) / duration : 1000f;
-        factor += direction * step;
-        if (style == Style.Loop && (factor > 1f || factor < 0f)) factor = Mathf.Repeat(factor, 1f);
-        else if (style == Style.PingPong && (factor > 1f || factor < 0f))
-        {
-            factor = factor > 1f ? 2f - factor : -factor;
-            direction = -direction;
-        }
-        if (style == Style.Once && (direction > 0f ? factor >= 1f : factor <= 0f))
+        factor += direction * (duration > 0f ? Time.unscaledDeltaTime / duration : 1000f);
+        if (direction > 0f ? factor >= 1f : factor <= 0f)
         {
             factor = Mathf.Clamp01(factor);
-            OnUpdate(factor);
             enabled = false;
-            EventDelegate.Execute(onFinished);
         }
-        else OnUpdate(factor);
+        OnUpdate(factor);
     }
 }
 

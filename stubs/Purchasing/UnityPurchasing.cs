@@ -16,7 +16,6 @@ namespace UnityEngine.Purchasing
     {
         readonly Dictionary<string, string> byStore = new Dictionary<string, string>();
         public void Add(string id, string store) { byStore[store] = id; }
-        internal string For(string store) { string id; return byStore.TryGetValue(store, out id) ? id : null; }
         public IEnumerator<KeyValuePair<string, string>> GetEnumerator() { return byStore.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -40,7 +39,7 @@ namespace UnityEngine.Purchasing
         public T Configure<T>() { return (T)(object)module; }
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            products.Add(new ProductDefinition(id, (storeIDs == null ? null : storeIDs.For(GooglePlay.Name)) ?? id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -48,9 +47,7 @@ namespace UnityEngine.Purchasing
     public partial class ProductDefinition
     {
         public string id { get; private set; }
-        public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
-        public ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
+        public ProductDefinition(string id) { this.id = id; }
     }
 
     public partial class Product
@@ -66,7 +63,6 @@ namespace UnityEngine.Purchasing
     {
         readonly List<Product> list = new List<Product>();
         internal ProductCollection(IEnumerable<ProductDefinition> defs) { foreach (var d in defs) list.Add(new Product(d)); }
-        public Product[] all { get { return list.ToArray(); } }
         public Product WithID(string id) { return list.Find(p => p.definition.id == id); }
     }
 
@@ -88,8 +84,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
-        void ConfirmPendingPurchase(Product product);
     }
 
     public partial interface IAppleExtensions { void RestoreTransactions(Action<bool> callback); }
@@ -121,7 +115,6 @@ namespace UnityEngine.Purchasing
             EngineLoop.FrameStarted += h;
         }
 
-        public void InitiatePurchase(string productId) { InitiatePurchase(products.WithID(productId)); }
         public void InitiatePurchase(Product product)
         {
             NextFrame(() =>
@@ -133,9 +126,6 @@ namespace UnityEngine.Purchasing
                 listener.ProcessPurchase(new PurchaseEventArgs(product));
             });
         }
-
-        // No store server to tell that the pending purchase is consumed.
-        public void ConfirmPendingPurchase(Product product) { }
 
         public T GetExtension<T>() { return (T)(object)this; }
         public void RestoreTransactions(Action<bool> callback) { NextFrame(() => callback(true)); }

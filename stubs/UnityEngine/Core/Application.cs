@@ -12,7 +12,6 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
         public static string bundleIdentifier { get { return "com.dratavio.game"; } }
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static bool quitRequested { get; private set; }
         public static string persistentDataPath
@@ -36,11 +35,8 @@ namespace UnityEngine
         public static bool isDebugBuild { get { return true; } }
         public static int exceptionCount { get; private set; }
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogException(Exception e) { LogException(e, null); }
         public static void LogException(Exception e, Object context) { exceptionCount++; Application.Raise(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception); }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f) { }
@@ -54,12 +50,12 @@ namespace UnityEngine
         public static int height { get; private set; } = 720;
         public static float dpi { get { return 320f; } }
         public static int sleepTimeout { get; set; }
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+        public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
         public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
     }
 
-    public struct Resolution { public int width, height, refreshRate; }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+    public struct Resolution { public int width, height; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static partial class SystemInfo
     {
@@ -89,6 +85,5 @@ namespace UnityEngine
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
     public enum SystemLanguage { English = 10, Spanish = 34, Unknown = 42 }
 }

@@ -30,8 +30,6 @@ namespace UnityEngine
         internal float progressValue;
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : progressValue; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Complete() { done = true; progressValue = 1f; completed?.Invoke(this); }
     }
@@ -41,7 +39,6 @@ namespace UnityEngine
         internal enum Phase { Update, Fixed, EndOfFrame }
         readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
-        internal string methodName;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         object waitFor;
         float resumeAt;

@@ -24,7 +24,7 @@ namespace UnityEngine
         {
             float dt = frameDeltaTime;
             Time.unscaledDeltaTime = dt;
-            Time.deltaTime = Math.Min(dt, Time.maximumDeltaTime) * Time.timeScale;
+            Time.deltaTime = dt * Time.timeScale;
             Time.unscaledTime += dt;
             Time.time += Time.deltaTime;
             Time.frameCount++;
@@ -129,8 +129,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }

@@ -16,9 +16,7 @@ namespace UnityEngine.SceneManagement
     {
         internal int handle;
         public string name { get { return SceneManager.Info(handle)?.name; } }
-        public int buildIndex { get { return SceneManager.Info(handle)?.buildIndex ?? -1; } }
         public bool isLoaded { get { return SceneManager.Info(handle) != null; } }
-        public bool IsValid() { return handle != 0; }
         public GameObject[] GetRootGameObjects() { int h = handle; return GameObject.live.Where(g => g.transform.parent == null && g.sceneRef.handle == h).ToArray(); }
         public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
         public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
@@ -33,7 +31,6 @@ namespace UnityEngine.SceneManagement
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         internal static bool suspendMessages, buildingAsset;
-        internal static float levelLoadTime;
         static int nextHandle = 1;
         static readonly List<Loaded> loaded = new List<Loaded>();
         static readonly List<Pending> pending = new List<Pending>();
@@ -62,7 +59,6 @@ namespace UnityEngine.SceneManagement
         static JArray Scenes { get { return (JArray)Data["scenes"]; } }
         internal static Loaded Info(int handle) { return handle == -1 ? new Loaded { name = "DontDestroyOnLoad", buildIndex = -1 } : loaded.FirstOrDefault(l => l.scene.handle == handle); }
 
-        public static int sceneCount { get { return loaded.Count; } }
         public static Scene GetActiveScene() { return active; }
         public static Scene GetSceneByName(string name) { return loaded.FirstOrDefault(l => l.name == name)?.scene ?? default(Scene); }
 
@@ -77,11 +73,9 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(IndexOf(sceneName), mode); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Queue(sceneBuildIndex, mode, false, 0); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(IndexOf(sceneName), LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(IndexOf(sceneName), mode); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return Queue(sceneBuildIndex, mode, false, 1); }
         public static AsyncOperation UnloadSceneAsync(string sceneName) { return Queue(IndexOf(sceneName), LoadSceneMode.Additive, true, 0); }
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return Queue(sceneBuildIndex, LoadSceneMode.Additive, true, 0); }
 
         static AsyncOperation Queue(int index, LoadSceneMode mode, bool unload, int frames)
         {
@@ -96,7 +90,7 @@ namespace UnityEngine.SceneManagement
         {
             foreach (Pending p in pending.ToArray())
             {
-                if (!p.unload && (p.frame > Time.frameCount || !p.op.allowSceneActivation)) { p.op.progressValue = 0.9f; continue; }
+                if (!p.unload && p.frame > Time.frameCount) { p.op.progressValue = 0.9f; continue; }
                 pending.Remove(p);
                 if (p.unload) Unload(loaded.FirstOrDefault(l => l.buildIndex == p.index));
                 else Load(p.index, p.mode);
@@ -117,7 +111,7 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single) foreach (Loaded l in loaded.ToArray()) Unload(l);
             var info = new Loaded { name = (string)Scenes[index]["name"], buildIndex = index, scene = new Scene { handle = nextHandle++ } };
             loaded.Add(info);
-            if (mode == LoadSceneMode.Single) { active = info.scene; levelLoadTime = Time.time; }
+            if (mode == LoadSceneMode.Single) active = info.scene;
             var built = new List<KeyValuePair<Component, JObject>>();
             var roots = new List<GameObject>();
             suspendMessages = true;

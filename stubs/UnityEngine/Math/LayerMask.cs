@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         public int value;
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "Soils" };
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;

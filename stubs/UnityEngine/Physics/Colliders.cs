@@ -37,31 +37,10 @@ namespace UnityEngine
         internal override Vector3 Half { get { return size * 0.5f; } }
     }
 
-    public partial class SphereCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        internal override Vector3 Center { get { return center; } }
-        internal override Vector3 Half { get { return Vector3.one * radius; } }
-    }
-
-    public partial class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f, height = 2f;
-        public int direction = 1;
-        internal override Vector3 Center { get { return center; } }
-        internal override Vector3 Half
-        {
-            get { float l = Math.Max(height * 0.5f, radius); return new Vector3(direction == 0 ? l : radius, direction == 1 ? l : radius, direction == 2 ? l : radius); }
-        }
-    }
-
     public struct WheelHit
     {
-        public Collider collider;
         public Vector3 point, normal, forwardDir, sidewaysDir;
-        public float forwardSlip, sidewaysSlip;
+        public float sidewaysSlip;
     }
 
     // The suspension runs from center down by suspensionDistance; the wheel touches ground found by a ray that long plus radius.
@@ -81,8 +60,7 @@ namespace UnityEngine
             if (!enabled || !Physics.Cast(Top, -transform.up, suspensionDistance + radius, ~4, false, rb, out RaycastHit rh)) return false;
             Vector3 v = rb != null ? rb.velocity : Vector3.zero;
             Quaternion q = Steered;
-            hit = new WheelHit { collider = rh.collider, point = rh.point, normal = rh.normal, forwardDir = q * Vector3.forward, sidewaysDir = q * Vector3.right };
-            hit.forwardSlip = rpm * (float)Math.PI * radius / 30f - Vector3.Dot(v, hit.forwardDir);
+            hit = new WheelHit { point = rh.point, normal = rh.normal, forwardDir = q * Vector3.forward, sidewaysDir = q * Vector3.right };
             hit.sidewaysSlip = Vector3.Dot(v, hit.sidewaysDir);
             return true;
         }

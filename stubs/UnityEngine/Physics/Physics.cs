@@ -18,8 +18,6 @@ namespace UnityEngine
     {
         public Vector3 relativeVelocity;
         public Collider collider;
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static partial class Physics

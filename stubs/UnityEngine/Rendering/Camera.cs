@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera (Unity rendering): view settings kept as state, pinhole (or orthographic) projection over Screen.width/height.
+// Stand-in for UnityEngine.Camera (Unity rendering): view settings kept as state, pinhole projection over Screen.width/height.
 using System;
 using System.Linq;
 
@@ -6,8 +6,7 @@ namespace UnityEngine
 {
     public partial class Camera : Behaviour
     {
-        public float fieldOfView = 60f, farClipPlane = 1000f, orthographicSize = 5f;
-        public bool orthographic;
+        public float fieldOfView = 60f, farClipPlane = 1000f;
         public float[] layerCullDistances = new float[32];
 
         public static Camera main
@@ -15,14 +14,14 @@ namespace UnityEngine
             get
             {
                 Camera[] all = FindObjectsOfType<Camera>().Where(c => c.isActiveAndEnabled).ToArray();
-                return all.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? all.FirstOrDefault();
+                return all.FirstOrDefault(c => c.tag == "MainCamera") ?? all.FirstOrDefault();
             }
         }
 
-        // Half extents of the view at distance 1 (perspective) or in world units (orthographic).
+        // Half extents of the view at distance 1.
         void Half(out float hx, out float hy)
         {
-            hy = orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            hy = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             hx = hy * Screen.width / Screen.height;
         }
 
@@ -30,14 +29,14 @@ namespace UnityEngine
         {
             Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
             Half(out float hx, out float hy);
-            float z = orthographic || p.z == 0f ? 1f : p.z;
+            float z = p.z == 0f ? 1f : p.z;
             return new Vector3((p.x / (z * hx) + 1f) * 0.5f * Screen.width, (p.y / (z * hy) + 1f) * 0.5f * Screen.height, p.z);
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             Half(out float hx, out float hy);
-            float z = orthographic ? 1f : position.z;
+            float z = position.z;
             var p = new Vector3((position.x / Screen.width * 2f - 1f) * hx * z, (position.y / Screen.height * 2f - 1f) * hy * z, position.z);
             return transform.position + transform.rotation * p;
         }

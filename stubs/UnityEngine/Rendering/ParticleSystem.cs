@@ -23,9 +23,9 @@ namespace UnityEngine
 
         public struct MinMaxGradient
         {
-            public Color colorMin, colorMax;
-            public MinMaxGradient(Color color) { colorMin = colorMax = color; }
-            public MinMaxGradient(Color min, Color max) { colorMin = min; colorMax = max; }
+            public Color colorMax;
+            public MinMaxGradient(Color color) { colorMax = color; }
+            public MinMaxGradient(Color min, Color max) { colorMax = max; }
             public Color color { get { return colorMax; } }
         }
     }

@@ -32,13 +32,12 @@ namespace UnityEngine
 
     public partial class Material : Object
     {
-        public Shader shader;
         [SerializeField] Color mainColor = Color.white;
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
 
         Material() { }
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { name = source.name; shader = source.shader; mainColor = source.mainColor; props = new Dictionary<string, object>(source.props); }
+        public Material(Shader shader) { }
+        public Material(Material source) { name = source.name; mainColor = source.mainColor; props = new Dictionary<string, object>(source.props); }
 
         public Color color { get { return mainColor; } set { mainColor = value; } }
         public void SetColor(string propertyName, Color value) { if (propertyName == "_Color") mainColor = value; else props[propertyName] = value; }

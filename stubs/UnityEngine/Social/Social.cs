@@ -57,5 +57,4 @@ namespace UnityEngine.SocialPlatforms.Impl
 
 namespace UnityEngine.SocialPlatforms.GameCenter
 {
-    public partial class GameCenterPlatform : Local { }
 }
