@@ -55,7 +55,6 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; private set; }
         public bool availableToPurchase { get; internal set; }
         public string receipt { get; internal set; }
-        public string transactionID { get; internal set; }
         internal Product(ProductDefinition d) { definition = d; availableToPurchase = true; }
     }
 
@@ -121,8 +120,7 @@ namespace UnityEngine.Purchasing
             {
                 if (product == null || !product.availableToPurchase) { listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable); return; }
                 if (!StandardPurchasingModule.answerPaidForTests) { listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); return; }
-                product.transactionID = Guid.NewGuid().ToString("N");
-                product.receipt = "{\"Store\":\"" + GooglePlay.Name + "\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"\"}";
+                product.receipt = "{\"Store\":\"" + GooglePlay.Name + "\",\"TransactionID\":\"" + Guid.NewGuid().ToString("N") + "\",\"Payload\":\"\"}";
                 listener.ProcessPurchase(new PurchaseEventArgs(product));
             });
         }
