@@ -128,11 +128,16 @@ public class ChallengeTests : Play
         var data = Singleton<ManagerChallengeChronometer>.instance.managerData;
         int locked = data.availablesChallenges[data.challengeIds[2]];
         int tickets = Balance(CurrencyType.TICKET_CURRENCY);
+        // the car-deny pop-up shows the car asked for, and no ticket is spent
+        void Denied()
+        {
+            Assert.Equal("CarIconAlpha_" + locked, Object.FindObjectOfType<GUIWdCarDeny>().spCarIcon.spriteName);
+            Assert.Equal(tickets, Balance(CurrencyType.TICKET_CURRENCY));
+        }
         Tap("BtChallenges");
         Tap("BtChallengeRow3");
         Tap("BtChallengePlay");
-        Assert.Equal("CarIconAlpha_" + locked, Object.FindObjectOfType<GUIWdCarDeny>().spCarIcon.spriteName);
-        Assert.Equal(tickets, Balance(CurrencyType.TICKET_CURRENCY));
+        Denied();
         Tap("BtCarDenyClose");
         Frames(0.1f);
         Assert.Null(Object.FindObjectOfType<GUIWdCarDeny>());
@@ -147,8 +152,7 @@ public class ChallengeTests : Play
         string name = Localization.Get(Singleton<ManagerChallenge>.instance.FindChallengeInfoInstance(poi.challengeType, poi.challengeID).challengeAuxName);
         Assert.Equal("Gymkhana " + name, Object.FindObjectOfType<GUIWdChallenge>().lbTitle.text);
         TapWhenShown("BtChallengeFastTravel");
-        Assert.Equal("CarIconAlpha_" + locked, Object.FindObjectOfType<GUIWdCarDeny>().spCarIcon.spriteName);
-        Assert.Equal(tickets, Balance(CurrencyType.TICKET_CURRENCY));
+        Denied();
         Tap("BtCarDenyGarage");
         Frames(1f);
         Assert.Null(Object.FindObjectOfType<GUIWdCarDeny>());
