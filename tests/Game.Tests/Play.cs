@@ -84,9 +84,11 @@ public abstract class Play : IDisposable
         UICamera.Notify(go, "OnPress", false);
     }
 
-    // A finger dragged across the screen (EasyTouch's swipe), or two fingers drawn apart or together (its pinch), as the player's "swipe DX DY" and "pinch D".
-    protected static void Swipe(float dx, float dy) { HedgehogTeam.EasyTouch.EasyTouch.Swipe(new Vector2(dx, dy)); Frames(0.5f); }
-    protected static void Pinch(float distance) { HedgehogTeam.EasyTouch.EasyTouch.Pinch(distance); Frames(0.5f); }
+    // A finger dragged across the screen (EasyTouch's swipe), or two fingers drawn apart or together (its pinch), as the player's "swipe DX DY" and "pinch D",
+    // the frames run until the fingers are up.
+    protected static void Swipe(float dx, float dy) { HedgehogTeam.EasyTouch.EasyTouch.Swipe(new Vector2(dx, dy)); UntilFingersUp(); }
+    protected static void Pinch(float distance) { HedgehogTeam.EasyTouch.EasyTouch.Pinch(distance); UntilFingersUp(); }
+    static void UntilFingersUp() { while (HedgehogTeam.EasyTouch.EasyTouch.fingersDown) Frames(EngineLoop.frameDeltaTime); }
 
     // Runs frames, in real time too so that the NTP server's reply arrives, until the game has the internet time.
     protected static void WaitForInternetTime()
