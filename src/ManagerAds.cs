@@ -112,6 +112,11 @@ public class ManagerAds : Singleton<ManagerAds> {
     {
         if (!mustShow)
         {
+            if (doSomethingOnClose != null)
+            {
+                doSomethingOnClose();
+            }
+
             return;
         }
 
@@ -127,6 +132,11 @@ public class ManagerAds : Singleton<ManagerAds> {
             case ADS_TYPE_CONTROLLER.CUSTOM:
                 if (!Singleton<ManagerTime>.instance.isInternetAvailable)
                 {
+                    if (doSomethingOnClose != null)
+                    {
+                        doSomethingOnClose();
+                    }
+
                     return;
                 }
 
@@ -251,6 +261,7 @@ public class ManagerAds : Singleton<ManagerAds> {
 
         if (!mustShow)
         {
+            lastPrice = price;
             GiveCurrencyAds();
             return;
         }
