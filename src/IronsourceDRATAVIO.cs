@@ -198,6 +198,7 @@ public class IronsourceDRATAVIO : MonoBehaviour
 
 	void OnRewardedFailed(IronSourceError error){
 		Debug.Log("IRONSOURCE OnRewardAdFailedEvent " + error);
+		securityFlag = false;
 		ManagerAds.LaunchAdsFailed();
 	}
 
@@ -211,6 +212,7 @@ public class IronsourceDRATAVIO : MonoBehaviour
 	{
 		Debug.Log("IRONSOURCE OnRewardedVideoAdClosedEvent");
 		isVideoRewardAvailable = IronSource.Agent.isRewardedVideoAvailable();
+		securityFlag = false;
 	}
 
 	#endregion
@@ -236,6 +238,14 @@ public class IronsourceDRATAVIO : MonoBehaviour
 				Debug.Log(TAG + "Showing video..");
 				lastDoSomethingOnCloseAdsVideo = doSomethingOnCloseAds;
 				IronSource.Agent.showInterstitial();
+			}
+			else
+			{
+				RequestInterstitial();
+				if (doSomethingOnCloseAds != null)
+				{
+					doSomethingOnCloseAds();
+				}
 			}
 		}else{
 			Debug.LogError("No tenemos videos");
