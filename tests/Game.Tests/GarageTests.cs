@@ -38,6 +38,11 @@ public class GarageTests : Play
         // the data's price in coins and blueprints, and the car is a daily reward's prize
         Assert.Equal("0/20", Label("BtBuyCarBoth", "Amount"));
         Assert.Equal(N(5000), Label("BtBuyCarBoth", "AmountCoins"));
+        // short of both: the blueprints are asked for first
+        Tap("BtBuyCarBoth");
+        Frames(0.1f);
+        Assert.True(Shown("PnNotEnoughtBlueprints(Clone)"));
+        Tap("BtCancelBlueprints");
         Tap("BtCarDailyReward");
         Assert.True(GameObject.Find("PnDailyReward(Clone)"));
         Tap("BtCloseDailyReward");
