@@ -53,7 +53,7 @@ public class ManagerBundle : Singleton<ManagerBundle>
                 JsonUtility.FromJsonOverwrite(jsonFile, data);
                 Singleton<LocalNotificationsManager>.instance.notificacionBundlesStarterLeft.mustShow = data.isStarterPack;
             }
-            catch (InvalidCastException e)
+            catch (ArgumentException e)
             {
                 Logger.LogWarning(TAG, "Elemento mal parseado en Load: " + e.Message);
                 LoadDefault();

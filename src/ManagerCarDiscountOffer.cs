@@ -55,7 +55,7 @@ public class ManagerCarDiscountOffer : Singleton<ManagerCarDiscountOffer> {
 
                 dataManager.carOfferSelected = prevData.carOfferSelected;
             }
-            catch (InvalidCastException e)
+            catch (ArgumentException e)
             {
                 Logger.LogWarning(TAG, "Elemento mal parseado en Load: " + e.Message);
                 LoadDefault();

@@ -41,6 +41,32 @@ public class SaveTests : Play
     }
 
     [Fact]
+    public void SavesCutShortOfTheDailyRewardTheBundleAndTheCarOffersStartAfreshAtTheNextRun()
+    {
+        Boot();
+        // the starter bundle's offer ends: the bundle is saved without it
+        IAPChronometer offer = Singleton<IAPChronometer>.instance;
+        offer.AddTime(offer.chronoController.data.timeLeft);
+        Restart();
+        var prefs = new PlayerPrefsObscure();
+        foreach (string key in new[] { "_ManagerDailyReward_REWARDS", "_ManagerBundle", "_ManagerCarDiscountOffer" })
+        {
+            string saved = prefs.GetString(Application.bundleIdentifier + key, "");
+            prefs.SetString(Application.bundleIdentifier + key, saved.Substring(0, saved.Length / 2));
+        }
+
+        Boot();
+        int coins = Balance(CurrencyType.HARD_CURRENCY);
+        Tap("DailyRewards");
+        Tap("BtClaimDailyReward");
+        Assert.Equal(coins + Singleton<EconomyManager>.instance.dailyRewardDAO.GetRewards(true)[0].amount, Balance(CurrencyType.HARD_CURRENCY));
+        Tap("BtCloseDailyReward");
+        Tap("BtBundle");
+        Assert.True(Shown<GUIPnPopUpOffer>("PnPopUpOffer(Clone)").wdStarterPack.gameObject.activeSelf);
+        Assert.True(Singleton<ManagerCarDiscountOffer>.instance.isCarOfferAvailable);
+    }
+
+    [Fact]
     public void ANewDayIsRaisedAtMidnightWhileInAGymkhana()
     {
         SceneManager.LoadScene(0);

@@ -137,7 +137,9 @@ namespace UnityEngine
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             if (string.IsNullOrEmpty(json)) return;
-            JsonConvert.PopulateObject(json, objectToOverwrite, Serialization.jsonSettings);
+            // Unity's parser reports a malformed text as an ArgumentException
+            try { JsonConvert.PopulateObject(json, objectToOverwrite, Serialization.jsonSettings); }
+            catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
         }
     }
 }
