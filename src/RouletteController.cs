@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
@@ -265,6 +266,9 @@ public class RouletteController : MonoBehaviour
 
         Singleton<GUIAudioController>.instance.effectsAudioController.PlayRouletteIn();
 
+        claimed = false;
+        mustStop = false;
+
         int numPremio = GetPrize();
         premioGanador = premios[numPremio];
 
@@ -451,7 +455,7 @@ public class RouletteController : MonoBehaviour
                 }
             }
 
-            _premiosAux.Sort((x, y) => UnityEngine.Random.value < 0.5 ? -1 : 1);
+            _premiosAux = _premiosAux.OrderBy(x => UnityEngine.Random.value).ToList();
         }
 
         return _premiosAux;
