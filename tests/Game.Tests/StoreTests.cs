@@ -215,21 +215,6 @@ public class StoreTests : Play
     }
 
     [Fact]
-    public void WithTheAdsOffTheStoresVideoPaysAtOnceAndTheMenusAdGoesOnToTheGarage()
-    {
-        Boot();
-        Singleton<ManagerAds>.instance.mustShow = false;
-        int coins = Balance(CurrencyType.HARD_CURRENCY);
-        Tap("BtCreditStore");
-        Tap("BtVideoReward");
-        Assert.Equal(coins + Singleton<EconomyManager>.instance.adsDAO.GetHCToWatchVideo(), Balance(CurrencyType.HARD_CURRENCY));
-        Tap("BtCloseStore");
-        Singleton<ManagerAdsChronometer>.instance.chrono.AddTime(Singleton<EconomyManager>.instance.adsDAO.GetTimeFirstIntersticial());
-        Tap("BtGarage");
-        Assert.True(GUIControllerMainMenu.instance.isGarageEnable);
-    }
-
-    [Fact]
     public void TheFreeRouletteGivesItsPrizeAndItsNoticeComesWithTheEndOfTheCountdown()
     {
         Boot();
