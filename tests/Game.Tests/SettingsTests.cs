@@ -133,16 +133,11 @@ public class SettingsTests : Play
     }
 
     [Fact]
-    public void WithoutInternetThePolicyBannerStaysHiddenAndCountsAsAccepted()
+    public void WithoutInternetThePolicyBannerStaysHiddenAndIsNotTakenAsAccepted()
     {
         Boot();
         Assert.False(Shown("WdPolicyBanner"));
-        Assert.True(Singleton<ManagerPlayerPrefs>.instance.GetBool("KEY_POLICY_ACCEPTED"));
-        Restart();
-
-        log.Clear();
-        Boot();
-        Assert.DoesNotContain(log, l => l.Contains("ESTO ES LO QUE SE HA COGIDO DEL JSON"));
+        Assert.False(Singleton<ManagerPlayerPrefs>.instance.GetBool("KEY_POLICY_ACCEPTED"));
     }
 
     // What Android's permission plugin answers (UnitySendMessage); off Android nothing answers.
