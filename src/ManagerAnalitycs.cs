@@ -77,7 +77,7 @@ public class ManagerAnalitycs : Singleton<ManagerAnalitycs>
     {
         ManagerTime.OnNewDay -= OnNewDay;
 
-        if (mustShow) ExittApp();
+        if (mustShow && controllerGameAnalitycs != null) ExittApp();
     }
 
     #region Auxiliares 
@@ -526,7 +526,7 @@ public class ManagerAnalitycs : Singleton<ManagerAnalitycs>
         {
             lastDayPlayed = Singleton<ManagerTime>.instance.lastDateTime;
         }
-        var nowTime = Singleton<ManagerTime>.instance.lastDateTime;
+        var nowTime = DateTime.UtcNow;
 
         managerData.dailySessionNumber = 0;
         managerData.lastDayPlayed = nowTime.ToString();
@@ -545,12 +545,12 @@ public class ManagerAnalitycs : Singleton<ManagerAnalitycs>
 
     private void UpdateTimes()
     {
-        var nowTime = DateTime.Now;
+        var nowTime = DateTime.UtcNow;
         float deltaTime = Time.realtimeSinceStartup - realTimeYetAdded;
         realTimeYetAdded = Time.realtimeSinceStartup;
         managerData.sessionTime += deltaTime;
         managerData.gameplayTime += deltaTime;
-        managerData.lastDayPlayed = nowTime.ToString();
+        if (string.IsNullOrEmpty(managerData.lastDayPlayed)) managerData.lastDayPlayed = nowTime.ToString();
     }
     #endregion
 

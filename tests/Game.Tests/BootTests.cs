@@ -24,6 +24,11 @@ public class BootTests : Play
     {
         SceneManager.LoadScene(0);
         Frames(5);
+        // closed on the pop-up, then started again
+        Restart();
+        Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
+        SceneManager.LoadScene(0);
+        Frames(5);
         // Play waits behind the pop-up
         Assert.Null(GameObject.Find("Play"));
         Assert.DoesNotContain(log, l => l.Contains("[GA]"));
@@ -102,7 +107,12 @@ public class BootTests : Play
         Restart();
 
         // the player comes back a day later
-        new PlayerPrefsObscure().SetString(Application.bundleIdentifier + "_ManagerTime", DateTime.UtcNow.AddDays(-1).ToString());
+        var prefs = new PlayerPrefsObscure();
+        prefs.SetString(Application.bundleIdentifier + "_ManagerTime", DateTime.UtcNow.AddDays(-1).ToString());
+        string key = Application.bundleIdentifier + "_GameAnalitycsController_";
+        var played = JsonUtility.FromJson<_ManagerAnalitycs>(prefs.GetString(key));
+        played.lastDayPlayed = DateTime.UtcNow.AddDays(-1).ToString();
+        prefs.SetString(key, JsonUtility.ToJson(played));
         int newDays = 0;
         ManagerTime.NewDay count = () => newDays++;
         ManagerTime.OnNewDay += count;
@@ -111,5 +121,6 @@ public class BootTests : Play
         ManagerTime.OnNewDay -= count;
         Assert.Equal(1, newDays);
         Assert.Equal(Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED, Balance(CurrencyType.TICKET_CURRENCY));
+        Assert.Equal(played.consecutiveDaysPlaying + 1, Singleton<ManagerAnalitycs>.instance.managerData.consecutiveDaysPlaying);
     }
 }
