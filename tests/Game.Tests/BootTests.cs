@@ -98,7 +98,7 @@ public class BootTests : Play
     }
 
     [Fact]
-    public void ADayAwayByTheNtpServersClockBringsTheSpentTicketsBackAndANewDay()
+    public void ADayAwayByTheNtpServersClockBringsTheSpentTicketsBackAndANewDayAndALongPauseAsksTheClockAgain()
     {
         Boot();
         // a day's first half hour of tickets is free: this one is paid
@@ -122,5 +122,22 @@ public class BootTests : Play
         Assert.Equal(1, newDays);
         Assert.Equal(Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED, Balance(CurrencyType.TICKET_CURRENCY));
         Assert.Equal(played.consecutiveDaysPlaying + 1, Singleton<ManagerAnalitycs>.instance.managerData.consecutiveDaysPlaying);
+
+        // away for more than a minute and a half: the NTP server is asked again, and the clock keeps its pace
+        var clock = Singleton<ManagerTime>.instance;
+        EngineLoop.SendToAll("OnApplicationPause", true);
+        // in the background real time passes in one go, the game's time stands
+        float frame = EngineLoop.frameDeltaTime;
+        EngineLoop.frameDeltaTime = 91;
+        Time.timeScale = 0;
+        EngineLoop.Frame();
+        Time.timeScale = 1;
+        EngineLoop.frameDeltaTime = frame;
+        for (DateTime tick = clock.lastDateTime; clock.lastDateTime == tick; ) Frames(EngineLoop.frameDeltaTime);
+        EngineLoop.SendToAll("OnApplicationPause", false);
+        WaitForInternetTime();
+        DateTime back = clock.lastDateTime;
+        Frames(10);
+        Assert.InRange((clock.lastDateTime - back).TotalSeconds, 9, 11);
     }
 }
