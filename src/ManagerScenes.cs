@@ -134,6 +134,8 @@ public class ManagerScenes : Singleton<ManagerScenes> {
     public void LoadAditiveScene(AditiveScene[] aditiveScene)
     {
         sceneLoader.LoadAdditiveScene(aditiveScene, true);
+        foreach (AditiveScene scene in aditiveScene)
+            aditiveSceneList.Push(scene);
     }
 
     public void UnloadLastSceneAditive()

@@ -39,6 +39,7 @@ public class SceneLoader : MonoBehaviour {
     }
 
     AsyncOperation asyncOperation = null;
+    bool preparingMainScene = false;
     public float asyncProgress = 0;
 
     void OnEnable()
@@ -87,6 +88,8 @@ public class SceneLoader : MonoBehaviour {
 
     IEnumerator IELoadMainScene(MainScene mainScene, bool requireAditive)
     {                
+        // Mientras se prepara no se lanza otra carga, salvo en el inicio: su pantalla de carga lleva los pop-ups de consentimiento y de la nube, que pueden reiniciar el juego
+        preparingMainScene = mainScene != MainScene.START;
         if(UseEmptyLoad && mainScene != MainScene.START)
         {
             AsyncOperation operation = SceneManager.LoadSceneAsync(1);
@@ -104,6 +107,7 @@ public class SceneLoader : MonoBehaviour {
 
         LoadSceneMode lsm = mainScene == MainScene.START ? LoadSceneMode.Additive : LoadSceneMode.Single;
         asyncOperation = SceneManager.LoadSceneAsync(MainSceneToName(mainScene), lsm);
+        preparingMainScene = false;
 
         yield return StartCoroutine(CheckLoadSceneProgress(mainScene));
     }
@@ -137,7 +141,7 @@ public class SceneLoader : MonoBehaviour {
     {
         bool result = false;
 
-        result = asyncOperation != null && !asyncOperation.isDone;
+        result = preparingMainScene || asyncOperation != null && !asyncOperation.isDone;
 
         return result;
     }
@@ -211,7 +215,7 @@ public class SceneLoader : MonoBehaviour {
         foreach (AditiveScene scene in scenes)
         {
             result = scene.asyncOperation != null && !scene.asyncOperation.isDone;
-            if(!result) { return false; }
+            if(result) { return true; }
         }
         return result;
     }

@@ -14,8 +14,11 @@ public class WorldTests : Play
         Loaded("1MainMenu");
 
         Tap("BtGarage");
+        // a quick second tap loads the game once
+        Tap("BtDrive");
         Tap("BtDrive");
         Frames(5f);
+        Assert.Single(log, l => l.StartsWith("Log: Scene loaded: 2Game"));
         // the first game's tutorial
         Tap("BtTutoIngameComplete");
         Assert.Equal("2Game", SceneManager.GetActiveScene().name);
