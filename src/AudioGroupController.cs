@@ -58,8 +58,9 @@ public class AudioGroupController : MonoBehaviour
     {
         if (!muted)
         {
-            lastVol = Singleton<ManagerPlayerSettigns>.instance.GetAudioGroupVol(this);
+            float vol = Singleton<ManagerPlayerSettigns>.instance.GetAudioGroupVol(this);
             SetVol(0f);
+            lastVol = vol;
             muted = true;
         }
         else
