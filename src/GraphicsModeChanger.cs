@@ -42,7 +42,7 @@ public static class GraphicsModeChanger
                 QualitySettings.masterTextureLimit = 0;
     		        break;
             case Quality.LOW:
-                Screen.SetResolution ((int) Mathf.RoundToInt(Screen.width * LOW_RESOLUTION), (int) Mathf.RoundToInt(Screen.height * LOW_RESOLUTION), true);
+                Screen.SetResolution ((int) Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.x * LOW_RESOLUTION), (int) Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.y * LOW_RESOLUTION), true);
                 QualitySettings.masterTextureLimit = 0;
                 break;
             default:
