@@ -55,6 +55,7 @@ public class GameCenterController : AxesSocial
     
     public override void ReportScore(long score, string leaderboardId)
     {
+        GameCenterManager.OnScoreSubmitted -= OnScoreSubmited;
         GameCenterManager.OnScoreSubmitted += OnScoreSubmited;
         GameCenterManager.ReportScore(score, leaderboardId, 0L);
     }
