@@ -36,7 +36,8 @@ public class LoadingScene : MonoBehaviour {
 
     void OnFinishedLoading()
     {
-        Singleton<BackButton>.instance.RemoveAction(EmptyBackButton);
+        if(Singleton<BackButton>.instance)
+            Singleton<BackButton>.instance.RemoveAction(EmptyBackButton);
         StartCoroutine(DestroyLoading());
     }
 
