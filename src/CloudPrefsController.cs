@@ -342,7 +342,7 @@ public abstract class CloudPrefsController : MonoBehaviour
 
 		PlayerPrefStore tempPrefs = GetPreferences();
 		string tempJsonData = JsonUtility.ToJson (tempPrefs);
-		TimeSpan ts = new TimeSpan (Singleton<ManagerTime>.instance.currentDateTime.ToBinary());
+		TimeSpan ts = TimeSpan.FromSeconds (tempPrefs.playerGlobalPlayTime);
 
 		Logger.Log(TAG, "Writting cloud login id: " + Singleton<ManagerSocial>.instance.PlayerId() + ", we have ManagerPlayerPrefs: " + prefsData.idGooglePlay + " en totalPlaytime: " + ts);
 		Logger.Log(TAG, "Writting cloud: " + tempJsonData);
