@@ -32,12 +32,12 @@ public class GameAnalitycsController : IAnalitycsEvents
 
         if (globalSpend < 50)
         {
-            neto = (int)(globalSpend / 5f);
+            neto = (int)(globalSpend / 5f) * 5;
             endInt = (neto + 5);
         }
         else
         {
-            neto = (int)(globalSpend / 10f);
+            neto = (int)(globalSpend / 10f) * 10;
             endInt = (neto + 10);
         }
 
