@@ -24,6 +24,11 @@ public class BootTests : Play
     {
         SceneManager.LoadScene(0);
         Frames(5);
+        // closed on the pop-up, then started again
+        Restart();
+        Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
+        SceneManager.LoadScene(0);
+        Frames(5);
         // Play waits behind the pop-up
         Assert.Null(GameObject.Find("Play"));
         Assert.DoesNotContain(log, l => l.Contains("[GA]"));
@@ -93,7 +98,7 @@ public class BootTests : Play
     }
 
     [Fact]
-    public void ADayAwayByTheNtpServersClockBringsTheSpentTicketsBackAndANewDay()
+    public void ADayAwayByTheNtpServersClockBringsTheSpentTicketsBackAndANewDayAndALongPauseAsksTheClockAgain()
     {
         Boot();
         // a day's first half hour of tickets is free: this one is paid
@@ -102,7 +107,12 @@ public class BootTests : Play
         Restart();
 
         // the player comes back a day later
-        new PlayerPrefsObscure().SetString(Application.bundleIdentifier + "_ManagerTime", DateTime.UtcNow.AddDays(-1).ToString());
+        var prefs = new PlayerPrefsObscure();
+        prefs.SetString(Application.bundleIdentifier + "_ManagerTime", DateTime.UtcNow.AddDays(-1).ToString());
+        string key = Application.bundleIdentifier + "_GameAnalitycsController_";
+        var played = JsonUtility.FromJson<_ManagerAnalitycs>(prefs.GetString(key));
+        played.lastDayPlayed = DateTime.UtcNow.AddDays(-1).ToString();
+        prefs.SetString(key, JsonUtility.ToJson(played));
         int newDays = 0;
         ManagerTime.NewDay count = () => newDays++;
         ManagerTime.OnNewDay += count;
@@ -111,5 +121,23 @@ public class BootTests : Play
         ManagerTime.OnNewDay -= count;
         Assert.Equal(1, newDays);
         Assert.Equal(Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED, Balance(CurrencyType.TICKET_CURRENCY));
+        Assert.Equal(played.consecutiveDaysPlaying + 1, Singleton<ManagerAnalitycs>.instance.managerData.consecutiveDaysPlaying);
+
+        // away for more than a minute and a half: the NTP server is asked again, and the clock keeps its pace
+        var clock = Singleton<ManagerTime>.instance;
+        EngineLoop.SendToAll("OnApplicationPause", true);
+        // in the background real time passes in one go, the game's time stands
+        float frame = EngineLoop.frameDeltaTime;
+        EngineLoop.frameDeltaTime = 91;
+        Time.timeScale = 0;
+        EngineLoop.Frame();
+        Time.timeScale = 1;
+        EngineLoop.frameDeltaTime = frame;
+        for (DateTime tick = clock.lastDateTime; clock.lastDateTime == tick; ) Frames(EngineLoop.frameDeltaTime);
+        EngineLoop.SendToAll("OnApplicationPause", false);
+        WaitForInternetTime();
+        DateTime back = clock.lastDateTime;
+        Frames(10);
+        Assert.InRange((clock.lastDateTime - back).TotalSeconds, 9, 11);
     }
 }
