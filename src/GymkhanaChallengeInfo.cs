@@ -106,6 +106,7 @@ public abstract class ChallengeInfo : MonoBehaviour
         }
         else
         {
+            LoadInfo();
             AssignSlotsThimblerig();
         }
 

@@ -75,6 +75,14 @@ public class ChallengeTests : Play
         Assert.False(Scene2GameLogic.instance.onChallenge);
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Shown("Gas"));
+
+        // saved before the thimblerig's slots were: its best score and completion stay after a restart
+        Singleton<ManagerPlayerPrefs>.instance.SetString(info.playerPrefsKey + "_SLOTS", string.Empty);
+        Restart();
+        Boot();
+        info = (GymkhanaChallengeInfo)Singleton<ManagerChallenge>.instance.FindChallengeInfoInstance(info.playerPrefsKey);
+        Assert.Equal(240, info.scoreInfo.totalPoints);
+        Assert.True(info.completed);
     }
 
     [Fact]
