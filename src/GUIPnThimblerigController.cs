@@ -40,7 +40,7 @@ public class GUIPnThimblerigController: MonoBehaviour {
 	
 	void OnDisable(){
 		GUIWdThimblerigItem.OnThimblerigItemPicked -= ElegirPremio;
-		if (Singleton<ManagerAnalitycs>.instance != null) {
+		if (Singleton<ManagerAnalitycs>.instance != null && prize1 != null) {
             Singleton<ManagerAnalitycs>.instance.ChallengeClaimReward(
                 UtilRewards.GetStringByRoulettePrize(prize1),
                 prize1.amount,

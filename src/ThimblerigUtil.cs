@@ -10,8 +10,8 @@ public class ThimblerigUtil {
 
         prizes.AddRange(Singleton<EconomyManager>.instance.challengeDAO.GetThimblerigPrizeById(challengeID, isFirstTimeCompleted));
 
-        if(prizes.Count == 0){
-            Logger.LogError("El challenge con id " + challengeID + "no tiene premios en la tabla rewards");
+        if(prizes.Count < 3){
+            Logger.LogError("El challenge con id " + challengeID + "no tiene tres premios en la tabla rewards");
             prizes.Add(EconomyUtil.GetSc(Singleton<EconomyManager>.instance.hardCurrencyDAO.GetQuantity(10), 100, 1));
             prizes.Add(EconomyUtil.GetSc(Singleton<EconomyManager>.instance.hardCurrencyDAO.GetQuantity(100), 100, 2));
             prizes.Add(EconomyUtil.GetSc(Singleton<EconomyManager>.instance.hardCurrencyDAO.GetQuantity(1000), 100, 3));

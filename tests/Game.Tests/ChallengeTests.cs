@@ -86,6 +86,20 @@ public class ChallengeTests : Play
     }
 
     [Fact]
+    public void AGymkhanaWonIsQuitBeforeItsThimblerigsCardIsTaken()
+    {
+        Boot();
+        Tap("BtChallenges");
+        Tap("BtChallengePlay");
+        TapWhenShown("BtChallengeStart");
+        Hold("Gas", 3f);
+        Frames(60f);
+        Assert.NotNull(Object.FindObjectOfType<GUIPnThimblerigController>());
+        Restart();
+        Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
     public void AGymkhanaLostIsRetriedForATicketPausedAndLeft()
     {
         Boot();
