@@ -91,12 +91,12 @@ public class GUIWdChallenge : MonoBehaviour
 					flagOneTime = true;
 					ManagerCarLoader.instance.selectedCarInfo = ManagerCarInfo.instance.GetCarInfoById( carId , false );
 			
-					ManagerBilling.instance.Buy(new DoPurchase(_FastTravel), new Price(EconomyManager.instance.challengeDAO.GetTicketsSpendByChallenge(), CurrencyType.TICKET_CURRENCY));
+					flagOneTime = ManagerBilling.instance.Buy(new DoPurchase(_FastTravel), new Price(EconomyManager.instance.challengeDAO.GetTicketsSpendByChallenge(), CurrencyType.TICKET_CURRENCY));
 				}
 				else if ( !flagOneTime )
 				{
 					flagOneTime = true;
-					ManagerBilling.instance.Buy(new DoPurchase( GoChallengeWithAnotherCar ), new Price(EconomyManager.instance.challengeDAO.GetTicketsSpendByChallenge(), CurrencyType.TICKET_CURRENCY));
+					flagOneTime = ManagerBilling.instance.Buy(new DoPurchase( GoChallengeWithAnotherCar ), new Price(EconomyManager.instance.challengeDAO.GetTicketsSpendByChallenge(), CurrencyType.TICKET_CURRENCY));
 				}
 
 			}
@@ -109,7 +109,7 @@ public class GUIWdChallenge : MonoBehaviour
 		else if(!flagOneTime)
 		{
 			flagOneTime = true;
-			ManagerBilling.instance.Buy(new DoPurchase(_FastTravel), new Price(EconomyManager.instance.challengeDAO.GetTicketsSpendByChallenge(), CurrencyType.TICKET_CURRENCY));
+			flagOneTime = ManagerBilling.instance.Buy(new DoPurchase(_FastTravel), new Price(EconomyManager.instance.challengeDAO.GetTicketsSpendByChallenge(), CurrencyType.TICKET_CURRENCY));
 		}
 			
 	}

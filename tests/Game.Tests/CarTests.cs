@@ -239,6 +239,28 @@ public class CarTests : Play
         Assert.True(GameObject.Find("HUD"));
     }
 
+    // The refill pop-up closed, tickets come while the garage's map is still open: its challenge is then played
+    [Fact]
+    public void WithNoTicketsTheGarageMapsChallengeIsPlayedOnceTicketsComeWithTheMapStillOpen()
+    {
+        Boot();
+        Singleton<ManagerBilling>.instance.Buy((DoPurchase)null, new Price(Balance(CurrencyType.TICKET_CURRENCY), CurrencyType.TICKET_CURRENCY));
+        var challenges = Singleton<ManagerChallengeChronometer>.instance.managerData.availablesChallenges;
+        foreach (string id in challenges.Keys.ToList()) challenges[id] = -1;
+        Tap("BtGarage");
+        Tap("BtGarageMap");
+        TapWhenShown("BlipChallenge_1");
+        TapWhenShown("BtChallengeFastTravel");
+        Frames(0.5f);
+        Tap("BtTicketsContinue");
+        Tap("BtTesting");
+        Tap("BtTestAddTicket");
+        Tap("BtTesting");
+        Tap("BtChallengeFastTravel");
+        TapWhenShown("BtChallengeStart");
+        Assert.Equal(4, Balance(CurrencyType.TICKET_CURRENCY));
+    }
+
     // From the garage's spawn an S to the left puts the car on the line of the three bullseyes (bronze, silver, gold: 5, 10 and 25 badges).
     static void OntoTheBullseyes()
     {
