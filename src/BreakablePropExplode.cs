@@ -69,6 +69,8 @@ public class BreakablePropExplode : MonoBehaviour
 	{
 		if( Exploded )
 			ResetProp();
+		else if( !isBluePrint && myCollider )
+			myCollider.enabled = true;
 
 		if (isBluePrint && bpInfo != null && bpInfo.bluePrintInfo.isActive) {
 			if (myCollider)

@@ -196,7 +196,7 @@ public class DRATAVIOStuntDetect : MonoBehaviour {
     }
 
     public void OnBreakablePropHit(BreakablePropValue v) {
-        if (detectBreakableHits) {
+        if (detectBreakableHits && stuntReader != null && detectSkills) {
             stuntReader.RecordStun(StunType.Destroy, v.value);
             stuntReader.RegisterStun(StunType.Destroy, v.value);
 

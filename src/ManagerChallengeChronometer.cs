@@ -265,6 +265,7 @@ public class ManagerChallengeChronometer : Singleton<ManagerChallengeChronometer
                 JsonUtility.FromJsonOverwrite(config, managerChallengeChronometer);
                 managerData.challengeIds = managerChallengeChronometer.challengeIds;
                 managerData.carIds = managerChallengeChronometer.carIds;
+                managerData._availablesChallenges.Clear();
 
                 if (managerData.challengeIds == null || managerData.challengeIds.Length == 0)
                 {
@@ -314,9 +315,9 @@ public class ManagerChallengeChronometer : Singleton<ManagerChallengeChronometer
     /// <param name="challengID">Challeng I.</param>
     public int GetCarRequirement(string challengID)
     {
-        if (managerData._availablesChallenges.ContainsKey(challengID))
+        if (managerData.availablesChallenges.ContainsKey(challengID))
         {
-            return managerData._availablesChallenges[challengID];
+            return managerData.availablesChallenges[challengID];
         }
         return -1;
     }

@@ -115,6 +115,7 @@ public class Minimap : MonoBehaviour {
 			EasyTouch.On_TouchStart -= On_TouchStart;
 		}
 		Singleton<BackButton>.instance.RemoveAction(CloseMapFromRadar);
+		Singleton<BackButton>.instance.RemoveAction(CloseMap);
     }
 
 	private void Awake () {

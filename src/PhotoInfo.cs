@@ -72,19 +72,19 @@ public class PhotoInfo
 
     public void Visited()
     {
-        // 1 Lanzamos evento de Photo completada
+        completed = true;
+
+        // 1 Damos como visitado el sitio
+        visitToday = true;
+
+        // 2 Guardamos el estado local de la foto
+        Save();
+
+        // 3 Lanzamos evento de Photo completada
         if (OnPhotoCompleted != null)
         {
             OnPhotoCompleted(this);
         }
-
-        completed = true;
-
-        // 2 Damos como visitado el sitio
-        visitToday = true;
-
-        // 3 Guardamos el estado local de la foto
-        Save();
     }
 
     public void PhotoTaken()
