@@ -98,7 +98,7 @@ public class Blip1 : MonoBehaviour,IPointerUpHandler
 
         if (lockPosition)
         {
-            myRectTransform.localEulerAngles = Vector3.zero;
+            pos = myRectTransform.localPosition;
         }
         
         if(scaleWithZoom)

@@ -51,7 +51,7 @@ public class BlipMapTexture : MonoBehaviour
 
         if (lockPosition)
         {
-            myRectTransform.localEulerAngles = Vector3.zero;
+            pos = myRectTransform.localPosition;
         }
 
         myRectTransform.localPosition = new Vector3(pos.x, pos.y, 0);

@@ -9,7 +9,7 @@ public abstract class GUIWdExplorationEntry : MonoBehaviour
 
     protected virtual void UpdateGUI(int total, int amount)
     {
-        normalizedProgress = 1f * amount / total;
+        normalizedProgress = total != 0 ? 1f * amount / total : 0f;
 
         if(amount >= total && total != 0)
         {

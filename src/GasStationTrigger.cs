@@ -46,9 +46,8 @@ public class GasStationTrigger : MonoBehaviour
         if (vDamage != null)
         {          
             vDamage.Repair_opt();
+            Singleton<ManagerAnalitycs>.instance.CarRepaired(id);
         }
-
-        Singleton<ManagerAnalitycs>.instance.CarRepaired(id);          
     }
 
     void ActiveRepairs()

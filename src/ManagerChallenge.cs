@@ -276,7 +276,8 @@ public class ManagerChallenge : Singleton<ManagerChallenge>
             for (int i = 0, length = challengesDebug.Count; i < length; i++)
             {
                 challengesDebug[i].Load(true);
-                challenges.Add(challengesDebug[i]);
+                if (!challenges.Contains(challengesDebug[i]))
+                    challenges.Add(challengesDebug[i]);
             }
         }
 

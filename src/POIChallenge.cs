@@ -8,7 +8,7 @@ public class POIChallenge : MonoBehaviour
 	private void Reset()
 	{
 		string[] split = name.Split (new char[]{ '_' });
-		poiInfo.cluster = int.Parse (split [split.Length - 1]);
+		int.TryParse (split [split.Length - 1], out poiInfo.cluster);
 		poiInfo.position = transform.position;
 		poiInfo.spawnPoint = transform.position;
 	}

@@ -80,7 +80,7 @@ public class Photos : MonoBehaviour
         List<PhotoInfo> possiblePhotoDailyMission = new List<PhotoInfo>();
 
         // Limpiamos foto antigua del listado
-        if (dailyPhoto != null)
+        if (dailyPhoto != null && photoInfos.Count > 1)
         {            
             possiblePhotoDailyMission.AddRange(Array.FindAll(photoInfos.ToArray(), x => x.id != dailyPhoto.id));
         }

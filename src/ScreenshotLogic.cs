@@ -29,6 +29,8 @@ public class ScreenshotLogic : MonoBehaviour {
 
         yield return new WaitForEndOfFrame();
 
+        if (screenshot != null)
+            Destroy(screenshot);
         screenshot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
         screenshot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         screenshot.Apply();

@@ -24,6 +24,7 @@ public class SightseeingPoints : MonoBehaviour
 	{
 		yield return new WaitForSeconds( 5f );
 
-		OnSightseeingReached( isDaily );
+		if( OnSightseeingReached != null )
+			OnSightseeingReached( isDaily );
 	}
 }
