@@ -40,7 +40,7 @@ public class CarPerformanceConfiguration : MonoBehaviour
         if (this.carInfo != null)
         {
             performanceUpgrade.carUpgradeLevel = carInfo.carProgress.level;
-            performanceUpgrade.performancePercentage = GetPerfomancePercentage(performanceUpgrade.carUpgradeLevel);
+            performanceUpgrade.performancePercentage = GetPerfomancePercentage(performanceUpgrade.carUpgradeLevel - initialLevel);
             performanceUpgrade.IRindex = CalculateIR(performanceUpgrade.performancePercentage);
         }
         else
@@ -120,7 +120,7 @@ public class CarPerformanceConfiguration : MonoBehaviour
     /// </summary>
     public int GetHighIR()
     {
-        return CalculateIR(GetPerfomancePercentage(maximulLevel));
+        return CalculateIR(GetPerfomancePercentage(maximulLevel - initialLevel));
     }
 
     #region IRFillGetters

@@ -299,7 +299,7 @@ public class CarTests : Play
         Tap("BtUpgradeCar");
         Tap("BtDrive");
         Frames(5f);
-        // level 2's share of the upgrades (level 1's is 100 / 3 %)
-        Assert.Equal(200f / 3 / 100, Singleton<ManagerCarLoader>.instance.selectedCarStatus.upgradeManager.upgradeValue, 3);
+        // level 2's share of the upgrades: one of the three levels above level 1, which has none
+        Assert.Equal(100f / 3 / 100, Singleton<ManagerCarLoader>.instance.selectedCarStatus.upgradeManager.upgradeValue, 3);
     }
 }
