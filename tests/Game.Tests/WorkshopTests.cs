@@ -100,6 +100,8 @@ public class WorkshopTests : Play
         Assert.Equal(before.magnitude, (camera.position - car).magnitude, 2);
         Pinch(50);
         Assert.True(camera.GetComponent<Camera>().fieldOfView < 55, camera.GetComponent<Camera>().fieldOfView.ToString());
+        // scaled by the screen's diagonal, 50 pixels are a short pinch: about 10 degrees nearer, not the nearest view (30)
+        Assert.True(camera.GetComponent<Camera>().fieldOfView > 45, camera.GetComponent<Camera>().fieldOfView.ToString());
 
         Tap("BtWorkshopBack");
         Assert.False(Shown("PnFreeView"));
