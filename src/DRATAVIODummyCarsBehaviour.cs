@@ -262,6 +262,9 @@ public class DRATAVIODummyCarsBehaviour : MonoBehaviour
 	public void Accell (float aceleration, float deltaTime)
 	{
 		if (rb.velocity.magnitude >= maxSpeed) {
+			foreach (WheelCollider w in tractorWheels) {
+				w.motorTorque = 0;
+			}
 			return;
 		}
 		velocityDelta = CalculateTorqueFromAceleration (aceleration);
