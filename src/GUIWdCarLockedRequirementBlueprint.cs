@@ -56,6 +56,7 @@ public class GUIWdCarLockedRequirementBlueprint : GUIWdCarLockedRequirement
         }
         else
         {
+            this.offer = null;
             if (!this.currentCarInfo.carProgress.isHighLevel())
             {
                 Price[] prices = this.currentCarInfo.carProgress.GetNextLevel().prices;

@@ -71,6 +71,7 @@ public class GUIWdCarLockedRequirementHardCurrency : GUIWdCarLockedRequirement
 		#region UPGRADE
 		else
 		{
+			offer = null;
 			if(!currentCarInfo.carProgress.isHighLevel())
 			{
 				Price[] priceToUpgrade = currentCarInfo.carProgress.GetNextLevel().prices;
