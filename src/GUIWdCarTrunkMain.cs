@@ -210,7 +210,7 @@ public class GUIWdCarTrunkMain : MonoBehaviour
 		StartCoroutine(UpdateAfterClaim(0.1f));
 	
 		// Claim from data
-		currentCarInfo.carTrunkChronometer.Claim(new Price((int)(conversionFactor * ManagerCarLoader.instance.selectedCarInfo.carTrunkChronometer.amount), CurrencyType.HARD_CURRENCY));
+		currentCarInfo.carTrunkChronometer.Claim(new Price((int)(conversionFactor * currentCarInfo.carTrunkChronometer.amount), CurrencyType.HARD_CURRENCY));
 	
 		// Release flag
 		flagButtonClaimActionDoing = false;
@@ -276,7 +276,7 @@ public class GUIWdCarTrunkMain : MonoBehaviour
 	{
 		yield return new WaitForSeconds(time);
 		
-		currentCarInfo.carTrunkChronometer.Claim(new Price((int)(conversionFactor * ManagerCarLoader.instance.selectedCarInfo.carTrunkChronometer.amount * 2f), CurrencyType.HARD_CURRENCY));
+		currentCarInfo.carTrunkChronometer.Claim(new Price((int)(conversionFactor * currentCarInfo.carTrunkChronometer.amount * 2f), CurrencyType.HARD_CURRENCY));
 	}
 	#endregion
 	
