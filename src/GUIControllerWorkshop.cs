@@ -296,6 +296,7 @@ public class GUIControllerWorkshop : MonoBehaviour
         wdTonePickerGrid.Reposition();
 
         if (!fromFreeView) {
+            colorToneInfoSelected = null;
             foreach (ColorToneInfo tonoValuesGUITone in tonoValuesGUI.tone)
             {
                 ColorInfo color = Array.Find(tonoValuesGUITone.background, x => x.Equals(currentCarColor()));
