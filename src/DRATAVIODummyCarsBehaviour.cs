@@ -154,13 +154,13 @@ public class DRATAVIODummyCarsBehaviour : MonoBehaviour
 		if (crashed) {
 			//If the car has crashed and is waiting then stop the car
 			Accell (0, deltaTime);
-			Brake (0, deltaTime, speed);
+			Brake (1, deltaTime, speed);
 			SetSteering (steering);
 
 		} else if (brake == 0 && throttle == 0) {
 			//If brake and throttle are zero then also stop the car. Zero values mean no NPCs are nearby
 			Accell (0, deltaTime);
-			Brake (0, deltaTime, speed);
+			Brake (1, deltaTime, speed);
 			SetSteering (steering);
 		} else {
 			Accell (throttle, deltaTime);

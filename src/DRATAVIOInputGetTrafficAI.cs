@@ -55,7 +55,8 @@ public class DRATAVIOInputGetTrafficAI : MonoBehaviour
 
 	#endregion
 	#region Indicators Custom variables
-	private bool blinking;
+	private bool blinkingLeft;
+	private bool blinkingRight;
 
 
 	#endregion
@@ -120,7 +121,7 @@ public class DRATAVIOInputGetTrafficAI : MonoBehaviour
 			//If the car has crashed and is waiting then stop the car
 			vp.SetAccel (0);
 			vp.SetBrake (0);
-			vp.SetEbrake (0);
+			vp.SetEbrake (1f);
 			vp.SetBoost (false);
 			vp.SetSteer (0);
 
@@ -157,7 +158,7 @@ public class DRATAVIOInputGetTrafficAI : MonoBehaviour
 			if (isTurning) {
 				StartCoroutine (LightBlinking (turnLeftLight, 0.2f));
 			} else {
-				blinking = false;
+				blinkingLeft = false;
 				turnLeftLight.SetActive (false);
 			}
 		}
@@ -169,7 +170,7 @@ public class DRATAVIOInputGetTrafficAI : MonoBehaviour
 			if (isTurning) {
 				StartCoroutine (LightBlinking (turnRightLight, 0.2f));
 			} else {
-				blinking = false;
+				blinkingRight = false;
 				turnRightLight.SetActive (false);
 			}
 		}
@@ -177,8 +178,9 @@ public class DRATAVIOInputGetTrafficAI : MonoBehaviour
 
 	IEnumerator LightBlinking (GameObject blinkingLight, float blinkingTiming)
 	{
-		blinking = true;
-		while (blinking) {
+		bool left = blinkingLight == turnLeftLight;
+		if (left) blinkingLeft = true; else blinkingRight = true;
+		while (left ? blinkingLeft : blinkingRight) {
 			if (blinkingLight.activeSelf) {
 				blinkingLight.SetActive (false);
 			} else {
