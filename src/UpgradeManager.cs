@@ -74,7 +74,7 @@ public class UpgradeManager : MonoBehaviour
         foreach (var item in frontWheels)
         {
             item.forwardFriction = wheelValues.frontWheelForwardFriction;
-            item.sidewaysFriction = wheelValues.rearWheelSidewaysFriction;
+            item.sidewaysFriction = wheelValues.frontWheelSidewaysFriction;
         }
         foreach (var item in rearWheels)
         {
