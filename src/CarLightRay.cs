@@ -128,6 +128,7 @@ public class CarLightRay : MonoBehaviour
             if (lightValue < onShadowValue)
             {
                 darkenCar = true;
+                lightCar = false;
             }
         }
         else
@@ -135,6 +136,7 @@ public class CarLightRay : MonoBehaviour
             if (lightValue > onLightValue)
             {
                 lightCar = true;                       
+                darkenCar = false;
             }
         }
     }
