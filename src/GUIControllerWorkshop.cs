@@ -257,7 +257,7 @@ public class GUIControllerWorkshop : MonoBehaviour
     {
         HideAll();
         pnWorkshopCarpainting.gameObject.SetActive(true);
-        StartCoroutine(workarroundFreeView());
+        freeViewButtonCoroutine = StartCoroutine(workarroundFreeView());
 
         PlayTransition(carPartSelector.cameraPosition);
 
@@ -545,6 +545,8 @@ public class GUIControllerWorkshop : MonoBehaviour
     {
         if (CheckCanChangeView())
         {
+            if (freeViewButtonCoroutine != null)
+                StopCoroutine(freeViewButtonCoroutine);
             HideAll();
             EnableButton();
             PlayTransition(cameraMainPosition);
@@ -608,6 +610,8 @@ public class GUIControllerWorkshop : MonoBehaviour
 
         UpdateUICarPartSelected(currentSelector, true);
     }
+
+    Coroutine freeViewButtonCoroutine;
 
     IEnumerator workarroundFreeView()
     {

@@ -104,7 +104,7 @@ public class GUIWdWorkshopColor : MonoBehaviour
             spColor.spriteName = "M_GlassColor_00";
 
             Color newColor = colorInfo.material.materialHigh.color;
-            newColor.a = 255;
+            newColor.a = 1f;
 
             spColor.color = newColor;
         }
