@@ -136,7 +136,7 @@ public class GUIWdCarTrunkMain : MonoBehaviour
 		
 		GUIUtils.instance.ChangeFillEffect(fillBar,
 		                          lastAmountFillBar,
-		                          ((float)currentCarInfo.carTrunkChronometer.amount/(float)lastAmount) - lastAmountFillBar,
+		                          ((float)currentCarInfo.carTrunkChronometer.amount/(float)carTrunk.size) - lastAmountFillBar,
 		                          2f);
 		
 		// Update data
