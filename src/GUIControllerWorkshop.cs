@@ -257,7 +257,7 @@ public class GUIControllerWorkshop : MonoBehaviour
     {
         HideAll();
         pnWorkshopCarpainting.gameObject.SetActive(true);
-        StartCoroutine(workarroundFreeView());
+        freeViewButtonCoroutine = StartCoroutine(workarroundFreeView());
 
         PlayTransition(carPartSelector.cameraPosition);
 
@@ -296,6 +296,7 @@ public class GUIControllerWorkshop : MonoBehaviour
         wdTonePickerGrid.Reposition();
 
         if (!fromFreeView) {
+            colorToneInfoSelected = null;
             foreach (ColorToneInfo tonoValuesGUITone in tonoValuesGUI.tone)
             {
                 ColorInfo color = Array.Find(tonoValuesGUITone.background, x => x.Equals(currentCarColor()));
@@ -544,6 +545,8 @@ public class GUIControllerWorkshop : MonoBehaviour
     {
         if (CheckCanChangeView())
         {
+            if (freeViewButtonCoroutine != null)
+                StopCoroutine(freeViewButtonCoroutine);
             HideAll();
             EnableButton();
             PlayTransition(cameraMainPosition);
@@ -607,6 +610,8 @@ public class GUIControllerWorkshop : MonoBehaviour
 
         UpdateUICarPartSelected(currentSelector, true);
     }
+
+    Coroutine freeViewButtonCoroutine;
 
     IEnumerator workarroundFreeView()
     {
