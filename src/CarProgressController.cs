@@ -48,7 +48,7 @@ public class CarProgressController : MonoBehaviour
             {
                 level = cpd.level;
             }
-            catch (InvalidCastException err)
+            catch (ArgumentException err)
             {
                 Logger.LogWarning("CarProgressController", "Elemento mal parseado en Load: " + err.Message);
                 level = 1;

@@ -496,7 +496,7 @@ public class ManagerAnalitycs : Singleton<ManagerAnalitycs>
                 managerData.dailySessionNumber++;
                 managerData.sessionTime = 0;
             }
-            catch (InvalidCastException ex)
+            catch (ArgumentException ex)
             {
                 Logger.LogWarning(this.GetType().Name, "Elemento mal parseado en Load: " + ex.Message);
                 LoadDefault();

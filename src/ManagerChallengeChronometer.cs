@@ -272,7 +272,7 @@ public class ManagerChallengeChronometer : Singleton<ManagerChallengeChronometer
                     LoadDefault();
                 }
             }
-            catch (InvalidCastException e)
+            catch (ArgumentException e)
             {
                 Logger.LogWarning("ManagerChallengeChronometer", "Elemento mal parseado en Load: " + e.Message);
 

@@ -144,7 +144,7 @@ public class ManagerRateUs : Singleton<ManagerRateUs>, ITimeable
     if (playerPrefsValue != string.Empty && playerPrefsValue != "{}")
       try {
         JsonUtility.FromJsonOverwrite(playerPrefsValue, dataManager);
-      } catch (System.InvalidCastException e) {
+      } catch (System.ArgumentException e) {
         Logger.LogWarning("ManagerRateUs", "Elemento mal parseado en Load: " + e.Message);
         dataManager = new _ManagerRateUs();
       } else

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 public class ThimblerigUtil {
 
@@ -32,7 +33,7 @@ public class ThimblerigUtil {
             prizes.RemoveAt(random);
         }
 
-        prizesAdjust.Sort(delegate(Prize x, Prize y) { return Random.value < 0.5f ? -1 : 1; });
+        prizesAdjust = prizesAdjust.OrderBy(x => Random.value).ToList();
 
         return prizesAdjust;
     }

@@ -41,7 +41,7 @@ public class SaveTests : Play
     }
 
     [Fact]
-    public void SavesCutShortOfTheDailyRewardTheBundleAndTheCarOffersStartAfreshAtTheNextRun()
+    public void SavesCutShortStartAfreshAtTheNextRun()
     {
         Boot();
         // the starter bundle's offer ends: the bundle is saved without it
@@ -49,7 +49,7 @@ public class SaveTests : Play
         offer.AddTime(offer.chronoController.data.timeLeft);
         Restart();
         var prefs = new PlayerPrefsObscure();
-        foreach (string key in new[] { "_ManagerDailyReward_REWARDS", "_ManagerBundle", "_ManagerCarDiscountOffer" })
+        foreach (string key in new[] { "_ManagerDailyReward_REWARDS", "_ManagerBundle", "_ManagerCarDiscountOffer", "_ManagerRateUs", "_ManagerChallengeChronometer", "_GameAnalitycsController_", "_CarProgressController_1" })
         {
             string saved = prefs.GetString(Application.bundleIdentifier + key, "");
             prefs.SetString(Application.bundleIdentifier + key, saved.Substring(0, saved.Length / 2));
