@@ -213,14 +213,19 @@ public class CarTests : Play
         Assert.True(Vector2.Distance(OnTheMap("BlipWorkshop"), OnTheMap("BlipGasStation_1")) > apart * 1.2f);
     }
 
+    // The tickets spent, and the challenges of the day ask for no car.
+    static void NoTicketsAndNoCarAsked()
+    {
+        Singleton<ManagerBilling>.instance.Buy((DoPurchase)null, new Price(Balance(CurrencyType.TICKET_CURRENCY), CurrencyType.TICKET_CURRENCY));
+        var challenges = Singleton<ManagerChallengeChronometer>.instance.managerData.availablesChallenges;
+        foreach (string id in challenges.Keys.ToList()) challenges[id] = -1;
+    }
+
     [Fact]
     public void WithNoTicketsAChallengeOnTheMapOpensTheRefillPopUpWhoseContinueGoesBackToTheDrive()
     {
         FromTheGarage();
-        Singleton<ManagerBilling>.instance.Buy((DoPurchase)null, new Price(Balance(CurrencyType.TICKET_CURRENCY), CurrencyType.TICKET_CURRENCY));
-        // the challenges of the day ask for no car
-        var challenges = Singleton<ManagerChallengeChronometer>.instance.managerData.availablesChallenges;
-        foreach (string id in challenges.Keys.ToList()) challenges[id] = -1;
+        NoTicketsAndNoCarAsked();
         Tap("PauseButton");
         Tap("BtPauseMap");
         Frames(3f);
@@ -244,9 +249,7 @@ public class CarTests : Play
     public void WithNoTicketsTheGarageMapsChallengeIsPlayedOnceTicketsComeWithTheMapStillOpen()
     {
         Boot();
-        Singleton<ManagerBilling>.instance.Buy((DoPurchase)null, new Price(Balance(CurrencyType.TICKET_CURRENCY), CurrencyType.TICKET_CURRENCY));
-        var challenges = Singleton<ManagerChallengeChronometer>.instance.managerData.availablesChallenges;
-        foreach (string id in challenges.Keys.ToList()) challenges[id] = -1;
+        NoTicketsAndNoCarAsked();
         Tap("BtGarage");
         Tap("BtGarageMap");
         TapWhenShown("BlipChallenge_1");
