@@ -91,7 +91,7 @@ public class GUIWdTopBar : MonoBehaviour
         ManagerTickets.OnTicketsAvaliable += CheckTickets;
 
         NGUITools.SetActive(wdMissionsNotification.gameObject, Singleton<MissionsManager>.instance.MissionReadyToClaim());
-        NGUITools.SetActive(wdChallengeNotification.gameObject, Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.TICKET_CURRENCY) >= 5);
+        NGUITools.SetActive(wdChallengeNotification.gameObject, Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.TICKET_CURRENCY) >= Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED);
 
         UpdateTopBarButtons();
     }
@@ -151,7 +151,7 @@ public class GUIWdTopBar : MonoBehaviour
     {
         if(wdChallengeNotification != null && Singleton<ManagerBilling>.instance != null)
         {
-            NGUITools.SetActive(wdChallengeNotification.gameObject, Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.TICKET_CURRENCY) >= 5);
+            NGUITools.SetActive(wdChallengeNotification.gameObject, Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.TICKET_CURRENCY) >= Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED);
         }
     }
 
