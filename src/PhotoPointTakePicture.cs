@@ -9,14 +9,14 @@ public class PhotoPointTakePicture : MonoBehaviour {
         currentCarInScene.SetActive(false);
         Destroy(currentCarInScene);
         if (Scene2GameLogic.instance.GetLastEntryPhotoPointUsed().photoInfo.isDailyMission && !Scene2GameLogic.instance.GetLastEntryPhotoPointUsed().photoInfo.visitToday){
-			CarInfo[] unlockedCars = Singleton<ManagerCarInfo>.instance.GetCars(false);
+			CarInfo[] lockedCars = Singleton<ManagerCarInfo>.instance.GetCars(false);
 			CarInfo randomCar;
-			if (unlockedCars != null && unlockedCars.Length > 0){
-				randomCar = unlockedCars[UnityEngine.Random.Range(0, unlockedCars.Length)];
+			if (lockedCars != null && lockedCars.Length > 0){
+				randomCar = lockedCars[UnityEngine.Random.Range(0, lockedCars.Length)];
 				carInstatiate = Instantiate(randomCar.dummyCar, this.transform.position, this.transform.rotation);
 			}else{
-				unlockedCars = Singleton<ManagerCarInfo>.instance.cars.ToArray();
-				randomCar = unlockedCars[UnityEngine.Random.Range(0, unlockedCars.Length)];
+				lockedCars = Singleton<ManagerCarInfo>.instance.cars.ToArray();
+				randomCar = lockedCars[UnityEngine.Random.Range(0, lockedCars.Length)];
 				carInstatiate = Instantiate(randomCar.dummyCar, this.transform.position, this.transform.rotation);
 			}
 		}else{
