@@ -60,14 +60,14 @@ public class Blip1 : MonoBehaviour,IPointerUpHandler
 
     private Quaternion GetTargetRotation()
     {
-        var pos_target = Quaternion.identity;
+        var rot_target = Quaternion.identity;
 
         if (target != null)
         {
-            pos_target = target.rotation;
+            rot_target = target.rotation;
         }
 
-        return pos_target;
+        return rot_target;
     }
 
     void LateUpdate()

@@ -6,15 +6,15 @@ public class PhotoEntryPointGUILogic : MonoBehaviour {
 	[HideInInspector]
 	public PhotoEntryPointBehaviour currentEntryPoint;
 	public GUIWdPhotoEntryInfo GUIWdPhotoEntryInfo;
-	/// <summary> The CHI nfo </summary>
-	private PhotoInfo chInfo;
+	/// <summary> The photo info </summary>
+	private PhotoInfo photoInfo;
 	
 	/// <summary> Initializes the item data. </summary>
 	/// <param name="photoEntryPointBehaviour">Photo entry point behaviour.</param>
 	public void InitializePhotoData (PhotoEntryPointBehaviour photoEntryPointBehaviour){
 		currentEntryPoint = photoEntryPointBehaviour;
-		chInfo = photoEntryPointBehaviour.photoInfo;
-		GUIWdPhotoEntryInfo.UpdateInfo (chInfo);
+		photoInfo = photoEntryPointBehaviour.photoInfo;
+		GUIWdPhotoEntryInfo.UpdateInfo (photoInfo);
 	}
 	
 	/// <summary> Shows the photo panel. </summary>
