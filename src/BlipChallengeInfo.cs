@@ -70,7 +70,7 @@ public class BlipChallengeInfo : BlipInfo
         }
         else
         {
-            imageChallenge.sprite = Singleton<GUIUtils>.instance.GetChallengeSprite(poiInfo.challengeType);;
+            imageChallenge.sprite = Singleton<GUIUtils>.instance.GetChallengeSprite(poiInfo.challengeType);
         }
     }
 

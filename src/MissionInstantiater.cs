@@ -207,7 +207,7 @@ public class MissionInstantiater : MonoBehaviour
 
 	private Mission Instantiate(MissionData data, GameObject prefabMission, GameObject parent)
 	{
-		GameObject go = (GameObject)Instantiate(prefabMission, transform.position, Quaternion.identity);
+		GameObject go = Instantiate(prefabMission, transform.position, Quaternion.identity);
 		go.transform.SetParent(parent.transform);
 		
 		Mission mission = null;
