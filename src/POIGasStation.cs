@@ -8,13 +8,13 @@ public class POIGasStation : MonoBehaviour
 	private void Reset()
 	{
 		this.poiInfo.id = "POI_GASSTATION_" + this.poiInfo.number;
-		this.poiInfo.position = base.transform.position;
-		foreach (Transform transform in base.transform)
+		this.poiInfo.position = transform.position;
+		foreach (Transform child in transform)
 		{
-			if (transform.tag == "SpawnPoint")
+			if (child.tag == "SpawnPoint")
 			{
-				this.poiInfo.spawnPoint = transform.position;
-				this.poiInfo.rotation = transform.rotation;
+				this.poiInfo.spawnPoint = child.position;
+				this.poiInfo.rotation = child.rotation;
 				break;
 			}
 		}
