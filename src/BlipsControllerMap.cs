@@ -18,13 +18,11 @@ public class BlipsControllerMap : MonoBehaviour {
 	}
 	
 	public BlipInfo FindBlipInfoByPOIId(string poiId) {
-		BlipInfo blipInfoFinded = Array.Find(blipsInfo, x => x.GetPOIInfo () != null && x.GetPOIInfo ().id == poiId);
-		return blipInfoFinded;
+		return Array.Find(blipsInfo, x => x.GetPOIInfo () != null && x.GetPOIInfo ().id == poiId);
 	}
 
 	public BlipInfo GetCurrenBlipInfoPosition() {
-		BlipInfo myBlipInfo = FindBlipInfoByPOIId(Singleton<ManagerCarLoader>.instance.currentPOIInfo.id);
-		return myBlipInfo;
+		return FindBlipInfoByPOIId(Singleton<ManagerCarLoader>.instance.currentPOIInfo.id);
 	}
 
 	void OnGasStationCollected (string id) {

@@ -26,8 +26,7 @@ public class GasStations : MonoBehaviour {
     public GasStationInfo GetGasStationInfoById(string gasStationId)
     {
         // Array found
-        GasStationInfo result = Array.Find(gasStationInfos.ToArray(), x => x.id == gasStationId);
-        return result;
+        return Array.Find(gasStationInfos.ToArray(), x => x.id == gasStationId);
     }
 
     private void Save()

@@ -165,8 +165,7 @@ public class Minimap : MonoBehaviour {
     }
     
     public Vector2 MoveInside(Vector2 point) {
-		Vector2 newPoint = Vector2.ClampMagnitude(point, radius);
-	    return newPoint;
+		return Vector2.ClampMagnitude(point, radius);
     }
 
 	private Vector2 GetLocalPositionInMap (Vector2 screenCoordinates) {

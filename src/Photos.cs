@@ -68,8 +68,7 @@ public class Photos : MonoBehaviour
     public PhotoInfo GetPhotoById(string id)
     {
         // Array found
-        PhotoInfo result = Array.Find(photoInfos.ToArray(), x => x.id == id);
-        return result;
+        return Array.Find(photoInfos.ToArray(), x => x.id == id);
     }
 
     #endregion
