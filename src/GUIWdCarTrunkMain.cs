@@ -287,14 +287,14 @@ public class GUIWdCarTrunkMain : MonoBehaviour
 	/// </summary>
 	public void TutoClaim()
 	{
-		GUIWdCarTrunkMain guiWdCarWdCarTrunkMain = null;
+		GUIWdCarTrunkMain guiWdCarTrunkMain = null;
 		if (GUIControllerGarage.instance)
 		{
-			guiWdCarWdCarTrunkMain = GUIControllerGarage.instance.wdCarTrunk.GetComponent<GUIWdCarTrunkMain>();
+			guiWdCarTrunkMain = GUIControllerGarage.instance.wdCarTrunk.GetComponent<GUIWdCarTrunkMain>();
 		}
 		
-		if (guiWdCarWdCarTrunkMain != null)
-			guiWdCarWdCarTrunkMain.Claim();
+		if (guiWdCarTrunkMain != null)
+			guiWdCarTrunkMain.Claim();
 		
 		if (this.pnParent)
 			Destroy(this.pnParent.gameObject);
@@ -305,14 +305,14 @@ public class GUIWdCarTrunkMain : MonoBehaviour
 	/// </summary>
 	public void TutoClaimX2()
 	{
-		GUIWdCarTrunkMain guiWdCarWdCarTrunkMain = null;
+		GUIWdCarTrunkMain guiWdCarTrunkMain = null;
 		if (GUIControllerGarage.instance)
 		{
-			guiWdCarWdCarTrunkMain = GUIControllerGarage.instance.wdCarTrunk.GetComponent<GUIWdCarTrunkMain>();
+			guiWdCarTrunkMain = GUIControllerGarage.instance.wdCarTrunk.GetComponent<GUIWdCarTrunkMain>();
 		}
 		
-		if (guiWdCarWdCarTrunkMain != null)
-			guiWdCarWdCarTrunkMain.ClaimX2();
+		if (guiWdCarTrunkMain != null)
+			guiWdCarTrunkMain.ClaimX2();
 		
 		if (this.pnParent)
 			Destroy(this.pnParent.gameObject);
