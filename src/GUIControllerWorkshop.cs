@@ -149,7 +149,7 @@ public class GUIControllerWorkshop : MonoBehaviour
         isLoaded = true;
         carInfo = Singleton<ManagerCarLoader>.instance.selectedCarInfo;
 
-        carDummy = GameObject.Instantiate(carInfo.dummyCar, spawnPoint.transform.position, spawnPoint.transform.rotation) as GameObject;
+        carDummy = GameObject.Instantiate(carInfo.dummyCar, spawnPoint.transform.position, spawnPoint.transform.rotation);
         carDummy.transform.SetParent(spawnPoint.transform);
 
         carStatus = carDummy.GetComponentInChildren<CarStatus>();

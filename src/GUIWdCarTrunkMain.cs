@@ -57,7 +57,7 @@ public class GUIWdCarTrunkMain : MonoBehaviour
 		CarTrunkChronometer.OnCarTrunkAvailable += ShowProgress;
 		CarProgressController.OnCarProgressLevelUp += OnCarProgressLevelUp;
 
-		if((bool) pnParent){
+		if(pnParent){
 			BackButton.instance.Clear();
 		}
 
