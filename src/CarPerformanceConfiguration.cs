@@ -161,14 +161,12 @@ public class CarPerformanceConfiguration : MonoBehaviour
     /// </summary>
     private int CalculateFillPercentage(float PercentageValue)
     {
-        int value = Mathf.RoundToInt(Mathf.Lerp(0, this.carInfo.carProgress.GetHighLevel(), PercentageValue / 100));
-        return value;
+        return Mathf.RoundToInt(Mathf.Lerp(0, this.carInfo.carProgress.GetHighLevel(), PercentageValue / 100));
     }
 
     public int CalculateIR(float UpgradePercentageValue)
     {
-        int value = Mathf.RoundToInt(Mathf.Lerp(minIR, maxIR, UpgradePercentageValue / 100));
-        return value;
+        return Mathf.RoundToInt(Mathf.Lerp(minIR, maxIR, UpgradePercentageValue / 100));
     }
 
     public void ForcePerformance(float value)

@@ -296,18 +296,12 @@ public class DRATAVIODummyCarsBehaviour : MonoBehaviour
 
 	private float CalculateVelocityDeltaFromAceleration (float aceleration, float deltaTime)
 	{
-		float returnValue = 0;
-
-		returnValue = aceleration * deltaTime * VelocityFactor;
-		return returnValue;
+		return aceleration * deltaTime * VelocityFactor;
 	}
 
 	private float CalculateTorqueFromAceleration (float aceleration)
 	{
-		float returnValue = 0;
-
-		returnValue = aceleration * VelocityFactor;
-		return returnValue;
+		return aceleration * VelocityFactor;
 	}
 
 	/// <summary>

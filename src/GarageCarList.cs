@@ -30,17 +30,12 @@ public class GarageCarList : MonoBehaviour
 	
 	public CarDummyInfo FindByID(int id)
 	{
-		CarDummyInfo carDummyInfo;
-		int count = 0;
-		
 		for(int i = 0 ; i < carList.Count ; i++)
 		{
 			if(carList[i].dummyCarStatus.carID == id)
 			{
-				carDummyInfo = carList[i];
-				return carDummyInfo;
+				return carList[i];
 			}
-			count++;
 		}
 		
 		return carList[0];

@@ -20,8 +20,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 
     public CarInfo GetCarInfoById(int carId, bool offer = false)
     {
-        CarInfo c = cars.Find(x => x.ID == carId);
-        return c;
+        return cars.Find(x => x.ID == carId);
     }
 
     public CarInfo[] GetCarsHighLevel(bool highLevel)
