@@ -55,7 +55,7 @@ public class GarageCarsManager : MonoBehaviour
 		carRepositionLogic.Initialize(carAnimationStateMachine.StartPoint);
 		
 		// Check if this is the selected car to show
-		currentCarDummyInfo = carListLogic.GetCarByID(ManagerPlayerPrefs.instance.GetInt("KEY_SELECTED_CAR", 1));
+		currentCarDummyInfo = carListLogic.GetCarByID(ManagerPlayerPrefs.instance.GetInt(GUIControllerGarage.KEY_SELECTED_CAR, 1));
 		if(ManagerScenes.instance.goToCarDetails)
 		{
 			ShowCarWithID(ManagerScenes.instance.idCarToShow);

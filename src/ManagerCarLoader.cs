@@ -24,7 +24,7 @@ public class ManagerCarLoader : Singleton<ManagerCarLoader>
         this.carLoader = GetComponent<CarLoader>();
         this.lastPointInteractionable = new PointInteractionable();
         currentPOIInfo = ManagerScenes.instance.poisMap.poisGarageInfo[0];
-        selectedCarInfo = ManagerCarInfo.instance.GetCarInfoById(ManagerPlayerPrefs.instance.GetInt("KEY_SELECTED_CAR", 1), false);
+        selectedCarInfo = ManagerCarInfo.instance.GetCarInfoById(ManagerPlayerPrefs.instance.GetInt(GUIControllerGarage.KEY_SELECTED_CAR, 1), false);
     }
 
     public void InstantiateCar()

@@ -95,7 +95,7 @@ public static class UpgradeManagerConstants
     public static WheelFrictionValues[] wheelFrictionValues = new WheelFrictionValues[] { new WheelFrictionValues(5f, 4f, 4.5f, 4f, 1f) };
 
     [Header("Parametros del motor y la transmision por Tier")]
-    public static EnginePerformanceValues[] enginePerformanceValues = new EnginePerformanceValues[] { new EnginePerformanceValues(0.65f, 0.8f, 1.2f, .015f, 2f) };
+    public static EnginePerformanceValues[] enginePerformanceValues = new EnginePerformanceValues[] { new EnginePerformanceValues(0.65f, 0.8f, MAX_GEARS_DIVIDER, .015f, 2f) };
 
     [Header("Parametros del motor y la transmision por Tier")]
     public static CarParametersInsideTier[] carParametersInsideTier = new CarParametersInsideTier[]
