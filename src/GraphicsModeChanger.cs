@@ -37,12 +37,12 @@ public static class GraphicsModeChanger
         switch(qualityMode)
         {
             case Quality.HIGH:
-                Screen.SetResolution ((int) Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.x), 
-                    (int) Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.y), true);
+                Screen.SetResolution (Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.x), 
+                    Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.y), true);
                 QualitySettings.masterTextureLimit = 0;
     		        break;
             case Quality.LOW:
-                Screen.SetResolution ((int) Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.x * LOW_RESOLUTION), (int) Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.y * LOW_RESOLUTION), true);
+                Screen.SetResolution (Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.x * LOW_RESOLUTION), Mathf.RoundToInt(Singleton<QualityManager>.instance.deviceResolution.y * LOW_RESOLUTION), true);
                 QualitySettings.masterTextureLimit = 0;
                 break;
             default:
