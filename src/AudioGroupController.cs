@@ -91,8 +91,6 @@ public class AudioGroupController : MonoBehaviour
 
     private float EvaluateCurve(float value)
     {
-        float curveValue = volCurve.Evaluate(value);
-        
-        return curveValue;
+        return volCurve.Evaluate(value);
     }
 }

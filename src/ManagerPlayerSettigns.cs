@@ -20,8 +20,7 @@ public class ManagerPlayerSettigns : Singleton<ManagerPlayerSettigns>
     }
     public float GetAudioGroupVol(AudioGroupController audioGroup)
     {
-		float audioGroupVol = Singleton<ManagerPlayerPrefs>.instance.GetFloat(KEY_AUDIO + audioGroup.audioGroup, audioGroup.initialVol);
-		return audioGroupVol;
+		return Singleton<ManagerPlayerPrefs>.instance.GetFloat(KEY_AUDIO + audioGroup.audioGroup, audioGroup.initialVol);
     }
 
   // ****************************************    FONT    ***************************
@@ -55,8 +54,7 @@ public class ManagerPlayerSettigns : Singleton<ManagerPlayerSettigns>
 		get
 		{
 			string strValue = Singleton<ManagerPlayerPrefs>.instance.GetString(QUALITY, Quality.HIGH.ToString());
-			Quality quality = (Quality)System.Enum.Parse(typeof(Quality), strValue);
-			return quality;
+			return (Quality)System.Enum.Parse(typeof(Quality), strValue);
 		}
 		set
 		{
@@ -70,8 +68,7 @@ public class ManagerPlayerSettigns : Singleton<ManagerPlayerSettigns>
 		get
 		{
 			string strValue = Singleton<ManagerPlayerPrefs>.instance.GetString(UNITS, Units.KMH.ToString());
-			Units units = (Units)System.Enum.Parse(typeof(Units), strValue);
-			return units;
+			return (Units)System.Enum.Parse(typeof(Units), strValue);
 		}
 		set
 		{
@@ -87,8 +84,7 @@ public class ManagerPlayerSettigns : Singleton<ManagerPlayerSettigns>
 			string strValue = Singleton<ManagerPlayerPrefs>.instance.GetString(KEY_CAR_CAMERA, CarCamera.BACK_CAMERA.ToString());
 			if(strValue != null && strValue.Length > 0)
 			{
-				CarCamera carCamera = (CarCamera)System.Enum.Parse(typeof(CarCamera), strValue);
-				return carCamera;
+				return (CarCamera)System.Enum.Parse(typeof(CarCamera), strValue);
 			}
 			return CarCamera.BACK_CAMERA;
 		}
@@ -104,8 +100,7 @@ public class ManagerPlayerSettigns : Singleton<ManagerPlayerSettigns>
 		get
 		{
 			string strValue = Singleton<ManagerPlayerPrefs>.instance.GetString(KEY_LANGUAGE, GetCodeFromSystemLanguage());
-      		Languages language = (Languages)System.Enum.Parse(typeof(Languages), strValue);
-			return language;
+      		return (Languages)System.Enum.Parse(typeof(Languages), strValue);
 		}
 		set
 		{
@@ -134,8 +129,7 @@ public class ManagerPlayerSettigns : Singleton<ManagerPlayerSettigns>
                 enableInt = 1;
             }
             
-            bool enable = enableInt == 1 ? true : false;
-			return enable;
+            return enableInt == 1 ? true : false;
 		}
 		set
 		{
@@ -152,8 +146,7 @@ public class ManagerPlayerSettigns : Singleton<ManagerPlayerSettigns>
 		get
 		{
 			string strValue = Singleton<ManagerPlayerPrefs>.instance.GetString(DRIVE_CONTROL, DriveControl.ARROWS.ToString());
-			DriveControl driveControl = (DriveControl)System.Enum.Parse(typeof(DriveControl), strValue);
-			return driveControl;
+			return (DriveControl)System.Enum.Parse(typeof(DriveControl), strValue);
 		}
 		set
 		{
@@ -166,8 +159,7 @@ public class ManagerPlayerSettigns : Singleton<ManagerPlayerSettigns>
 	{
 		get
 		{
-			float startValueAccelerometer = Singleton<ManagerPlayerPrefs>.instance.GetFloat(CALIBRATE_ACCELEROMETER, Input.acceleration.x);
-			return startValueAccelerometer;
+			return Singleton<ManagerPlayerPrefs>.instance.GetFloat(CALIBRATE_ACCELEROMETER, Input.acceleration.x);
 		}
 		set
 		{
