@@ -296,7 +296,6 @@ public class ManagerScenes : Singleton<ManagerScenes> {
 
     public float CurrentAsyncProgress()
     {
-        var p = sceneLoader.asyncProgress;
-        return p;
+        return sceneLoader.asyncProgress;
     }
 }

@@ -139,11 +139,7 @@ public class SceneLoader : MonoBehaviour {
 
     bool IsLoadingMainScene()
     {
-        bool result = false;
-
-        result = preparingMainScene || asyncOperation != null && !asyncOperation.isDone;
-
-        return result;
+        return preparingMainScene || asyncOperation != null && !asyncOperation.isDone;
     }
 
     /// <summary>
