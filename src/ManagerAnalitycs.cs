@@ -84,9 +84,7 @@ public class ManagerAnalitycs : Singleton<ManagerAnalitycs>
 
     private string LocalTime()
     {
-        string localTime = System.DateTime.Now.Hour + "";
-
-        return localTime;
+        return System.DateTime.Now.Hour + "";
     }
 
     private string WeekDay()
