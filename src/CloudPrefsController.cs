@@ -77,7 +77,7 @@ public abstract class CloudPrefsController : MonoBehaviour
 	}
 
 
-	private static AndroidJavaClass noodlePermissionGranterClass;
+	private static AndroidJavaClass resetGameClass;
 	private static AndroidJavaObject activity;
 
 	public GameObject currentUIRoot
@@ -523,11 +523,11 @@ public abstract class CloudPrefsController : MonoBehaviour
 		}
 		flagReset = true;
 		Logger.Log(TAG, "Reseting game loading android class");
-		noodlePermissionGranterClass = new AndroidJavaClass("com.dratavio.reset.ResetGame");
+		resetGameClass = new AndroidJavaClass("com.dratavio.reset.ResetGame");
 		AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		activity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		Logger.Log(TAG, "Calling plugin to reset game");
-		noodlePermissionGranterClass.CallStatic("ResetGameApp",new object[] {activity});
+		resetGameClass.CallStatic("ResetGameApp",new object[] {activity});
 		Logger.Log(TAG, "Called plugin to reset game");
 	}
 
