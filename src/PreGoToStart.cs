@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 
 public class PreGoToStart : MonoBehaviour {
-	private bool flag;
+	private bool isGoingToStart;
 
 	#region MONOBEHAVIOUR_METHODS
 	void OnEnable() {
@@ -16,9 +16,9 @@ public class PreGoToStart : MonoBehaviour {
 	#endregion
 
 	private void GoToStart() {
-		if(!flag)
+		if(!isGoingToStart)
 		{
-			flag = true;
+			isGoingToStart = true;
 			Singleton<ManagerScenes>.instance.LoadMainScene(MainScene.START, true);
 			if (ObscuredPrefs.GetBool(ManagerPlayerPrefs.COPPA_ALREADY_SHOWED, false))
 			{
