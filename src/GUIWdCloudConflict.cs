@@ -92,8 +92,8 @@ public class GUIWdCloudConflict: MonoBehaviour {
 		{
 			DateTime lastTimeSavedDateTime = System.DateTime.FromBinary(dataPrefs.lastTimeSaved);
 			cloudBoard.lblDate.text = lastTimeSavedDateTime.Day  + "/" + lastTimeSavedDateTime.Month + "/" + lastTimeSavedDateTime.Year;
-			System.TimeSpan buildsDateSpan = new System.TimeSpan(lastTimeSavedDateTime.Ticks);
-			cloudBoard.lblHour.text = Converter.SecondsToHhMm(buildsDateSpan.TotalSeconds) + "H";
+			System.TimeSpan lastTimeSavedSpan = new System.TimeSpan(lastTimeSavedDateTime.Ticks);
+			cloudBoard.lblHour.text = Converter.SecondsToHhMm(lastTimeSavedSpan.TotalSeconds) + "H";
 		} catch(Exception) {
 			cloudBoard.lblDate.text = "unknow_";
 			cloudBoard.lblHour.text = "unknow_";
