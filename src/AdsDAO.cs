@@ -10,7 +10,7 @@ public class AdsDAO {
 
     public AdsBO ads;
     public AdsPlayerBO[] players;               // unknow_purchaser, no_purchaser_1 ... no_purchaser_6
-    public AdsPlayerPurchaserB0 purchaser;
+    public AdsPlayerPurchaserBO purchaser;
 
     public AdsPlayer[] GetAdsPlayers()
     {
