@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class IronsourceDRATAVIO : MonoBehaviour
@@ -49,22 +48,22 @@ public class IronsourceDRATAVIO : MonoBehaviour
 
 	private void SuscribeToEvents()
 	{
-		IronSourceEvents.onRewardedVideoAvailabilityChangedEvent += (Action<bool>) OnRewardedVideoAvailabilityChangedEvent;
-        IronSourceEvents.onRewardedVideoAdRewardedEvent += (Action<IronSourcePlacement>)OnRewardedVideoAdRewardedEvent;
-		IronSourceEvents.onRewardedVideoAdStartedEvent += (Action) OnRewardedVideoAdStartedEvent;
-		IronSourceEvents.onRewardedVideoAdClosedEvent += (Action) OnRewardedVideoAdClosedEvent;
-		IronSourceEvents.onInterstitialAdRewardedEvent += (Action) OnInterstitialAdRewardedEvent;
-		IronSourceEvents.onRewardedVideoAdShowFailedEvent += (Action<IronSourceError>) OnRewardedFailed;
-		IronSourceEvents.onInterstitialAdReadyEvent += (Action) OnInterstitialAdReadyEvent;
-		IronSourceEvents.onInterstitialAdClosedEvent += (Action) OnInterstitialAdClosedEvent;
-		IronSourceEvents.onInterstitialAdOpenedEvent += (Action) OnInterstitialAdOpenedEvent;
-		IronSourceEvents.onInterstitialAdLoadFailedEvent += (Action<IronSourceError>) OnInterstitialAdFailedEvent;
-		IronSourceEvents.onBannerAdLoadedEvent += (Action) BannerAdLoadedEvent;
-		IronSourceEvents.onBannerAdLoadFailedEvent += (Action<IronSourceError>) BannerAdLoadFailedEvent;
-		IronSourceEvents.onBannerAdClickedEvent += (Action) BannerAdClickedEvent;
-		IronSourceEvents.onBannerAdScreenPresentedEvent += (Action) BannerAdScreenPresentedEvent;
-		IronSourceEvents.onBannerAdScreenDismissedEvent += (Action) BannerAdScreenDismissedEvent;
-		IronSourceEvents.onBannerAdLeftApplicationEvent += (Action) BannerAdLeftApplicationEvent;
+		IronSourceEvents.onRewardedVideoAvailabilityChangedEvent += OnRewardedVideoAvailabilityChangedEvent;
+        IronSourceEvents.onRewardedVideoAdRewardedEvent += OnRewardedVideoAdRewardedEvent;
+		IronSourceEvents.onRewardedVideoAdStartedEvent += OnRewardedVideoAdStartedEvent;
+		IronSourceEvents.onRewardedVideoAdClosedEvent += OnRewardedVideoAdClosedEvent;
+		IronSourceEvents.onInterstitialAdRewardedEvent += OnInterstitialAdRewardedEvent;
+		IronSourceEvents.onRewardedVideoAdShowFailedEvent += OnRewardedFailed;
+		IronSourceEvents.onInterstitialAdReadyEvent += OnInterstitialAdReadyEvent;
+		IronSourceEvents.onInterstitialAdClosedEvent += OnInterstitialAdClosedEvent;
+		IronSourceEvents.onInterstitialAdOpenedEvent += OnInterstitialAdOpenedEvent;
+		IronSourceEvents.onInterstitialAdLoadFailedEvent += OnInterstitialAdFailedEvent;
+		IronSourceEvents.onBannerAdLoadedEvent += BannerAdLoadedEvent;
+		IronSourceEvents.onBannerAdLoadFailedEvent += BannerAdLoadFailedEvent;
+		IronSourceEvents.onBannerAdClickedEvent += BannerAdClickedEvent;
+		IronSourceEvents.onBannerAdScreenPresentedEvent += BannerAdScreenPresentedEvent;
+		IronSourceEvents.onBannerAdScreenDismissedEvent += BannerAdScreenDismissedEvent;
+		IronSourceEvents.onBannerAdLeftApplicationEvent += BannerAdLeftApplicationEvent;
 	}
 
     void OnApplicationPause(bool pause)
