@@ -43,7 +43,7 @@ public class GUIWdTicketsTimer : MonoBehaviour {
 
     void UpdateGUI () {
         int ticketsAmount = Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.TICKET_CURRENCY);
-        lbTicketsAmount.text = ticketsAmount + "/5";
+        lbTicketsAmount.text = ticketsAmount + "/" + Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED;
         lbTicketsPrice.text = virtualMarket.purchaseType.amount + " " + virtualMarket.purchaseType.currencyCode;
         NGUITools.SetActive(wdNotEnoughtTickets.gameObject, ticketsAmount < Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED);
         NGUITools.SetActive(wdTicketsPurchased.gameObject, ticketsAmount >= Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED);
