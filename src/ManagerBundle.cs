@@ -166,8 +166,8 @@ public class ManagerBundle : Singleton<ManagerBundle>
 
     public bool IsBundleStarter(string id)
     {
-        Bundle isStarter = Array.Find(availablesBundles.ToArray(), x => x.id == id);
+        Bundle availableBundle = Array.Find(availablesBundles.ToArray(), x => x.id == id);
 
-        return isStarter != null ? false : true;
+        return availableBundle != null ? false : true;
     }
 }
