@@ -2,11 +2,8 @@ using UnityEngine;
 
 public class GUIWdCarOffer : MonoBehaviour
 {
-    // lbCrono
     public UILabel lbCrono;
-    // lbDiscount
     public UILabel lbDiscount;
-    // lbDiscountPrize
     public UILabel lbDiscountPrize;
 
     public void UpdateGUI(CarDiscountOffer offer, Price discountPrize)
