@@ -237,7 +237,7 @@ public class GUIPnChallengeFinish : MonoBehaviour
 
     public void InsertRadarEntry(string checkpointName, float speed)
     {
-        GameObject newEntry = Instantiate(partialSpeedEntry) as GameObject;
+        GameObject newEntry = Instantiate(partialSpeedEntry);
         newEntry.transform.parent = wdScoreGridRadar.transform;
         newEntry.transform.localPosition = Vector3.zero;
         newEntry.transform.localScale = Vector3.one;
@@ -296,7 +296,7 @@ public class GUIPnChallengeFinish : MonoBehaviour
 
     public void InsertSprintEntry(string checkpointName, float speed)
     {
-        GameObject newEntry = Instantiate(partialTimeEntry) as GameObject;
+        GameObject newEntry = Instantiate(partialTimeEntry);
         newEntry.transform.parent = wdScoreGridSprint.transform;
         newEntry.transform.localPosition = Vector3.zero;
         newEntry.transform.localScale = Vector3.one;

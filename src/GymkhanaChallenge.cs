@@ -42,7 +42,7 @@ public class GymkhanaChallenge : Challenge {
         challengeConfiguration.minimunPoints = challengeInfo.configurationInfo.minimunPoints;
         challengeConfiguration.timeForTheChallenge = challengeInfo.configurationInfo.timeLimit;
         // Instanciar GUI
-        GameObject instantiatedGym = GameObject.Instantiate(gymkanaChallengeGUI) as GameObject;
+        GameObject instantiatedGym = GameObject.Instantiate(gymkanaChallengeGUI);
         instantiatedGym.transform.parent = UIRoot.list[0].transform; // Posicion relativa padre
         instantiatedGym.transform.localScale = Vector3.one; // Escala
         instantiatedGym.transform.localPosition = Vector3.zero; // Posicion respecto del padre
