@@ -181,7 +181,6 @@ public class GUIPnChallengeFinish : MonoBehaviour
         icChallenge.text = Singleton<GUIUtils>.instance.GetChallengeIconFromChallengeType(ChallengeType.Search);
         lbChallengeName.text = Localization.Get(Singleton<GUIUtils>.instance.GetChallengeKeyFromChallengeType(ChallengeType.Search)) + " - " + Localization.Get(info.challengeAuxName);
 
-        SearchChallengeInfo b = (SearchChallengeInfo)Singleton<ManagerScenes>.instance.challengeInfo;
         lbTargetScore.text = info.configurationInfo.minimunPoints.ToString("N0", Singleton<GUIUtils>.instance.ci);
 
         Singleton<ManagerAnalitycs>.instance.ChallengeEnd(Singleton<ManagerCarLoader>.instance.selectedCarInfo.ID, info.challengeType, info.challengeID, Analitycs_CHALLENGE_EXIT_STATUS.FAIL, info.completed, info.scoreInfo.points, info.configurationInfo.minimunPoints);
@@ -229,7 +228,6 @@ public class GUIPnChallengeFinish : MonoBehaviour
         icChallenge.text = Singleton<GUIUtils>.instance.GetChallengeIconFromChallengeType(ChallengeType.Radar);
         lbChallengeName.text = Localization.Get(Singleton<GUIUtils>.instance.GetChallengeKeyFromChallengeType(ChallengeType.Radar)) + " - " + Localization.Get(info.challengeAuxName);
 
-        RadarChallengeInfo b = (RadarChallengeInfo)Singleton<ManagerScenes>.instance.challengeInfo;
         lbTargetScore.text = "" + Converter.MSToCurrentUnits(info.configurationInfo.minimunAverageSpeed);
 
         Singleton<ManagerAnalitycs>.instance.ChallengeEnd(Singleton<ManagerCarLoader>.instance.selectedCarInfo.ID, info.challengeType, info.challengeID, Analitycs_CHALLENGE_EXIT_STATUS.FAIL, info.completed, info.scoreInfo.averageSpeed, info.configurationInfo.minimunAverageSpeed);

@@ -101,7 +101,6 @@ public abstract class ChallengeInfo : MonoBehaviour
         string slotsJson = Singleton<ManagerPlayerPrefs>.instance.GetString(playerPrefsKey + "_SLOTS", string.Empty);
         if (slotsJson != string.Empty && slotsJson != "{ }")
         {
-            SlotsThimblerigChallenge slotsthimblerig = new SlotsThimblerigChallenge();
             JsonUtility.FromJsonOverwrite(slotsJson, slotsThimblerig);
         }
         else
