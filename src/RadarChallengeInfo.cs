@@ -83,12 +83,10 @@ public class RadarChallengeInfo : ChallengeInfo {
     //Utilizado para mostrar datos en los desafios
     public override string GetChallengeScore()
     {
-        string resultText;
         float result = scoreInfo.averageSpeed;
         if (result != 0)
         {
-            resultText = Converter.MSToCurrentUnits(result,true);
-            return resultText;
+            return Converter.MSToCurrentUnits(result,true);
         }
         else
         {

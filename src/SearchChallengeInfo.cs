@@ -97,11 +97,9 @@ public class SearchChallengeInfo : ChallengeInfo
     public override string GetChallengeScore()
     {
         float result = scoreInfo.points;
-        string resultText;
         if (result != 0)
         {
-            resultText = result.ToString("N0", Singleton<GUIUtils>.instance.ci);
-            return resultText;
+            return result.ToString("N0", Singleton<GUIUtils>.instance.ci);
         }
         else
         {

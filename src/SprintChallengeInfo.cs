@@ -103,12 +103,10 @@ public class SprintChallengeInfo : ChallengeInfo
     //Utilizado para mostrar datos en los desafios
     public override string GetChallengeScore()
     {
-        string resultText;
         float result = scoreInfo.time;
         if (result != 0)
         {
-            resultText = Converter.SecondsToRaceTime(result, true);
-            return resultText;
+            return Converter.SecondsToRaceTime(result, true);
         }
         else
         {
