@@ -91,7 +91,7 @@ public class GUIPnChallengeMain : MonoBehaviour
     void UpdateGUI()
     {
         int tickets = Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.TICKET_CURRENCY);
-        lbTicketsAmount.text = tickets+"/5";
+        lbTicketsAmount.text = tickets+"/"+Singleton<ManagerTickets>.instance.MAX_ITEMS_SAVED;
         lbTicketsPrice.text = virtualMarket.purchaseType.amount  + " " + virtualMarket.purchaseType.currencyCode;
         if (wdTicketsCrono)
         {
