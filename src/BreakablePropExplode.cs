@@ -89,8 +89,8 @@ public class BreakablePropExplode : MonoBehaviour
 	{
 		if(reposition_active == true)
 		{	
-			Vector3 myTransform = other.transform.position;
-			Vector3 newPosition = new Vector3(myTransform.x, myTransform.y, particleSystemParent.position.z);
+			Vector3 otherPosition = other.transform.position;
+			Vector3 newPosition = new Vector3(otherPosition.x, otherPosition.y, particleSystemParent.position.z);
 			particleSystemParent.position = newPosition;
 
 		}

@@ -292,14 +292,14 @@ public class GUIPnChallengeFinish : MonoBehaviour
     
     }
 
-    public void InsertSprintEntry(string checkpointName, float speed)
+    public void InsertSprintEntry(string checkpointName, float partialTime)
     {
         GameObject newEntry = Instantiate(partialTimeEntry);
         newEntry.transform.parent = wdScoreGridSprint.transform;
         newEntry.transform.localPosition = Vector3.zero;
         newEntry.transform.localScale = Vector3.one;
 
-        newEntry.GetComponent<Gui_RadarPartialSpeedEntry>().UpdateSpeedLabel(checkpointName, speed);
+        newEntry.GetComponent<Gui_RadarPartialSpeedEntry>().UpdateSpeedLabel(checkpointName, partialTime);
 
         wdScoreGridSprint.Reposition();
     }
