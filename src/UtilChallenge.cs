@@ -6,10 +6,10 @@ public class UtilChallenge
     #region Leaderboards Ids
 
     #region Search
-	private const string leaderboard_bsqueda_t1 = "YOUR_LEADERBOARD_ID_SEARCH_1";
-	private const string leaderboard_bsqueda_t2 = "YOUR_LEADERBOARD_ID_SEARCH_2";
-	private const string leaderboard_bsqueda_t3 = "YOUR_LEADERBOARD_ID_SEARCH_3";
-	private const string leaderboard_bsqueda_t4 = "YOUR_LEADERBOARD_ID_SEARCH_4";
+	private const string leaderboard_busqueda_t1 = "YOUR_LEADERBOARD_ID_SEARCH_1";
+	private const string leaderboard_busqueda_t2 = "YOUR_LEADERBOARD_ID_SEARCH_2";
+	private const string leaderboard_busqueda_t3 = "YOUR_LEADERBOARD_ID_SEARCH_3";
+	private const string leaderboard_busqueda_t4 = "YOUR_LEADERBOARD_ID_SEARCH_4";
 	#region As
 	#endregion
 	#region Bd
@@ -68,10 +68,10 @@ public class UtilChallenge
 	
     #region Id's
     #region Search
-	private const string id_bsqueda_t1 = "Search_1";
-	private const string id_bsqueda_t2 = "Search_2";
-	private const string id_bsqueda_t3 = "Search_3";
-	private const string id_bsqueda_t4 = "Search_4";
+	private const string id_busqueda_t1 = "Search_1";
+	private const string id_busqueda_t2 = "Search_2";
+	private const string id_busqueda_t3 = "Search_3";
+	private const string id_busqueda_t4 = "Search_4";
 	#region As
 	#endregion
 	#region Bd
@@ -136,10 +136,10 @@ public class UtilChallenge
 	/// </summary>
 	private static Dictionary<string, string> ledearboardsID = new Dictionary<string, string> (){
         #region Search
-		{id_bsqueda_t1, leaderboard_bsqueda_t1},
-		{id_bsqueda_t2, leaderboard_bsqueda_t2},
-		{id_bsqueda_t3, leaderboard_bsqueda_t3},
-		{id_bsqueda_t4, leaderboard_bsqueda_t4},
+		{id_busqueda_t1, leaderboard_busqueda_t1},
+		{id_busqueda_t2, leaderboard_busqueda_t2},
+		{id_busqueda_t3, leaderboard_busqueda_t3},
+		{id_busqueda_t4, leaderboard_busqueda_t4},
         #endregion
         #region Radar
 		{id_radar_t1, leaderboard_radar_t1},
