@@ -68,7 +68,7 @@ public class GUI_ChallengeController : MonoBehaviour
         NGUITools.SetActive(pnChallengeWin.gameObject, false);
         NGUITools.SetActive(pnChallengeLose.gameObject, false);
         NGUITools.SetActive(pnStart.gameObject, true);
-        UpdatePoints(0, 1);
+        UpdatePoints(0, GymkanaChallengeConfiguration.multiplier);
         ShowHud(false);
     }
 

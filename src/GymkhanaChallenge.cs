@@ -126,7 +126,7 @@ public class GymkhanaChallenge : Challenge {
         //desbloqueamos el input
         Singleton<ManagerCarLoader>.instance.selectedCarTransform.GetComponent<MobileInput>().enabled = true;
 
-        stuntMaster.ResetAllPoints(1);
+        stuntMaster.ResetAllPoints(GymkanaChallengeConfiguration.multiplier);
 
         base.PrepareCarForChallenge();
 
